@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty singleton with no members.
+/// </summary>
+public class cAllianceMainMenu : Singleton<cAllianceMainMenu> {
+    public cAllianceMainMenu(){}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using DG.Tweening;
+
+/// <summary>
+/// Has no members.
+/// </summary>
+public class cIsoInfoVehicleView : MonoBehaviour 
+{
+
+}

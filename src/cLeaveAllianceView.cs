@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component with no members.
+/// </summary>
+public class cLeaveAllianceView : MonoBehaviour {
+
+	public cLeaveAllianceView ()
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class eCloseLevelUp : MonoBehaviour
+{
+	// called from prefab
+    public void CloseTapped()
+    {
+		// Closing is deferred by cLevelUp.
+		Singleton<cLevelUp>.Instance.Close();
+    }
+}

@@ -1,0 +1,38 @@
+//
+//  eHallOfLegends.cs
+
+using UnityEngine;
+
+public class eHallOfLegends : MonoBehaviour {
+	
+	// ATTRIBUTES
+	// - Serializable
+	// - Private
+	
+	// COMPONENT MANAGEMENT METHODS
+	
+	// PUBLIC METHODS
+	
+	// POOL MANAGEMENT METHODS
+	
+	// EVENT HANDLING METHODS
+	
+	public void CloseClicked()
+	{
+		Singleton<cHallOfLegends>.Instance.Close();
+	}
+	
+	public void NextClicked()
+	{
+		
+	}
+	
+	public void PrevClicked()
+	{
+	
+	}
+	public void ChampionsButtonClicked()
+	{
+		
+	}
+}

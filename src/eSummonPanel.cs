@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no handlers.
+/// </summary>
+public class eSummonPanel : MonoBehaviour
+{
+}
