@@ -1,0 +1,69 @@
+// Stand-in for Prime31 Etcetera for Android (headless): local notifications and the inline web view are only recorded.
+using System;
+using System.Collections.Generic;
+
+/// <summary>A scheduled local notification, as recorded by EtceteraAndroid.</summary>
+public sealed class ScheduledNotification
+{
+	public int Id;
+	public long SecondsFromNow;
+	public string Title;
+	public string Subtitle;
+	public string TickerText;
+	public string ExtraData;
+}
+
+public static class EtceteraAndroid
+{
+	static int lastNotificationId;
+
+	static EtceteraAndroid()
+	{
+		UnityEngine.Headless.Loop.OnReset(() => { ScheduledNotifications.Clear(); InlineWebViewUrl = null; });
+	}
+
+	/// <summary>Notifications scheduled and not cancelled (for the player and tests).</summary>
+	public static readonly List<ScheduledNotification> ScheduledNotifications = new List<ScheduledNotification>();
+
+	/// <summary>The url of the inline web view on screen, or null.</summary>
+	public static string InlineWebViewUrl { get; private set; }
+
+	/// <summary>Records the notification and answers its id (1, 2, 3, ...). No notification is ever shown.</summary>
+	public static int scheduleNotification(long secondsFromNow, string title, string subtitle, string tickerText, string extraData, int requestCode = -1)
+	{
+		int id = ++lastNotificationId;
+		ScheduledNotifications.Add(new ScheduledNotification
+		{
+			Id = id, SecondsFromNow = secondsFromNow, Title = title, Subtitle = subtitle, TickerText = tickerText, ExtraData = extraData,
+		});
+		return id;
+	}
+
+	public static int scheduleNotification(long secondsFromNow, string title, string subtitle, string tickerText, string extraData,
+		string smallIcon, string largeIcon, int requestCode = -1)
+	{
+		return scheduleNotification(secondsFromNow, title, subtitle, tickerText, extraData, requestCode);
+	}
+
+	public static void cancelNotification(int notificationId)
+	{
+		ScheduledNotifications.RemoveAll(n => n.Id == notificationId);
+	}
+
+	public static void inlineWebViewShow(string url, int x, int y, int width, int height)
+	{
+		InlineWebViewUrl = url;
+	}
+
+	public static void inlineWebViewClose()
+	{
+		InlineWebViewUrl = null;
+	}
+}
+
+public static class EtceteraAndroidManager
+{
+#pragma warning disable CS0067 // no notification arrives headless
+	public static event Action<string> notificationReceivedEvent;
+#pragma warning restore CS0067
+}

@@ -1,0 +1,56 @@
+// Stand-in for the game's prefabs (headless): a prefab with no file answers GetComponent<T> by adding T, and
+// fills T's serialized reference fields with child objects named after the fields, made the same way.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine.Headless
+{
+	public static class StandIn
+	{
+		const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+
+		/// <summary>A new prefab stand-in: an asset outside the scene.</summary>
+		public static GameObject Prefab(string name) => new GameObject(name, true) { standIn = true };
+
+		/// <summary>A new stand-in object in the scene, as a scene would have held it.</summary>
+		public static GameObject SceneObject(string name) => new GameObject(name) { standIn = true };
+
+		internal static bool CanAdd(Type t) =>
+			typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.ContainsGenericParameters && t != typeof(Transform);
+
+		static readonly HashSet<Type> filling = new HashSet<Type>();
+
+		internal static void Fill(Component c)
+		{
+			if (!filling.Add(c.GetType())) return; // a type that holds itself is filled once
+			try { FillFields(c); }
+			finally { filling.Remove(c.GetType()); }
+		}
+
+		static void FillFields(Component c)
+		{
+			for (Type t = c.GetType(); t != null && t != typeof(Component); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(Flags))
+				{
+					if (!Cloner.IsSerialized(f) || f.GetValue(c) != null) continue;
+					Type ft = f.FieldType;
+					if (ft == typeof(GameObject)) f.SetValue(c, Child(c, f.Name));
+					else if (ft == typeof(Transform)) f.SetValue(c, Child(c, f.Name).transform);
+					else if (CanAdd(ft) && !filling.Contains(ft)) f.SetValue(c, Child(c, f.Name).AddComponent(ft));
+					else if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+					else if (typeof(IList).IsAssignableFrom(ft) && !ft.IsAbstract) f.SetValue(c, Activator.CreateInstance(ft));
+				}
+		}
+
+		static GameObject Child(Component c, string name)
+		{
+			var go = new GameObject(name, true) { standIn = true, isAsset = false };
+			go.transform.parentTransform = c.transform;
+			c.transform.children.Add(go.transform);
+			go.RefreshActive();
+			return go;
+		}
+	}
+}

@@ -1,0 +1,67 @@
+// Stand-in for UnityEngine.PlayerPrefs (headless): kept in a file under the persistent folder.
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
+
+namespace UnityEngine
+{
+	public static class PlayerPrefs
+	{
+		static Dictionary<string, JsonElement> values;
+		static string loadedFrom;
+
+		static string FilePath => Path.Combine(Application.persistentDataPath, "PlayerPrefs.json");
+
+		static Dictionary<string, JsonElement> Values
+		{
+			get
+			{
+				string path = FilePath;
+				if (values == null || loadedFrom != path)
+				{
+					values = File.Exists(path)
+						? JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(path))
+						: new Dictionary<string, JsonElement>();
+					loadedFrom = path;
+				}
+				return values;
+			}
+		}
+
+		static void Set(string key, object value)
+		{
+			Values[key] = JsonSerializer.SerializeToElement(value);
+			Save();
+		}
+
+		public static void SetInt(string key, int value) => Set(key, value);
+		public static void SetFloat(string key, float value) => Set(key, value);
+		public static void SetString(string key, string value) => Set(key, value ?? "");
+
+		public static int GetInt(string key) => GetInt(key, 0);
+		public static int GetInt(string key, int defaultValue) =>
+			Values.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.Number && e.TryGetInt32(out int v) ? v : defaultValue;
+
+		public static float GetFloat(string key, float defaultValue = 0f) =>
+			Values.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.Number ? e.GetSingle() : defaultValue;
+
+		public static string GetString(string key) => GetString(key, "");
+		public static string GetString(string key, string defaultValue) =>
+			Values.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.String ? e.GetString() : defaultValue;
+
+		public static bool HasKey(string key) => Values.ContainsKey(key);
+
+		public static void DeleteKey(string key)
+		{
+			if (Values.Remove(key)) Save();
+		}
+
+		public static void DeleteAll()
+		{
+			Values.Clear();
+			Save();
+		}
+
+		public static void Save() => File.WriteAllText(FilePath, JsonSerializer.Serialize(Values));
+	}
+}
