@@ -9,6 +9,22 @@ public class cCatalog : Singleton<cCatalog>
 	const string ATLAS_FOLDER_PATH = "CollectionData/Building Data/";
 	const string ATLAS_NAME="atlas0";
 	const string COLLECTION_NAME="Building";
+
+	/// <summary>
+	/// Item types the inventory lists apart. The game's files give no code for spells; they are
+	/// taken as the boosts, the consumables the inventory counts.
+	/// </summary>
+	public enum CatalogType
+	{
+		BARRICADE_WEAPON = eCoreItemType.WEAPON,
+		BARRICADE_ARMOR = eCoreItemType.ARMOUR,
+		SPELLS = eCoreItemType.BOOST
+	}
+
+	public enum ITEM_TYPE
+	{
+		FarmPlot = eCoreItemType.FARM_PLOT
+	}
 	
 	static int count = 0;
 	string imageNotFound = "imageNotFoundImage";

@@ -1,4 +1,5 @@
 using UnityEngine;
+using BazaarBattle.UnityClient;
 using System.Collections.Generic;
 using System;
 

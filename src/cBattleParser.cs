@@ -1,4 +1,5 @@
 using UnityEngine;
+using BazaarBattle.UnityClient;
 using System.Collections.Generic;
 using System;
 using System.Linq;
@@ -202,7 +203,7 @@ public class cBattleParser : Singleton<cBattleParser>
 
 					// Frost-shield damage is read only from buffs carried over from the previous
 					// step that took effect in this one.
-					if(playerBuff.AppliedInCurrentStep && playerBuff.SkillType == (int)mHeroSkill.HeroSkillType.FrostShield)
+					if(playerBuff.AppliedInCurrentStep && playerBuff.SkillType == (int)HeroSkill.FrostShield)
 					{
 						step.AttackerFrostShieldDamage = GenericHelper.GetInt("i150",(kvp.Value as Dictionary<string,object>));
 					}
@@ -241,7 +242,7 @@ public class cBattleParser : Singleton<cBattleParser>
 				{
 					var playerBuff = new mPlayerBuff((kvp.Value as Dictionary<string,object>));
 
-					if(playerBuff.AppliedInCurrentStep && playerBuff.SkillType == (int)mHeroSkill.HeroSkillType.FrostShield)
+					if(playerBuff.AppliedInCurrentStep && playerBuff.SkillType == (int)HeroSkill.FrostShield)
 					{
 						step.DefenderFrostShieldDamage = GenericHelper.GetInt("i150",(kvp.Value as Dictionary<string,object>));
 					}

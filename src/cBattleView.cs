@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using BazaarBattle.UnityClient;
 using System.Collections;
 using DG.Tweening;
 

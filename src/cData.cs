@@ -10,6 +10,11 @@ using PlistCS;
 /// </summary>
 public class cData : Singleton<cData>
 {
+    /// <summary>
+    /// The value an int keeps when a reply does not hold it, the same as GenericHelper.GetInt gives.
+    /// </summary>
+    public const int DEFAULT_INT = -1;
+
     protected cData()
     {
     }

@@ -117,7 +117,7 @@ public class cEnhancePanel : Singleton<cEnhancePanel> {
         List<string> JSONDataList   = new List<string>();
 
         foreach (mHero hero in enhancementFeederList) {
-			if (hero.GetHeroSkillType() == (int)cConstants.HeroSkillType.PURITY){
+			if (hero.GetHeroSkillType() == (int)HeroSkill.Purity){
                 Singleton<cEnhancePanelServer>.Instance.isFeederWithPuritySkill = true;
             }
 

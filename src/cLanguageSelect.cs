@@ -36,7 +36,7 @@ public class cLanguageSelect : Singleton<cLanguageSelect>
 
     public void SwitchToEnglish()
     {
-        Singleton<cLocale>.Instance.SelectLanguage(SystemLanguage.English);
+        Singleton<cLocale>.Instance.SelectLanguage((int)SystemLanguage.English);
         // After a language is picked, the connection is retried so content loads again in that
         // language.
         Singleton<cLoading>.Instance.RetryConnection();
@@ -44,7 +44,7 @@ public class cLanguageSelect : Singleton<cLanguageSelect>
 
     public void SwitchToChinese()
     {
-        Singleton<cLocale>.Instance.SelectLanguage(SystemLanguage.Chinese);
+        Singleton<cLocale>.Instance.SelectLanguage((int)SystemLanguage.Chinese);
         Singleton<cLoading>.Instance.RetryConnection();
     }
 

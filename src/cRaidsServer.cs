@@ -26,7 +26,7 @@ public class cRaidsServer : Singleton<cRaidsServer>
 			"gr/f/",
 			Singleton<cData>.Instance.GameData.UniqueId,
 			"/",
-			Singleton<cData>.Instance.GameData.CatalogVersion,
+			Singleton<cData>.Instance.GameData.CatalogVersion.ToString(),
 			"/",
 			text
 		});

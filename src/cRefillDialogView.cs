@@ -179,7 +179,7 @@ public class cRefillDialogView : Singleton<cRefillDialogView>
 	{
 		dialogType = DialogType.None;
 		GameObject refillDialog = Instantiate (Resources.Load ("RefillDialog")) as GameObject;
-		Singleton<cViewStack>.Instance.PushView (refillDialog, Close);
+		Singleton<cViewStack>.Instance.PushView (refillDialog, () => Close ());
 		refillDialog.transform.parent = Singleton<cHUD>.Instance.hudRefs.camera.transform;
 		refillDialog.transform.localPosition = Vector3.zero;
 		refillDialog.transform.localScale = Vector3.one;

@@ -14,6 +14,23 @@ public class cServer : Singleton<cServer>
 	public delegate void CallBackSuccessDelegate(Dictionary<string,object> dictionary);
 	public delegate void CallBackErrorDelegate();
 
+	/// <summary>
+	/// Result codes in "i8": 5005 is success, as cErrorHandler checks; 5004 is the error result.
+	/// </summary>
+	public enum cReturnCodeConst
+	{
+		Error = 5004,
+		kRetHeroEnhanced = 5005
+	}
+
+	/// <summary>
+	/// Sub-codes in "i161": 5002 is the refused payment, as the other purchase replies read it.
+	/// </summary>
+	public enum ERROR_TYPE
+	{
+		INSUFFICIENT_CURRENCY = 5002
+	}
+
     /// <summary>
     /// The head of the queue is the request in flight; it is dequeued only after success.
     /// </summary>

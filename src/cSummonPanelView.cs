@@ -50,7 +50,7 @@ public class cSummonPanelView : Singleton<cSummonPanelView>
 			
 			rSummonCell cellRef = cell.GetComponent<rSummonCell>();
 			cellRef.crate = crate;
-			cellRef.crateImage.mainTexture = Singleton<cCatalog>.Instance.GetCrateImage(crate);
+			cellRef.crateImage.mainTexture = Singleton<cCatalog>.Instance.GetCrateImage(crate, false);
 			cellRef.crateName.text = Singleton<cLocale>.Instance.GetLocalizedDynamicString(crate.MultiLingualItemName, crate.CrateName);	
 			
 			Singleton<cLocale>.Instance.SetLabelString("KEY_BUY", cellRef.buyButtonLabel);

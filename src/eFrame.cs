@@ -1,4 +1,5 @@
 using UnityEngine;
+using BazaarBattle.UnityClient;
 
 /// <summary>
 /// One method per frame slot so each NGUI button can target its own slot; the method name must

@@ -51,7 +51,7 @@ public class eHUDClick : MonoBehaviour
 	{
 		Singleton<cLevelUp>.Instance.CheckForLevelUp ();
 
-		DebugUtility.Debug.Log (Singleton<cData>.Instance.GameData.UniqueId);
+		global::DebugUtility.Debug.Log (Singleton<cData>.Instance.GameData.UniqueId);
 
 	}
 

@@ -33,7 +33,7 @@ public class eHudInfo : MonoBehaviour
 
 		} else {
 
-			DebugUtility.Debug.Log ("clicked me" + obj.name);
+			global::DebugUtility.Debug.Log ("clicked me" + obj.name);
 		}
 	}
 }

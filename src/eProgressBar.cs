@@ -32,8 +32,8 @@ public class eProgressBar : MonoBehaviour
 	public UISprite animSprite2;
 	public UILabel animLabel2;
 	
-	private bool animationStarted;
-	private float elapsedTime;
+	protected bool animationStarted;
+	protected float elapsedTime;
 	private UISprite fillBar;
 	private int iconCount;
 	private int depth;
@@ -143,7 +143,7 @@ public class eProgressBar : MonoBehaviour
 		sTransform.DOLocalMoveX(finalPosition.x + finalX, 0.75f);
 	}
 	
-	private void DestroyMe()
+	protected virtual void DestroyMe()
 	{
 		Destroy(gameObject);
 	}

@@ -167,7 +167,7 @@ public class TweenColor : UITweener
 
 /// <summary>
 /// Plays the frames of a sprite animation on the virtual clock. Frames live in atlases, which are not loaded
-/// headless, so an animation has frameCount (1) frames; one that does not loop stops (isPlaying false) after them.
+/// headless, so an animation has one frame (frames); one that does not loop stops (isPlaying false) after them.
 /// </summary>
 public class UISpriteAnimation : MonoBehaviour
 {
@@ -184,7 +184,7 @@ public class UISpriteAnimation : MonoBehaviour
 	public bool loop { get => mLoop; set => mLoop = value; }
 	public bool isPlaying => mActive;
 
-	protected virtual int frameCount => 1;
+	public int frames => 1;
 
 	public void Play() { mActive = true; enabled = true; }
 	public void Pause() => mActive = false;
@@ -204,7 +204,7 @@ public class UISpriteAnimation : MonoBehaviour
 		while (mActive && mDelta >= rate)
 		{
 			mDelta -= rate;
-			if (++mIndex < frameCount) continue;
+			if (++mIndex < frames) continue;
 			mIndex = 0;
 			if (!mLoop) mActive = false;
 		}

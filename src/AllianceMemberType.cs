@@ -1,0 +1,7 @@
+/// <summary>
+/// Sender filter of the alliance message goal.
+/// </summary>
+public enum AllianceMemberType
+{
+	Any
+}
