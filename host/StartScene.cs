@@ -1,6 +1,6 @@
 // The start scene, built as the game's scene file would hold it: what the code finds by name or as the one live
 // instance at start. Rebuilt after Application.LoadLevel clears the scene.
-using System;
+using DarkTonic.MasterAudio;
 using UnityEngine;
 using UnityEngine.Headless;
 
@@ -8,26 +8,68 @@ namespace Host
 {
 	public static class StartScene
 	{
-		/// <summary>Builds the scene's objects; a component the game does not hold yet is left out.</summary>
+		/// <summary>
+		/// Builds the scene's objects:
+		/// <code>
+		/// UIRoot (UIRoot)                     the game's UI
+		///   Camera (Camera, UICamera)         UICamera.mainCamera: dialogs go under it
+		///     HUD (rHUD)                      the HUD, found by name
+		/// LoadingUIRoot (UIRoot)              the loading screen, rLoading.UIRoot: destroyed when loading ends
+		///   Camera (Camera, UICamera)         rLoading.camera: dialogs of the loading go under it
+		///     Loading (rLoading)              found by name; splashes, bar and texts under it
+		/// World (refWorld)                    the iso world's views, cameras and gestures (gState.world)
+		/// MasterAudio (MasterAudio)
+		///   PlaylistController                the music, found by this name
+		/// App (eAppState)                     its Start launches the game
+		/// </code>
+		/// The main UI root comes first, so its camera is UICamera.mainCamera.
+		/// </summary>
 		public static void Build(string level)
 		{
-			GameObject uiRoot = StandIn.SceneObject("UI Root");
-			Add(uiRoot, "UIRoot");
-			GameObject camera = StandIn.SceneObject("Camera");
-			camera.transform.parent = uiRoot.transform;
-			camera.AddComponent<Camera>();
-			Add(camera, "UICamera");
+			Scene.loadedLevelName = level;
 
-			Add(StandIn.SceneObject("Loading"), "rLoading");
-			Add(StandIn.SceneObject("HUD"), "rHUD");
-			Add(StandIn.SceneObject("PlaylistController"), "DarkTonic.MasterAudio.PlaylistController");
-			Add(StandIn.SceneObject("App"), "eAppState");
+			GameObject uiRoot = StandIn.SceneObject("UIRoot");
+			uiRoot.AddComponent<UIRoot>();
+			GameObject camera = MakeCamera(uiRoot);
+			Child<rHUD>(camera, "HUD");
+
+			GameObject loadingRoot = StandIn.SceneObject("LoadingUIRoot");
+			loadingRoot.AddComponent<UIRoot>();
+			GameObject loadingCamera = MakeCamera(loadingRoot);
+			rLoading loading = Child<rLoading>(loadingCamera, "Loading");
+			// The loading screen's root and camera are the objects above it, not parts of it.
+			UnityEngine.Object.DestroyImmediate(loading.UIRoot);
+			loading.UIRoot = loadingRoot;
+			UnityEngine.Object.DestroyImmediate(loading.camera);
+			loading.camera = loadingCamera;
+			// The bar starts empty.
+			loading.LoadingBar.value = 0f;
+
+			StandIn.SceneObject("World").AddComponent<refWorld>();
+
+			GameObject masterAudio = StandIn.SceneObject("MasterAudio");
+			masterAudio.AddComponent<MasterAudio>();
+			GameObject playlist = StandIn.SceneObject("PlaylistController");
+			playlist.transform.parent = masterAudio.transform;
+			playlist.AddComponent<PlaylistController>();
+
+			StandIn.SceneObject("App").AddComponent<eAppState>();
 		}
 
-		static void Add(GameObject go, string typeName)
+		static GameObject MakeCamera(GameObject root)
 		{
-			Type type = Type.GetType(typeName + ", Game") ?? Type.GetType(typeName + ", UnityStandIns");
-			if (type != null) go.AddComponent(type);
+			GameObject camera = StandIn.SceneObject("Camera");
+			camera.transform.parent = root.transform;
+			camera.AddComponent<Camera>();
+			camera.AddComponent<UICamera>();
+			return camera;
+		}
+
+		static T Child<T>(GameObject parent, string name) where T : Component
+		{
+			GameObject go = StandIn.SceneObject(name);
+			go.transform.parent = parent.transform;
+			return go.AddComponent<T>();
 		}
 	}
 }

@@ -5,3 +5,7 @@ namespace StateMachine { }
 namespace com.Fenvitec.Event { }
 namespace Zoo { }
 namespace pd.common { }
+namespace Zones { }
+namespace DUNGEON_ENUMS { }
+namespace FrameWork.UILayer { }
+namespace Isomeric { }

@@ -10,7 +10,7 @@ public class cElasticErrorLog : Singleton<cElasticErrorLog>
 	
 	public void SendError(string logString, string stackTrace, string errorType)
 	{
-		string elasticURL = "http://errorlog.example:8888/SNSGlobalClientErrors";
+		string elasticURL = System.Environment.GetEnvironmentVariable("GAME_SERVER_URL") != null ? System.Environment.GetEnvironmentVariable("GAME_SERVER_URL") + "SNSGlobalClientErrors" : "http://errorlog.example:8888/SNSGlobalClientErrors";
 		string playerName = string.Empty;
 		string crashDump = string.Format("Stack Trace: {0}, {1}", logString, stackTrace);
 		

@@ -13,7 +13,6 @@ using KEY_ID = System.String;
 using VALUE = System.String;
 using TEXT = System.String;
 
-using IsoLib.Utils;
 using System;
 
 public class cHouseKeeping : Singleton<cHouseKeeping> 

@@ -21,7 +21,7 @@ public class cHouseKeepingServer : Singleton<cHouseKeepingServer>
 	/// </summary>
 	public void HouseKeeping()
 	{
-		string url = "hk/f/";
+		string url = Singleton<cServerHelper>.Instance.GetServerUrl() + "hk/f/";
 		
 		System.Collections.Generic.Dictionary<string, string> parameters = new System.Collections.Generic.Dictionary<string, string>();
 		parameters.Add("uid", Singleton<cData>.Instance.GameData.UniqueId);

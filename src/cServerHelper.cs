@@ -13,11 +13,11 @@ public class cServerHelper : Singleton<cServerHelper>
     {
         if (Singleton<cPlayerPrefs>.Instance.RequestToDNS)
         {
-            return "http://203.0.113.10/i.php/";
+            return Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? "http://203.0.113.10/i.php/";
         }
         else
         {
-            return "http://203.0.113.10/i.php/";
+            return Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? "http://203.0.113.10/i.php/";
         }
 
     }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Geometry;
 
 /// <summary>
 /// Per-denizen state: cDenizenMap fills it at spawn and Denizen updates it. currentTile changes

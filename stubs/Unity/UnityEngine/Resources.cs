@@ -38,7 +38,7 @@ namespace UnityEngine
 			if (file != null && textExtensions.Contains(ext) && type.IsAssignableFrom(typeof(TextAsset)))
 				return new TextAsset(File.ReadAllBytes(file)) { name = name };
 			if (file != null && textureExtensions.Contains(ext) && type.IsAssignableFrom(typeof(Texture2D)))
-				return new Texture2D(2, 2) { name = name };
+				return Texture2D.Placeholder(name, File.ReadAllBytes(file));
 			if (type == typeof(TextAsset)) return null;
 			if (type == typeof(Object) || type == typeof(GameObject)) return StandIn.Prefab(name);
 			if (typeof(Component).IsAssignableFrom(type)) return StandIn.Prefab(name).GetComponent(type);
@@ -72,17 +72,39 @@ namespace UnityEngine
 		public byte[] bytes => data;
 	}
 
+	/// <summary>Art is not drawn: a texture is its name and size, 256 square unless its file says otherwise.</summary>
 	public class Texture : Object
 	{
-		public virtual int width { get; set; } = 2;
-		public virtual int height { get; set; } = 2;
+		public virtual int width { get; set; } = 256;
+		public virtual int height { get; set; } = 256;
 	}
 
 	public class Texture2D : Texture
 	{
 		public Texture2D() { }
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-		public bool LoadImage(byte[] data) => data != null && data.Length > 0;
+
+		public bool LoadImage(byte[] data)
+		{
+			if (data == null || data.Length == 0) return false;
+			ReadPngSize(data);
+			return true;
+		}
+
+		/// <summary>A blank texture the size a PNG file's header gives (an empty placeholder file keeps the default).</summary>
+		internal static Texture2D Placeholder(string name, byte[] data)
+		{
+			var t = new Texture2D { name = name };
+			t.ReadPngSize(data);
+			return t;
+		}
+
+		void ReadPngSize(byte[] d)
+		{
+			if (d.Length < 24 || d[1] != 'P' || d[2] != 'N' || d[3] != 'G') return;
+			width = d[16] << 24 | d[17] << 16 | d[18] << 8 | d[19];
+			height = d[20] << 24 | d[21] << 16 | d[22] << 8 | d[23];
+		}
 	}
 
 	public class Shader : Object
@@ -111,7 +133,7 @@ namespace UnityEngine
 		internal byte[] data;
 
 		/// <summary>An asset of the bundle: art is not rendered here, so a blank texture of that name.</summary>
-		public Object Load(string name) => new Texture2D(2, 2) { name = name };
+		public Object Load(string name) => new Texture2D { name = name };
 		public Object Load(string name, Type type) => type.IsAssignableFrom(typeof(Texture2D)) ? Load(name) : null;
 		public Object[] LoadAll() => new Object[0];
 		public void Unload(bool unloadAllLoadedObjects) { }

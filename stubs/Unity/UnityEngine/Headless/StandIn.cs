@@ -39,10 +39,30 @@ namespace UnityEngine.Headless
 					if (ft == typeof(GameObject)) f.SetValue(c, Child(c, f.Name));
 					else if (ft == typeof(Transform)) f.SetValue(c, Child(c, f.Name).transform);
 					else if (CanAdd(ft) && !filling.Contains(ft)) f.SetValue(c, Child(c, f.Name).AddComponent(ft));
-					else if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
-					else if (typeof(IList).IsAssignableFrom(ft) && !ft.IsAbstract) f.SetValue(c, Activator.CreateInstance(ft));
+					else if (ft.IsArray) f.SetValue(c, Elements(c, f.Name, ft.GetElementType(), Array.CreateInstance(ft.GetElementType(), HoldsObjects(ft.GetElementType()) ? ElementCount : 0)));
+					else if (typeof(IList).IsAssignableFrom(ft) && !ft.IsAbstract)
+						f.SetValue(c, Elements(c, f.Name, ft.IsGenericType ? ft.GetGenericArguments()[0] : typeof(object), (IList)Activator.CreateInstance(ft)));
 				}
 		}
+
+		/// <summary>How many elements a prefab's list of objects holds: the prefab's count is unknown, and six covers
+		/// every fixed index the game's code reads.</summary>
+		public const int ElementCount = 6;
+
+		/// <summary>Fills a list or array of objects with ElementCount children named after the field and the index.</summary>
+		static IList Elements(Component c, string name, Type element, IList list)
+		{
+			for (int i = 0; i < ElementCount && HoldsObjects(element); i++)
+			{
+				GameObject child = Child(c, name + i);
+				object value = element == typeof(GameObject) ? child : element == typeof(Transform) ? child.transform : (object)child.AddComponent(element);
+				if (list.IsFixedSize) list[i] = value; else list.Add(value);
+			}
+			return list;
+		}
+
+		static bool HoldsObjects(Type element) =>
+			element == typeof(GameObject) || element == typeof(Transform) || (CanAdd(element) && !filling.Contains(element));
 
 		static GameObject Child(Component c, string name)
 		{
