@@ -102,11 +102,15 @@ namespace Host
 
 		void Print(GameObject go, int depth)
 		{
-			string seen = string.Join(" | ", go.GetComponents<Component>().Select(Describe).Where(s => !string.IsNullOrEmpty(s)));
+			string seen = Seen(go);
 			output.WriteLine(new string(' ', depth * 2) + go.name + (seen == "" ? "" : ": " + seen));
 			foreach (Transform child in go.transform)
 				if (child.gameObject.activeInHierarchy) Print(child.gameObject, depth + 1);
 		}
+
+		/// <summary>What a user sees of an object: label texts, sprite and texture names, values.</summary>
+		public static string Seen(GameObject go) =>
+			string.Join(" | ", go.GetComponents<Component>().Select(Describe).Where(s => !string.IsNullOrEmpty(s)));
 
 		/// <summary>What a user sees of a component: the stand-ins describe their widgets.</summary>
 		static string Describe(Component c)
@@ -125,10 +129,14 @@ namespace Host
 			{
 				string[] cm = words[1].Split('.');
 				System.Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(cm[0])).FirstOrDefault(t => t != null);
+				bool wired = type != null && go.GetComponents<Component>().Any(type.IsInstanceOfType);
 				Component target = type == null ? null : go.GetComponent(type);
 				if (target == null) throw new PlayerException("no " + cm[0] + " on " + words[0]);
+				// A handler the prefab stand-in adds only now would have started with the prefab: it starts first.
+				if (!wired) Loop.Frame();
 				if (Messages.Find(type, cm[1], 0) == null) throw new PlayerException("no " + words[1] + " on " + words[0]);
-				wiring = () => Messages.Send(target, cm[1]);
+				// OnClick is what the tap itself sends to the object's components.
+				if (cm[1] != "OnClick") wiring = () => Messages.Send(target, cm[1]);
 			}
 			if (!UICamera.Tap(go, wiring)) output.WriteLine("the tap on " + words[0] + " did nothing: it is disabled");
 			Loop.Frame();

@@ -14,6 +14,7 @@ namespace Host
 		/// UIRoot (UIRoot)                     the game's UI
 		///   Camera (Camera, UICamera)         UICamera.mainCamera: dialogs go under it
 		///     HUD (rHUD)                      the HUD, found by name
+		///     Dialogs (rDialogs)              where the small dialogs go; it holds their prefabs
 		/// LoadingUIRoot (UIRoot)              the loading screen, rLoading.UIRoot: destroyed when loading ends
 		///   Camera (Camera, UICamera)         rLoading.camera: dialogs of the loading go under it
 		///     Loading (rLoading)              found by name; splashes, bar and texts under it
@@ -32,6 +33,12 @@ namespace Host
 			uiRoot.AddComponent<UIRoot>();
 			GameObject camera = MakeCamera(uiRoot);
 			Child<rHUD>(camera, "HUD");
+			rDialogs dialogs = Child<rDialogs>(camera, "Dialogs");
+			// Prefabs the scene refers to, not objects of the scene: each named after the reference class it holds.
+			dialogs.sellBuyDlg = Prefab(dialogs.sellBuyDlg, "SellBuyDlg");
+			dialogs.sellObjectDlg = Prefab(dialogs.sellObjectDlg, "SellObjectDlg");
+			dialogs.needCurrencyDlg = Prefab(dialogs.needCurrencyDlg, "NeedCurrency");
+			dialogs.vaultDlg = Prefab(dialogs.vaultDlg, "VaultDlg");
 
 			GameObject loadingRoot = StandIn.SceneObject("LoadingUIRoot");
 			loadingRoot.AddComponent<UIRoot>();
@@ -63,6 +70,12 @@ namespace Host
 			camera.AddComponent<Camera>();
 			camera.AddComponent<UICamera>();
 			return camera;
+		}
+
+		static GameObject Prefab(GameObject filled, string name)
+		{
+			UnityEngine.Object.DestroyImmediate(filled);
+			return StandIn.Prefab(name);
 		}
 
 		static T Child<T>(GameObject parent, string name) where T : Component

@@ -121,10 +121,17 @@ public static class GenericHelper
 
 	/// <summary>
 	/// Numbers, numeric text ("5010") and enum values as int. Fractions are rounded, not cut, so a
-	/// price of 4.99 * 100 gives 499 (cAnalytics); null gives 0.
+	/// price of 4.99 * 100 gives 499 (cAnalytics); null, and text that is no number (an empty
+	/// price label, which the market views read as "no price"), give 0.
 	/// </summary>
 	public static int IntValue(object value)
 	{
+		string text = value as string;
+		if (text != null)
+		{
+			double number;
+			return double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out number) ? Convert.ToInt32(number) : 0;
+		}
 		return Convert.ToInt32(value);
 	}
 

@@ -70,8 +70,8 @@ public class cLocale : Singleton<cLocale> {
     }
 
     public void SetLocalTexture(string key, UITexture textureToLocalise, bool autoAdjustSize = true) {
-        // The texture name key is the key plus the numeric language id, e.g. "KEY_LOGO" with
-        // language 6 becomes "KEY_LOGO6".
+        // The texture name key is the key plus the language's name, e.g. "KEY_LOGO" with
+        // language 6 becomes "KEY_LOGOChinese".
         string imgResource = key + (SystemLanguage)Singleton<cPlayerPrefs>.Instance.Language;
         // A name missing from textureNames throws here before the fallback image is tried.
         Texture tex = Resources.Load(gLocaleImages.textureNames[imgResource]) as Texture;

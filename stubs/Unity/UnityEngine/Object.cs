@@ -103,7 +103,7 @@ namespace UnityEngine
 		}
 
 		public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
-		public static Object FindObjectOfType(Type type) => FindObjectsOfType(type).FirstOrDefault();
+		public static Object FindObjectOfType(Type type) => FindObjectsOfType(type).FirstOrDefault() ?? StandIn.NamedAfter(type);
 
 		/// <summary>Copies the state Unity would copy into a new object of the same type (assets only).</summary>
 		internal virtual Object CloneAsset() => (Object)MemberwiseClone();

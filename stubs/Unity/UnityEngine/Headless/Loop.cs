@@ -267,7 +267,7 @@ namespace UnityEngine.Headless
 			Exceptions.Clear();
 			quitRequested = false;
 			frame = 0;
-			foreach (Action a in resetHooks) a();
+			foreach (Action a in resetHooks.ToArray()) a();
 		}
 
 		static readonly List<Action> resetHooks = new List<Action>();

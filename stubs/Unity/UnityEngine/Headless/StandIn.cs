@@ -17,6 +17,25 @@ namespace UnityEngine.Headless
 		/// <summary>A new stand-in object in the scene, as a scene would have held it.</summary>
 		public static GameObject SceneObject(string name) => new GameObject(name) { standIn = true };
 
+		/// <summary>
+		/// The component of that type on an active stand-in object named after it (the type's name, or the name of a
+		/// reference class "rX" without its "r"), added as the prefab would have held it; null when none is.
+		/// </summary>
+		internal static Component NamedAfter(Type type)
+		{
+			if (!CanAdd(type)) return null;
+			string name = type.Name;
+			string bare = name.Length > 1 && name[0] == 'r' && char.IsUpper(name[1]) ? name.Substring(1) : name;
+			foreach (GameObject go in Scene.AllObjects())
+			{
+				if (!go.standIn || !go.activeInHierarchy) continue;
+				string n = go.name.EndsWith("(Clone)") ? go.name.Substring(0, go.name.Length - 7) : go.name;
+				if (string.Equals(n, name, StringComparison.OrdinalIgnoreCase) || string.Equals(n, bare, StringComparison.OrdinalIgnoreCase))
+					return go.GetComponent(type);
+			}
+			return null;
+		}
+
 		internal static bool CanAdd(Type t) =>
 			typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.ContainsGenericParameters && t != typeof(Transform);
 
