@@ -91,18 +91,12 @@ public class cGoalsUpdate : Singleton<cGoalsUpdate>
 	/// </summary>
 	public void Update_GOAL_BATLE_MASTER_CARD()
 	{
-		foreach (mGoal goal in GetGoals(GoalType.GOAL_BATTLE_MASTER_CARD))
-		{
-			AddProgress(goal, 1);
-		}
+		CountOne(GoalType.GOAL_BATTLE_MASTER_CARD);
 	}
 
 	public void Update_GOAL_SUMMON()
 	{
-		foreach (mGoal goal in GetGoals(GoalType.GOAL_SUMMON))
-		{
-			AddProgress(goal, 1);
-		}
+		CountOne(GoalType.GOAL_SUMMON);
 	}
 
 	/// <summary>
@@ -127,10 +121,7 @@ public class cGoalsUpdate : Singleton<cGoalsUpdate>
 	/// </summary>
 	public void Update_GOAL_GIFTS_SENDBACK()
 	{
-		foreach (mGoal goal in GetGoals(GoalType.GOAL_GIFTS_SENDBACK))
-		{
-			AddProgress(goal, 1);
-		}
+		CountOne(GoalType.GOAL_GIFTS_SENDBACK);
 	}
 
 	/// <summary>
@@ -139,10 +130,7 @@ public class cGoalsUpdate : Singleton<cGoalsUpdate>
 	/// </summary>
 	public void Update_GOAL_GUILD_MSG()
 	{
-		foreach (mGoal goal in GetGoals(GoalType.GOAL_GUILD_MSG))
-		{
-			AddProgress(goal, 1);
-		}
+		CountOne(GoalType.GOAL_GUILD_MSG);
 	}
 
 	/// <summary>
@@ -150,10 +138,7 @@ public class cGoalsUpdate : Singleton<cGoalsUpdate>
 	/// </summary>
 	public void Update_GOAL_RAID()
 	{
-		foreach (mGoal goal in GetGoals(GoalType.GOAL_RAID))
-		{
-			AddProgress(goal, 1);
-		}
+		CountOne(GoalType.GOAL_RAID);
 	}
 
 	/// <summary>
@@ -161,10 +146,7 @@ public class cGoalsUpdate : Singleton<cGoalsUpdate>
 	/// </summary>
 	public void Update_GOAL_SPY()
 	{
-		foreach (mGoal goal in GetGoals(GoalType.GOAL_SPY))
-		{
-			AddProgress(goal, 1);
-		}
+		CountOne(GoalType.GOAL_SPY);
 	}
 
 	/// <summary>
@@ -299,10 +281,7 @@ public class cGoalsUpdate : Singleton<cGoalsUpdate>
 	/// </summary>
 	public void Update_GOAL_WITHDRAW(int amount)
 	{
-		foreach (mGoal goal in GetGoals(GoalType.GOAL_WITHDRAW))
-		{
-			AddProgress(goal, 1);
-		}
+		CountOne(GoalType.GOAL_WITHDRAW);
 	}
 
 	/// <summary>
@@ -342,6 +321,17 @@ public class cGoalsUpdate : Singleton<cGoalsUpdate>
 	/// The displayed active goals of this kind: the goals the player can work on now. A copy, since
 	/// completing a goal changes the lists.
 	/// </summary>
+	/// <summary>
+	/// One more of what the goals of this type count.
+	/// </summary>
+	private void CountOne(GoalType type)
+	{
+		foreach (mGoal goal in GetGoals(type))
+		{
+			AddProgress(goal, 1);
+		}
+	}
+
 	private List<mGoal> GetGoals(GoalType type)
 	{
 		List<mGoal> goals = new List<mGoal>();
