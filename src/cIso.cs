@@ -678,8 +678,8 @@ public class cIso : Singleton<cIso>
 	}
 
 	/// <summary>
-	/// The visited player's data ("i4"), kingdom ("i62") and champions ("i3160") have come: the
-	/// world shows their base region.
+	/// The visited player's data ("i4"), kingdom ("i62"), heroes ("i3160") and champions by slot
+	/// ("i2007", as cViewChampionsDialog reads them) have come: the world shows their base region.
 	/// </summary>
 	public void UserInventoryReceived(Dictionary<string, object> responseDict)
 	{
@@ -688,13 +688,19 @@ public class cIso : Singleton<cIso>
 		gameData.SpyInventory = GenericHelper.GetDictionary("i62", responseDict) ?? new Dictionary<string, object>();
 		gameData.EnemyHeroDictionary.Clear();
 		Dictionary<string, object> heroes = GenericHelper.GetDictionary("i3160", responseDict);
-		if (heroes != null)
+		Dictionary<string, object> champions = GenericHelper.GetDictionary("i2007", responseDict);
+		if (heroes != null && champions != null)
 		{
-			foreach (KeyValuePair<string, object> hero in heroes)
+			foreach (string slot in champions.Keys)
 			{
-				Dictionary<string, object> heroData = hero.Value as Dictionary<string, object>;
+				string heroId = GenericHelper.GetString(slot, champions);
+				Dictionary<string, object> heroData = heroId == null ? null : GenericHelper.GetDictionary(heroId, heroes);
+				if (heroData == null)
+				{
+					continue;
+				}
 				mHeroBase heroBase = GenericHelper.GetValue(gameData.HeroBaseItems, GenericHelper.GetString("i57", heroData));
-				gameData.EnemyHeroDictionary[hero.Key] = new mHero(heroData, heroBase, hero.Key);
+				gameData.EnemyHeroDictionary[slot] = new mHero(heroData, heroBase, heroId);
 			}
 		}
 		if (!gameData.IsSpyMode)

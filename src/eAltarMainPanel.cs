@@ -17,11 +17,9 @@ public class eAltarMainPanel : MonoBehaviour
 		cAltarMainPanel.Instance.OpenEvolveTab();
 	}
 	
-	/// <summary>
-	/// The Summon button has no handler, so tapping it does not change the tab.
-	/// </summary>
 	public void SummonButtonTapped()
 	{
+		cAltarMainPanel.Instance.OpenSummonTab();
 	}
 
 	public void CloseButtonTapped()

@@ -314,7 +314,7 @@ namespace GameServerStandIn
 
 		/// <summary>
 		/// vu/f: another player's kingdom, found by name: their stats ("i4", with the alliance and honour keys the spy
-		/// view reads), kingdom ("i62") and heroes ("i3160").
+		/// view reads), kingdom ("i62"), heroes ("i3160") and champions by slot ("i2007").
 		/// </summary>
 		static Dictionary<string, object> VisitPlayer(Request request)
 		{
@@ -322,8 +322,9 @@ namespace GameServerStandIn
 			if (other == null) return GameServer.Error("E-3");
 			Dictionary<string, object> block = UserData(other);
 			foreach (string key in new[] { "i452" }) if (!block.ContainsKey(key)) block[key] = "";
-			foreach (string key in new[] { "i3283", "i3284" }) if (!block.ContainsKey(key)) block[key] = 0L;
-			return new Dictionary<string, object> { { "i4", block }, { "i62", other.Inventory }, { "i3160", other.Heroes } };
+			block["i3283"] = BattleRequests.HonourGain(request.Player, other);
+			block["i3284"] = BattleRequests.HonourLoss;
+			return new Dictionary<string, object> { { "i4", block }, { "i62", other.Inventory }, { "i3160", other.Heroes }, { "i2007", other.Champions } };
 		}
 	}
 }

@@ -33,6 +33,8 @@ namespace GameServerStandIn
 			FarmingRequests.Register(server);
 			QuestRequests.Register(server);
 			SocialRequests.Register(server);
+			HeroRequests.Register(server);
+			BattleRequests.Register(server);
 		}
 
 		#region Register and connect
@@ -168,7 +170,7 @@ namespace GameServerStandIn
 		/// The game's settings in the connection's reply, under the keys cLoading.LoadGameSettings reads ("i600" on are
 		/// the loader's own choice; "i32"/"i33" and "i260"/"i259"/"i258" are the game's).
 		/// </summary>
-		static Dictionary<string, object> Settings(GameServer server, PlayerState player)
+		public static Dictionary<string, object> Settings(GameServer server, PlayerState player)
 		{
 			long level = player.Stat("i28");
 			var settings = new Dictionary<string, object>
@@ -205,7 +207,7 @@ namespace GameServerStandIn
 				{ "i636", 3L }, { "i637", 3L }, { "i638", 5L }, { "i639", 5L },   // champion slots' levels
 				{ "i640", new Dictionary<string, object> { { "i3020", 100L }, { "i3021", 10L } } },   // enhancement cost
 				{ "i641", new Dictionary<string, object> { { "i3039", 500L }, { "i3040", 1000L }, { "i3041", 2000L }, { "i3042", 4000L }, { "i3043", 8000L }, { "i3044", 20L } } },   // evolution cost
-				{ "i642", Enumerable.Range(1, 30).ToDictionary(l => l.ToString(CultureInfo.InvariantCulture), l => (object)(long)(40 * l * (l - 1))) },   // hero experience by level
+				{ "i642", Enumerable.Range(1, 30).ToDictionary(l => l.ToString(CultureInfo.InvariantCulture), l => (object)(long)(100 * l)) },   // hero experience a level takes
 				{ "i643", 1L }, { "i644", 140L }, { "i645", 50L }, { "i646", 60L },   // chat: level, length, buffer, ignore minutes
 				{ "i647", 500L }, { "i648", 40L },                  // mail lengths
 				{ "i649", 20L }, { "i650", 5L }, { "i651", 5L },    // gifts shown, sent and opened a day
@@ -325,6 +327,7 @@ namespace GameServerStandIn
 			reply["i259"] = Remaining(request.Server, player, "i16", StaminaRegen);
 			reply["i258"] = Remaining(request.Server, player, "i20", HealthRegen);
 			SocialRequests.AddPackages(player, reply);
+			BattleRequests.AddNews(player, request["newsTime"], reply);
 			return reply;
 		}
 
