@@ -9,15 +9,14 @@ namespace GameServerStandIn
 	/// <summary>
 	/// A plain battle between two players the server holds. Each side fights with its army ("i15") and as many of its
 	/// weapons, armour and vehicles as it has soldiers, best first (the attacker's by attack, the defender's by defence),
-	/// raised by its reputation percent ("i166"); the defender adds its base defence ("i169"). Each round the champions
-	/// of each slot strike (in the first round, each of two champions across from each other adds its skill to its
-	/// blow), then the armies; up to three rounds, or until a side has no health left. The side with more health left
-	/// wins. The battle is kept until the client submits how many steps it played: all of them give the battle's
-	/// result, fewer are a flight (a loss).
+	/// raised by its reputation percent ("i166"); the defender adds its base defence ("i169"). The champions of each slot
+	/// strike in turn (the two leaders add their skills), then the armies clash twice, until a side has no health left;
+	/// the side with more health left wins. The battle is kept until the client submits how many steps it played: all
+	/// of them give the battle's result, fewer are a flight (a loss).
 	/// </summary>
 	public static class BattleRequests
 	{
-		const int Rounds = 3, ArmySlot = 6, MaxOpponents = 20, MaxNews = 20;
+		const int LeaderSlot = 2, ArmySlot = 6, MaxOpponents = 20, MaxNews = 20;
 		const long HeroBlow = 10, ArmyBlow = 20, SkillBlow = 5;
 		/// <summary>The slots in the battle's order (0 to 4) and the champion slot each is.</summary>
 		static readonly string[] SlotKeys = { "i2003", "i2001", "i2005", "i2002", "i2004" };
@@ -133,40 +132,38 @@ namespace GameServerStandIn
 			var a = new Side(server.Catalog, attacker, true);
 			var d = new Side(server.Catalog, defender, false);
 			var steps = new Dictionary<string, object>();
-			for (int round = 0; round < Rounds && a.Health > 0 && d.Health > 0; round++)
+			// each slot's champions in turn, then the armies twice: a battle that fits in the battle's minute
+			foreach (int slot in new[] { 0, 1, 2, 3, 4, ArmySlot, ArmySlot })
 			{
-				for (int slot = 0; slot <= ArmySlot && a.Health > 0 && d.Health > 0; slot++)
+				if (a.Health <= 0 || d.Health <= 0) break;
+				var step = new Dictionary<string, object> { { "i3110", slot.ToString(CultureInfo.InvariantCulture) } };
+				long toDefender, toAttacker;
+				if (slot == ArmySlot)
 				{
-					if (slot == 5) continue;
-					var step = new Dictionary<string, object> { { "i3110", slot.ToString(CultureInfo.InvariantCulture) } };
-					long toDefender, toAttacker;
-					if (slot == ArmySlot)
-					{
-						toDefender = ArmyBlow * a.Power / Math.Max(1, a.Power + d.Power);
-						toAttacker = ArmyBlow - toDefender;
-					}
-					else
-					{
-						Dictionary<string, object> ah = a.Champion(slot), dh = d.Champion(slot);
-						if (ah == null && dh == null) continue;
-						toDefender = Blow(ah, dh);
-						toAttacker = Blow(dh, ah);
-						// a skill is used on a champion across, once
-						bool duel = round == 0 && ah != null && dh != null;
-						Dictionary<string, object> skill = duel ? Skill(server.Catalog, ah, "A" + slot) : null;
-						if (skill != null) { step["i3117"] = skill; toDefender += SkillBlow; }
-						skill = duel ? Skill(server.Catalog, dh, "D" + slot) : null;
-						if (skill != null) { step["i3118"] = skill; toAttacker += SkillBlow; }
-					}
-					a.Health = Math.Max(0, a.Health - toAttacker);
-					d.Health = Math.Max(0, d.Health - toDefender);
-					step["i146"] = toDefender > toAttacker ? "5002" : "5003";
-					step["i3104"] = toAttacker;
-					step["i3105"] = toDefender;
-					step["i3102"] = a.Health;
-					step["i3103"] = d.Health;
-					steps["_" + (steps.Count + 1).ToString(CultureInfo.InvariantCulture)] = step;
+					toDefender = ArmyBlow * a.Power / Math.Max(1, a.Power + d.Power);
+					toAttacker = ArmyBlow - toDefender;
 				}
+				else
+				{
+					Dictionary<string, object> ah = a.Champion(slot), dh = d.Champion(slot);
+					if (ah == null && dh == null) continue;
+					toDefender = Blow(ah, dh);
+					toAttacker = Blow(dh, ah);
+					// the leaders, face to face, use their skills
+					bool duel = slot == LeaderSlot && ah != null && dh != null;
+					Dictionary<string, object> skill = duel ? Skill(server.Catalog, ah, "A" + slot) : null;
+					if (skill != null) { step["i3117"] = skill; toDefender += SkillBlow; }
+					skill = duel ? Skill(server.Catalog, dh, "D" + slot) : null;
+					if (skill != null) { step["i3118"] = skill; toAttacker += SkillBlow; }
+				}
+				a.Health = Math.Max(0, a.Health - toAttacker);
+				d.Health = Math.Max(0, d.Health - toDefender);
+				step["i146"] = toDefender > toAttacker ? "5002" : "5003";
+				step["i3104"] = toAttacker;
+				step["i3105"] = toDefender;
+				step["i3102"] = a.Health;
+				step["i3103"] = d.Health;
+				steps["_" + (steps.Count + 1).ToString(CultureInfo.InvariantCulture)] = step;
 			}
 
 			bool won = d.Health < a.Health;

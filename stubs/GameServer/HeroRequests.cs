@@ -20,8 +20,6 @@ namespace GameServerStandIn
 		const int CrateType = 41, SummonCrate = 1;
 		/// <summary>The experience a feeder gives, a level and a grade.</summary>
 		const long FeederExperience = 50;
-		/// <summary>Skill type of a feeder that raises the hero's mastery (cEnhancePanelServer's purity).</summary>
-		const int PuritySkill = 25;
 
 		public static readonly Random Dice = new Random();
 
@@ -121,9 +119,9 @@ namespace GameServerStandIn
 		/// <summary>
 		/// hero_enhancement/enhance (the feeders' ids as a JSON list): for the cost in the settings ("i640": "i3020" and
 		/// "i3021" a level and a feeder), in gold or from the vault, the feeders go and the hero gains their experience,
-		/// up to its evolution's top level; a feeder with the purity skill adds a point of mastery. The reply has the hero
-		/// after ("i3160") and before ("i3199"), the feeders gone ("i3317"), the stats ("i4") and the slots ("i2007");
-		/// "i8" "5004" with "i161" "5002" when the player cannot pay.
+		/// up to its evolution's top level (a feeder gives 50 a level and a grade). The reply has the hero after ("i3160")
+		/// and before ("i3199"), the feeders gone ("i3317"), the stats ("i4") and the slots ("i2007"); "i8" "5004" with
+		/// "i161" "5002" when the player cannot pay.
 		/// </summary>
 		static Dictionary<string, object> Enhance(Request request)
 		{
@@ -146,15 +144,12 @@ namespace GameServerStandIn
 			Dictionary<string, object> before = Copy(hero);
 			var table = (Dictionary<string, object>)settings["i642"];
 			long maxLevel = Long(Evolution(server.Catalog, hero, Long(hero["i3161"]))?["maxLevel"] ?? 1L);
-			long mastery = Long(hero["i3162"]);
-			long masteryCap = Long(Evolution(server.Catalog, hero, Long(hero["i3161"]))?["masteryCap"] ?? 0L);
 			long level = Long(hero["i28"]), experience = Long(hero["i34"]);
 			foreach (string feederId in feeders)
 			{
 				Dictionary<string, object> feeder = player.Heroes[feederId];
 				string feederItem = Convert.ToString(feeder["i57"], CultureInfo.InvariantCulture);
 				experience += FeederExperience * Long(feeder["i28"]) * Math.Max(1, server.Catalog.Int(feederItem, "grade"));
-				if (server.Catalog.Int(server.Catalog.String(feederItem, "skillId") ?? "", "skillType") == PuritySkill) mastery = Math.Min(masteryCap, mastery + 1);
 				player.Heroes.Remove(feederId);
 				foreach (string slot in player.Champions.Where(c => Convert.ToString(c.Value, CultureInfo.InvariantCulture) == feederId).Select(c => c.Key).ToList())
 					player.Champions.Remove(slot);
@@ -167,7 +162,6 @@ namespace GameServerStandIn
 			if (level >= maxLevel) experience = 0;
 			SetLevel(hero, level);
 			hero["i34"] = experience;
-			hero["i3162"] = mastery;
 			return new Dictionary<string, object>
 			{
 				{ "i3160", new Dictionary<string, object> { { heroId, hero } } },
