@@ -212,6 +212,20 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AChatLinesChampionsAreTheWritersChampionsBySlot()
+		{
+			using var world = new World();
+			world.Server.WorldChat.Add(new Dictionary<string, object> { { "i31", "Rival" }, { "i371", "hello" }, { "i59", world.Server.Now.ToString() }, { "i28", 1L }, { "i3290", 0L } });
+			GameSession game = world.Device(world.Me);
+			string chat = Camera + "Chat/";
+			game.Do("tap " + Hud + "moreBtn eHUDClick.MoreBtnClicked", "tap " + Hud + "moreBtnSubset/weChatBtn eHUDClick.ChatClicked", "wait 10",
+				"tap " + chat + "chatGrid/chatMessage eChatMessage.OnClick", "wait 1", "tap " + chat + "championsBtnLbl eChat.viewChampion", "wait 1");
+			Assert.Equal("Frost Archer", game.Seen(Camera + "ViewChampionsDialog/championCardList2/heroName"));
+			Assert.Equal("", game.Seen(Camera + "ViewChampionsDialog/championCardList1/heroName"));
+			Assert.Equal(1, game.Requests("opponent/opponent_champions/"));
+		}
+
+		[Fact]
 		public void AnAttackPlaysItsStepsAndTheResultPaysTheRewardsTheReplyGives()
 		{
 			using var world = new World();
