@@ -13,7 +13,7 @@ namespace Host
 		/// <code>
 		/// UIRoot (UIRoot)                     the game's UI
 		///   Camera (Camera, UICamera)         UICamera.mainCamera: dialogs go under it
-		///     HUD (rHUD)                      the HUD, found by name
+		///     HUD (rHUD)                      the HUD, found by name; the More tray (moreBtnSubset) and offer icon start hidden
 		///     Dialogs (rDialogs)              where the small dialogs go; it holds their prefabs
 		/// LoadingUIRoot (UIRoot)              the loading screen, rLoading.UIRoot: destroyed when loading ends
 		///   Camera (Camera, UICamera)         rLoading.camera: dialogs of the loading go under it
@@ -32,7 +32,15 @@ namespace Host
 			GameObject uiRoot = StandIn.SceneObject("UIRoot");
 			uiRoot.AddComponent<UIRoot>();
 			GameObject camera = MakeCamera(uiRoot);
-			Child<rHUD>(camera, "HUD");
+			rHUD hud = Child<rHUD>(camera, "HUD");
+			// The More button's tray starts closed, holding the buttons it shows; the stats badge is on its button.
+			foreach (GameObject button in new[] { hud.inventoryBtn, hud.vaultBtn, hud.statBtn, hud.settingBtn, hud.weChatBtn })
+				button.transform.parent = hud.moreBtnSubset.transform;
+			hud.statsNotification.transform.parent = hud.statBtn.transform;
+			hud.statsNotificationLabel.transform.parent = hud.statsNotification.transform;
+			hud.moreBtnSubset.SetActive(false);
+			// The offer icon shows only when there is an offer.
+			hud.offerIcon.SetActive(false);
 			rDialogs dialogs = Child<rDialogs>(camera, "Dialogs");
 			// Prefabs the scene refers to, not objects of the scene: each named after the reference class it holds.
 			dialogs.sellBuyDlg = Prefab(dialogs.sellBuyDlg, "SellBuyDlg");

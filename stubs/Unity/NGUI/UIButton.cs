@@ -217,6 +217,15 @@ public class UIProgressBar : UIWidgetContainer
 		}
 	}
 
+	/// <summary>As NGUI does, a bar tells its listeners its starting value once, when it starts.</summary>
+	protected void Start()
+	{
+		if (current != null) return;
+		current = this;
+		EventDelegate.Execute(onChange);
+		current = null;
+	}
+
 	public string Describe() => value.ToString("0.###", CultureInfo.InvariantCulture);
 }
 

@@ -96,9 +96,23 @@ namespace UnityEngine
 		public bool done { get; set; }
 		public bool active { get; set; }
 
-		/// <summary>No keyboard shows headless: the text comes back as given, done.</summary>
+		/// <summary>The keyboard open now, which the player types into; null when none is.</summary>
+		public static TouchScreenKeyboard current;
+
+		static TouchScreenKeyboard() => Headless.Loop.OnReset(() => current = null);
+
+		/// <summary>The keyboard opens with the text given; it is done once the user has typed (Type).</summary>
 		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType) =>
-			new TouchScreenKeyboard { text = text, done = true };
+			current = new TouchScreenKeyboard { text = text, active = true };
+
+		/// <summary>The user types the text and closes the keyboard.</summary>
+		public void Type(string typed)
+		{
+			text = typed;
+			done = true;
+			active = false;
+			if (current == this) current = null;
+		}
 	}
 
 	public class GUILayoutOption { }

@@ -40,8 +40,8 @@ namespace UnityEngine
 			if (file != null && textureExtensions.Contains(ext) && type.IsAssignableFrom(typeof(Texture2D)))
 				return Texture2D.Placeholder(name, File.ReadAllBytes(file));
 			if (type == typeof(TextAsset)) return null;
-			if (type == typeof(Object) || type == typeof(GameObject)) return StandIn.Prefab(name);
-			if (typeof(Component).IsAssignableFrom(type)) return StandIn.Prefab(name).GetComponent(type);
+			if (type == typeof(Object) || type == typeof(GameObject)) return StandIn.LoadedPrefab(name);
+			if (typeof(Component).IsAssignableFrom(type)) return StandIn.LoadedPrefab(name).GetComponent(type);
 			if (type.IsAbstract) return null;
 			// a texture, material, shader, ... with no file: a blank placeholder
 			var placeholder = (Object)Activator.CreateInstance(type, true);

@@ -14,6 +14,17 @@ namespace UnityEngine.Headless
 		/// <summary>A new prefab stand-in: an asset outside the scene.</summary>
 		public static GameObject Prefab(string name) => new GameObject(name, true) { standIn = true };
 
+		/// <summary>What a loaded prefab holds beyond what the stand-in makes on demand, as its file would (the host sets it).</summary>
+		public static Action<GameObject> prefabBuilder;
+
+		/// <summary>The prefab Resources.Load finds for a name with no file.</summary>
+		internal static GameObject LoadedPrefab(string name)
+		{
+			GameObject prefab = Prefab(name);
+			prefabBuilder?.Invoke(prefab);
+			return prefab;
+		}
+
 		/// <summary>A new stand-in object in the scene, as a scene would have held it.</summary>
 		public static GameObject SceneObject(string name) => new GameObject(name) { standIn = true };
 

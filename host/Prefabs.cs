@@ -1,0 +1,99 @@
+// What the game's prefabs hold beyond what the prefab stand-in makes on demand, as their files would: the handlers
+// they start with and wire to their sliders, how their objects are grouped, and the values the editor sets.
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Host
+{
+	public static class Prefabs
+	{
+		/// <summary>Fills a prefab Resources.Load has just made, by its name.</summary>
+		public static void Build(GameObject prefab)
+		{
+			switch (prefab.name)
+			{
+				// closes itself on a tap elsewhere
+				case "hudInfoDialog": prefab.AddComponent<eHudInfo>(); break;
+				// the VIP icon and tier label sit on a badge of their own, which a VIP-0 line hides
+				case "chatMessage":
+					rChatMessage message = prefab.GetComponent<rChatMessage>();
+					var badge = new GameObject("vipBadge");
+					badge.transform.parent = prefab.transform;
+					message.vipTierIcon.transform.parent = badge.transform;
+					message.vipTierLbl.transform.parent = badge.transform;
+					break;
+				// the count sliders send their changes to the dialogs' handlers
+				case "sellBuyDlg":
+					// the count starts at one
+					prefab.GetComponent<rSellBuyDlg>().slider.value = 0f;
+					Wire(prefab.GetComponent<rSellBuyDlg>().slider, "SliderValueUpdate", typeof(eSellBuyDlg));
+					break;
+				case "BuySoldiersDlg": Wire(prefab.GetComponent<rBuySoldiersDlg>().slider, "SliderValueUpdate", typeof(eBuySoldiersDlg)); break;
+				case "PlantDlg": Wire(prefab.GetComponent<rPlantDlg>().slider, "SliderValueChanged", typeof(ePlantSlider)); break;
+				case "CropsDialog": Wire(prefab.GetComponent<rCropPlant>().slider, "CropPlantSliderValueChanged", typeof(eCropDialog)); break;
+				case "Continents": NameZoneButtons(prefab.GetComponent<rContinent>()); break;
+				default:
+					if (prefab.name.EndsWith("Zone")) NameHubButtons(prefab.GetComponent<rZone>());
+					if (prefab.name.EndsWith("Hub")) NumberJobTiles(prefab.GetComponent<rHubMapPanel>());
+					break;
+			}
+		}
+
+		static void Wire(UISlider slider, string method, System.Type handler) =>
+			slider.onChange.Add(new EventDelegate((MonoBehaviour)slider.gameObject.AddComponent(handler), method));
+
+		/// <summary>
+		/// The continent map: each continent's zone n is a button "Zone&lt;n&gt;Button" (eContinent.ZoneTapped reads n from
+		/// the tapped button's name) with the zone's name on it, under that continent, which the map shows alone.
+		/// </summary>
+		static void NameZoneButtons(rContinent map)
+		{
+			var buttons = new[] { map.zone1ButtonList, map.zone2ButtonList, map.zone3ButtonList, map.zone4ButtonList };
+			var names = new[] { map.zone1NameLabelList, map.zone2NameLabelList, map.zone3NameLabelList, map.zone4NameLabelList };
+			for (int continent = 0; continent < map.continents.Count; continent++)
+				for (int zone = 0; zone < buttons.Length; zone++)
+				{
+					GameObject button = buttons[zone][continent].gameObject;
+					button.name = "Zone" + (zone + 1) + "Button";
+					button.transform.parent = map.continents[continent].transform;
+					names[zone][continent].transform.parent = button.transform;
+				}
+		}
+
+		/// <summary>A zone map: hub n is a button "Button&lt;n&gt;" (eZone.HubTapped reads n from its name) with the hub's name on it.</summary>
+		static void NameHubButtons(rZone zone)
+		{
+			for (int hub = 0; hub < zone.hubPackageList.Count; hub++)
+			{
+				zone.hubPackageList[hub].name = "Button" + (hub + 1);
+				zone.hubNameLabel[hub].transform.parent = zone.hubPackageList[hub].transform;
+			}
+		}
+
+		/// <summary>
+		/// A hub map's path (cHubMapPanelView opens "&lt;hub name&gt;Hub" once cHubMapPanel knows the hub's quests): quest n
+		/// of the hub stands on path tile n, whose jobNumber is n; the start tile and any tiles past the last quest are
+		/// plain path (jobNumber 0). The tiles' marks start hidden.
+		/// </summary>
+		static void NumberJobTiles(rHubMapPanel hub)
+		{
+			int quests = Singleton<cHubMapPanel>.Instance.HubSpecificQuests?.Count ?? 0;
+			List<GameObject> path = hub.completePathList;
+			while (path.Count <= quests)
+			{
+				GameObject tile = (GameObject)Object.Instantiate(path[path.Count - 1]);
+				tile.name = "completePathList" + path.Count;
+				tile.transform.parent = path[0].transform.parent;
+				path.Add(tile);
+			}
+			foreach (GameObject tile in path)
+			{
+				rTile tileRef = tile.GetComponent<rTile>();
+				tileRef.jobNumber = path.IndexOf(tile) <= quests ? path.IndexOf(tile) : 0;
+				// a job's mark shows once the map sets its state
+				foreach (UISprite mark in new[] { tileRef.jobLockedWatermark, tileRef.jobCompletedWatermark, tileRef.jobUnlockedWatermark })
+					mark.gameObject.SetActive(false);
+			}
+		}
+	}
+}
