@@ -88,6 +88,8 @@ public class IsoView
 			foreach (Transform child in parent)
 			{
 				child.parent = null;
+				// Deactivated at once, so nothing on the map (a denizen's walk) goes on till the end of the frame.
+				child.gameObject.SetActive(false);
 				Object.Destroy(child.gameObject);
 			}
 		}
