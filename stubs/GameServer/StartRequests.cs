@@ -33,6 +33,7 @@ namespace GameServerStandIn
 			FarmingRequests.Register(server);
 			QuestRequests.Register(server);
 			SocialRequests.Register(server);
+			AccountRequests.Register(server);
 		}
 
 		#region Register and connect

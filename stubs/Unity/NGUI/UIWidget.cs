@@ -72,7 +72,12 @@ public class UISprite : UIBasicSprite
 	public UIAtlas atlas { get => mAtlas; set => mAtlas = value; }
 	public string spriteName { get => mSpriteName; set => mSpriteName = value; }
 
-	public override string Describe() => string.IsNullOrEmpty(mSpriteName) ? null : mSpriteName;
+	/// <summary>The sprite's name, and how full it is when it is a bar drawn partly.</summary>
+	public override string Describe()
+	{
+		string fill = fillAmount < 1f ? "fill " + fillAmount.ToString("0.###", System.Globalization.CultureInfo.InvariantCulture) : null;
+		return string.IsNullOrEmpty(mSpriteName) ? fill : fill == null ? mSpriteName : mSpriteName + " " + fill;
+	}
 }
 
 public class UITexture : UIBasicSprite
