@@ -13,7 +13,11 @@ namespace Tests
 		const string Common = Camera + "CommonDialog";
 		const string Settings = Camera + "Settings";
 
-		static void OpenSettings(GameSession game) => game.Do("tap UIRoot/Camera/HUD/settingBtn eHUDClick.SettingsClicked", "wait 1");
+		/// <summary>Taps a button of the HUD's More tray: settingBtn, statBtn.</summary>
+		static void TapMore(GameSession game, string button, string handler) =>
+			game.Do("tap UIRoot/Camera/HUD/moreBtn eHUDClick.MoreBtnClicked", "wait 1", "tap UIRoot/Camera/HUD/moreBtnSubset/" + button + " eHUDClick." + handler, "wait 1");
+
+		static void OpenSettings(GameSession game) => TapMore(game, "settingBtn", "SettingsClicked");
 
 		static void CloseCommonDialog(GameSession game) => game.Do("tap " + Common + " eCommonDialog.CommonDialogButtonTapped");
 
@@ -144,7 +148,7 @@ namespace Tests
 			using (var second = new GameSession(server: first.Server, dataDir: first.DataDir))
 			{
 				second.WaitForMainScreen();
-				second.Do("tap UIRoot/Camera/HUD/statBtn eHUDClick.StatBtnClicked", "wait 1");
+				TapMore(second, "statBtn", "StatBtnClicked");
 				Tap(second, "Button_AddAttack", "AddAttackClicked");
 				Tap(second, "Button_AddAttack", "AddAttackClicked");
 				Tap(second, "Button_AddEnergy", "AddEnergyClicked");
@@ -156,7 +160,7 @@ namespace Tests
 			using var game = new GameSession(server: first.Server, dataDir: first.DataDir);
 			game.WaitForMainScreen();
 			Assert.Equal("fill 0.909", game.Seen("UIRoot/Camera/HUD/energyFillBar"));
-			game.Do("tap UIRoot/Camera/HUD/statBtn eHUDClick.StatBtnClicked", "wait 1");
+			TapMore(game, "statBtn", "StatBtnClicked");
 			Assert.Equal("2", game.Seen(Menu + "Label_Skills_Add_Attack"));
 			Assert.Equal("11", game.Seen(Menu + "Label_Skills_TotalEnergy"));
 			Assert.Equal("2", game.Seen(Menu + "Label_Skills_TotalSkillPoints"));
