@@ -14,6 +14,9 @@ namespace Host
 			{
 				// closes itself on a tap elsewhere
 				case "hudInfoDialog": prefab.AddComponent<eHudInfo>(); break;
+				// the buttons' handlers
+				case "UpdateDialog": prefab.AddComponent<eUpdateDialog>(); break;
+				case "MaintenanceDialog": prefab.AddComponent<eMaintenanceDialog>(); break;
 				// the VIP icon and tier label sit on a badge of their own, which a VIP-0 line hides
 				case "chatMessage":
 					rChatMessage message = prefab.GetComponent<rChatMessage>();

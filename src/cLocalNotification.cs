@@ -161,11 +161,18 @@ public class cLocalNotification : Singleton<cLocalNotification>
 
 	public void ScheduleNotifications ()
 	{
-		if (Singleton<cData>.Instance.GameData.IsPushNotificationEnable && Singleton<cIso>.Instance.updateObjectsArray == null)
+		if (!Singleton<cData>.Instance.GameData.IsPushNotificationEnable || Singleton<cIso>.Instance.updateObjectsArray == null)
 			return;
+		EnergyRefillNotification ();
+		StaminaRefillNotification ();
+		ReadyToHarvestNotification ();
+		WiltedCropNotification ();
+		RealStateNotification ();
+		UserInactivityNotification ();
 	}
 
 	public void CancelAllNotifications ()
 	{
+		notification.CancelAllNotifications ();
 	}
 }

@@ -40,6 +40,11 @@ namespace GameServerStandIn
 		/// <summary>The last player number given out.</summary>
 		public long LastUid = 100000;
 
+		/// <summary>The update the connection asks for ("i36"): "5001" none, "5002" mandatory, "5003" optional.</summary>
+		public string UpdateAsked = "5001";
+		/// <summary>Under maintenance every game request is answered with E-187.</summary>
+		public bool Maintenance;
+
 		/// <summary>Server time in seconds since 1970 (a test may set its own clock).</summary>
 		public Func<long> Clock = () => DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 		public long Now => Clock();
@@ -185,6 +190,10 @@ namespace GameServerStandIn
 			if (!string.Equals(expected, request.Signature, StringComparison.OrdinalIgnoreCase))
 			{
 				reply = Error("E-166");
+			}
+			else if (Maintenance)
+			{
+				reply = Error("E-187");
 			}
 			else
 			{

@@ -62,7 +62,7 @@ namespace GameServerStandIn
 
 			var reply = new Dictionary<string, object>
 			{
-				{ "i36", "5001" },                          // no update ("5002" mandatory, "5003" optional)
+				{ "i36", server.UpdateAsked },              // the update asked for: "5001" none, "5002" mandatory, "5003" optional
 				{ "i53", server.HostUrl + "/store" },       // where an update is
 				{ "i3312", player.SessionId },
 				{ "i4", PlayerBlock(player) },

@@ -1,4 +1,5 @@
-// Stand-in for Prime31 Etcetera for Android (headless): local notifications and the inline web view are only recorded.
+// Stand-in for Prime31 Etcetera for Android (headless): local notifications are recorded and printed as scheduled
+// and cancelled, the inline web view is only recorded.
 using System;
 using System.Collections.Generic;
 
@@ -36,6 +37,9 @@ public static class EtceteraAndroid
 		{
 			Id = id, SecondsFromNow = secondsFromNow, Title = title, Subtitle = subtitle, TickerText = tickerText, ExtraData = extraData,
 		});
+		// what the phone will show then
+		Console.WriteLine("notification " + id + " at " + DateTime.Now.AddSeconds(secondsFromNow).ToString("yyyy-MM-dd HH:mm:ss") +
+			" (in " + secondsFromNow + " s): " + title + ": " + tickerText);
 		return id;
 	}
 
@@ -47,7 +51,7 @@ public static class EtceteraAndroid
 
 	public static void cancelNotification(int notificationId)
 	{
-		ScheduledNotifications.RemoveAll(n => n.Id == notificationId);
+		if (ScheduledNotifications.RemoveAll(n => n.Id == notificationId) > 0) Console.WriteLine("notification " + notificationId + " cancelled");
 	}
 
 	public static void inlineWebViewShow(string url, int x, int y, int width, int height)
