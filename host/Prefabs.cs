@@ -2,6 +2,7 @@
 // they start with and wire to their sliders, how their objects are grouped, and the values the editor sets.
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Headless;
 
 namespace Host
 {
@@ -35,11 +36,43 @@ namespace Host
 				case "PlantDlg": Wire(prefab.GetComponent<rPlantDlg>().slider, "SliderValueChanged", typeof(ePlantSlider)); break;
 				case "CropsDialog": Wire(prefab.GetComponent<rCropPlant>().slider, "CropPlantSliderValueChanged", typeof(eCropDialog)); break;
 				case "Continents": NameZoneButtons(prefab.GetComponent<rContinent>()); break;
+				// the raid list's rows, as many as the list shows (cRaids.MAX_COUNT): cRaidsView fills or hides each by its
+				// index; the "no opponents" image, with its label, shows only for an empty list
+				case "Raids":
+					rRaidsView raids = prefab.GetComponent<rRaidsView>();
+					for (int row = 0; row < Singleton<cRaids>.Instance.MAX_COUNT; row++) StandIn.Prefab("RaidsCell").transform.parent = raids.grid.transform;
+					raids.noOpponensfoundLbl.transform.parent = raids.emptyRaidImage.transform;
+					raids.emptyRaidImage.gameObject.SetActive(false);
+					break;
+				// the battle's army info (its rArmyInfo, with the battle's equipment grids), end dialog and flee dialogs start
+				// hidden, each holding its own objects
+				case "BattlePrefab":
+					rBattle battle = prefab.GetComponent<rBattle>();
+					rArmyInfo armyInfo = prefab.GetComponent<rArmyInfo>();
+					armyInfo.attackerGrid = battle.attackerGrid;
+					armyInfo.defenderGrid = battle.defenderGrid;
+					Group(battle.armyInfo, armyInfo, field => true);
+					Group(battle.battleEndDialogParent, battle, field => field.StartsWith("battleEnd") || field.StartsWith("dot"));
+					Group(battle.fleeDialogBeforeFirstAttack, battle, field => field.StartsWith("fleeDialogBeforeFirstAttack_"));
+					Group(battle.fleeDialogAfterFirstAttack, battle, field => field.StartsWith("fleeDialogAfterFirstAttack_"));
+					break;
 				default:
 					if (prefab.name.EndsWith("Zone")) NameHubButtons(prefab.GetComponent<rZone>());
 					if (prefab.name.EndsWith("Hub")) NumberJobTiles(prefab.GetComponent<rHubMapPanel>());
 					break;
 			}
+		}
+
+		/// <summary>Puts the objects of the reference fields whose names pass under holder, which starts hidden.</summary>
+		static void Group(GameObject holder, Component refs, System.Func<string, bool> picks)
+		{
+			foreach (System.Reflection.FieldInfo field in refs.GetType().GetFields())
+			{
+				object value = field.GetValue(refs);
+				GameObject go = value is Component c ? c.gameObject : value as GameObject;
+				if (go != null && go != holder && picks(field.Name)) go.transform.parent = holder.transform;
+			}
+			holder.SetActive(false);
 		}
 
 		static void Wire(UISlider slider, string method, System.Type handler) =>
