@@ -36,6 +36,8 @@ namespace Host
 				case "PlantDlg": Wire(prefab.GetComponent<rPlantDlg>().slider, "SliderValueChanged", typeof(ePlantSlider)); break;
 				case "CropsDialog": Wire(prefab.GetComponent<rCropPlant>().slider, "CropPlantSliderValueChanged", typeof(eCropDialog)); break;
 				case "Continents": NameZoneButtons(prefab.GetComponent<rContinent>()); break;
+				// the enhance panel's ten feeder thumbnails ("maximum 10 feeders", cEnhancePanelView)
+				case "EnhancePanel": Lengthen(prefab.GetComponent<rEnhancePanel>().feederThumbnailList, 10); break;
 				// the raid list's rows, as many as the list shows (cRaids.MAX_COUNT): cRaidsView fills or hides each by its
 				// index; the "no opponents" image, with its label, shows only for an empty list
 				case "Raids":
@@ -60,6 +62,19 @@ namespace Host
 					if (prefab.name.EndsWith("Zone")) NameHubButtons(prefab.GetComponent<rZone>());
 					if (prefab.name.EndsWith("Hub")) NumberJobTiles(prefab.GetComponent<rHubMapPanel>());
 					break;
+			}
+		}
+
+		/// <summary>Adds copies of a list's last object beside it, named on from its first ("name0", "name1", ...), up to count.</summary>
+		static void Lengthen(List<GameObject> list, int count)
+		{
+			string name = list[0].name.TrimEnd('0', '1', '2', '3', '4', '5', '6', '7', '8', '9');
+			while (list.Count < count)
+			{
+				GameObject copy = (GameObject)Object.Instantiate(list[list.Count - 1]);
+				copy.name = name + list.Count;
+				copy.transform.parent = list[0].transform.parent;
+				list.Add(copy);
 			}
 		}
 

@@ -75,9 +75,10 @@ namespace UnityEngine.Headless
 				}
 		}
 
-		/// <summary>How many elements a prefab's list of objects holds: the prefab's count is unknown, and ten covers
-		/// every fixed index the game's code reads (the most: the enhance panel's ten feeder thumbnails).</summary>
-		public const int ElementCount = 10;
+		/// <summary>How many elements a prefab's list of objects holds: the prefab's count is unknown, and six covers the
+		/// fixed indices the game's code reads of most lists (the intro story's six screens); the host's prefab builder
+		/// lengthens a list the game reads further.</summary>
+		public const int ElementCount = 6;
 
 		/// <summary>Fills a list or array of objects with ElementCount children named after the field and the index.</summary>
 		static IList Elements(Component c, string name, Type element, IList list)
