@@ -21,7 +21,7 @@ public class cHallOfLegends : Singleton<cHallOfLegends>
 		// that RemoveCells and the cell builders read.
 		Singleton<cHallOfLegendsView>.Instance.Open();
 		hOLData.CurrentView = mHallOfLegendsData._CURRENT_VIEW_ENUM.HONOR_POINTS;
-		// Both branches end up on the honor points tab, since NextClicked also sets HONOR_POINTS.
+		// Both branches end up on the honor points tab, since NextClicked steps the counter, still 0, to it.
 		if (!Singleton<cData>.Instance.GameData.IsSpyMode)
 			OpenTab ();
 		else
@@ -91,18 +91,17 @@ public class cHallOfLegends : Singleton<cHallOfLegends>
     }
 
     /// <summary>
-    /// Next and Prev both pin the view to honor points, so the alliance tab cannot be reached
-    /// through them.
+    /// Next and Prev step between the two views.
     /// </summary>
     public void NextClicked()
     {
-		hOLData.CurrentView = mHallOfLegendsData._CURRENT_VIEW_ENUM.HONOR_POINTS;
+		ChangeCurrentViewCounterByAmount(1);
 		OpenTab ();
     }
 
     public void PrevClicked()
     {
-        hOLData.CurrentView = mHallOfLegendsData._CURRENT_VIEW_ENUM.HONOR_POINTS;
+        ChangeCurrentViewCounterByAmount(-1);
 		OpenTab ();
     }
 
@@ -118,6 +117,8 @@ public class cHallOfLegends : Singleton<cHallOfLegends>
 
 	public void OpenTab(){
 
+		// Next and Prev step from the view shown.
+		hOLData.CurrentViewCounter = (int)hOLData.CurrentView;
 		// Old cells and the label are cleared before the request goes out, so a failed load leaves
 		// an empty grid.
 		Singleton<cHallOfLegendsView>.Instance.RemoveCells();

@@ -24,12 +24,12 @@ public class eHallOfLegends : MonoBehaviour {
 	
 	public void NextClicked()
 	{
-		
+		Singleton<cHallOfLegends>.Instance.NextClicked();
 	}
 	
 	public void PrevClicked()
 	{
-	
+		Singleton<cHallOfLegends>.Instance.PrevClicked();
 	}
 	public void ChampionsButtonClicked()
 	{

@@ -31,17 +31,17 @@ namespace GameServerStandIn
 
 		#region Alliances
 
-		static Dictionary<string, object> Alliances(GameServer server)
+		public static Dictionary<string, object> Alliances(GameServer server)
 		{
 			if (!(server.Shared.TryGetValue("alliances", out object a) && a is Dictionary<string, object> alliances))
 				server.Shared["alliances"] = alliances = new Dictionary<string, object>();
 			return alliances;
 		}
 
-		static Dictionary<string, object> Alliance(GameServer server, string guildId) =>
+		public static Dictionary<string, object> Alliance(GameServer server, string guildId) =>
 			guildId != null && Alliances(server).TryGetValue(guildId, out object a) ? a as Dictionary<string, object> : null;
 
-		static List<PlayerState> Members(GameServer server, string guildId) =>
+		public static List<PlayerState> Members(GameServer server, string guildId) =>
 			server.Players.Values.Where(p => Convert.ToString(p.Stats.TryGetValue("i451", out object g) ? g : "", CultureInfo.InvariantCulture) == guildId).ToList();
 
 		static void Enter(PlayerState player, Dictionary<string, object> alliance, long rank)

@@ -20,6 +20,8 @@ namespace GameServerStandIn
 		// What an item sells for, percent of its price, and the gold a gem is worth.
 		public const int SellRatio = 50;
 		public const int GemToGold = 100;
+		// The chat lines a client keeps ("i645").
+		public const int ChatKept = 50;
 
 		public static void Register(GameServer server)
 		{
@@ -33,6 +35,8 @@ namespace GameServerStandIn
 			FarmingRequests.Register(server);
 			QuestRequests.Register(server);
 			SocialRequests.Register(server);
+			InboxRequests.Register(server);
+			HallOfLegendsRequests.Register(server);
 		}
 
 		#region Register and connect
@@ -55,6 +59,7 @@ namespace GameServerStandIn
 				return GameServer.Error("E-239");
 
 			player.SessionId = Guid.NewGuid().ToString("N");
+			player.Extra["chat.first"] = true;
 			Regenerate(server, player);
 			SocialRequests.NewDay(server, player);
 			Dictionary<string, object> dailyBonus = DailyBonus(server, player);
@@ -206,7 +211,7 @@ namespace GameServerStandIn
 				{ "i640", new Dictionary<string, object> { { "i3020", 100L }, { "i3021", 10L } } },   // enhancement cost
 				{ "i641", new Dictionary<string, object> { { "i3039", 500L }, { "i3040", 1000L }, { "i3041", 2000L }, { "i3042", 4000L }, { "i3043", 8000L }, { "i3044", 20L } } },   // evolution cost
 				{ "i642", Enumerable.Range(1, 30).ToDictionary(l => l.ToString(CultureInfo.InvariantCulture), l => (object)(long)(40 * l * (l - 1))) },   // hero experience by level
-				{ "i643", 1L }, { "i644", 140L }, { "i645", 50L }, { "i646", 60L },   // chat: level, length, buffer, ignore minutes
+				{ "i643", 1L }, { "i644", 140L }, { "i645", (long)ChatKept }, { "i646", 60L },   // chat: level, length, buffer, ignore minutes
 				{ "i647", 500L }, { "i648", 40L },                  // mail lengths
 				{ "i649", 20L }, { "i650", 5L }, { "i651", 5L },    // gifts shown, sent and opened a day
 				{ "i652", "1,3,7" },                                // notification days
@@ -325,32 +330,72 @@ namespace GameServerStandIn
 			reply["i259"] = Remaining(request.Server, player, "i16", StaminaRegen);
 			reply["i258"] = Remaining(request.Server, player, "i20", HealthRegen);
 			SocialRequests.AddPackages(player, reply);
+			InboxRequests.AddMessages(player, reply);
 			return reply;
 		}
 
 		/// <summary>
-		/// chat/get_messages: the world messages the player has not had yet ("i372"; on the first fetch, the last ones
-		/// the client keeps), and the alliance's ("i534", none without alliances).
+		/// chat/get_messages: the lines of each channel the player has not had yet: the world's ("i372") and, in an
+		/// alliance, the alliance's ("i534"); on a first fetch, the last ones the client keeps.
 		/// </summary>
 		static Dictionary<string, object> GetChatMessages(Request request)
 		{
 			PlayerState player = request.Player;
+			// The device's first fetch since it connected starts from the last lines, as the client's own first call would.
+			bool first = player.Extra.Remove("chat.first") | request["first"] == "5002";
 			List<Dictionary<string, object>> chat = request.Server.WorldChat;
-			if (request["first"] == "5002") player.ChatCursor = Math.Max(0, chat.Count - 50);
+			if (first) player.ChatCursor = Math.Max(0, chat.Count - ChatKept);
 			var messages = chat.Skip(Math.Min(player.ChatCursor, chat.Count)).Cast<object>().ToList();
 			player.ChatCursor = chat.Count;
-			return new Dictionary<string, object> { { "i372", messages }, { "i534", new List<object>() } };
+
+			var allianceMessages = new List<object>();
+			string guildId = Convert.ToString(player.Stats.TryGetValue("i451", out object g) ? g : "", CultureInfo.InvariantCulture);
+			if (SocialRequests.Alliance(request.Server, guildId) != null)
+			{
+				List<object> lines = AllianceChat(request.Server, guildId);
+				string cursor = "chat." + guildId;
+				long seen = first ? Math.Max(0, lines.Count - ChatKept) : player.Extra.TryGetValue(cursor, out object c) ? Convert.ToInt64(c, CultureInfo.InvariantCulture) : 0;
+				allianceMessages = lines.Skip((int)Math.Min(seen, lines.Count)).ToList();
+				player.Extra[cursor] = (long)lines.Count;
+			}
+			return new Dictionary<string, object> { { "i372", messages }, { "i534", allianceMessages } };
 		}
 
-		/// <summary>chat/set_message: the message goes to the world chat ("i31" name, "i371" text, "i59" time); the reply brings the new messages.</summary>
+		/// <summary>The lines of an alliance's chat, oldest first.</summary>
+		public static List<object> AllianceChat(GameServer server, string guildId)
+		{
+			if (!(server.Shared.TryGetValue("chat.alliances", out object a) && a is Dictionary<string, object> chats))
+				server.Shared["chat.alliances"] = chats = new Dictionary<string, object>();
+			if (!(chats.TryGetValue(guildId, out object l) && l is List<object> lines)) chats[guildId] = lines = new List<object>();
+			return lines;
+		}
+
+		/// <summary>
+		/// chat/set_message: the line goes to its channel ("1" the world, "2" the player's alliance), as "i31" name,
+		/// "i371" text, "i59" time; "/report NAME" is a report, kept apart. The reply brings the new lines.
+		/// </summary>
 		static Dictionary<string, object> SetChatMessage(Request request)
 		{
 			PlayerState player = request.Player;
-			request.Server.WorldChat.Add(new Dictionary<string, object>
+			GameServer server = request.Server;
+			string text = request["msg"] ?? "";
+			var line = new Dictionary<string, object>
 			{
-				{ "i31", player.Name }, { "i371", request["msg"] ?? "" }, { "i59", request.Now.ToString(CultureInfo.InvariantCulture) },
+				{ "i31", player.Name }, { "i371", text }, { "i59", request.Now.ToString(CultureInfo.InvariantCulture) },
 				{ "i28", player.Stat("i28") }, { "i3290", player.Stat("i3290") }
-			});
+			};
+			string guildId = Convert.ToString(player.Stats.TryGetValue("i451", out object g) ? g : "", CultureInfo.InvariantCulture);
+			if (text.StartsWith("/report ", StringComparison.Ordinal))
+			{
+				if (!(server.Shared.TryGetValue("chat.reports", out object r) && r is List<object> reports)) server.Shared["chat.reports"] = reports = new List<object>();
+				reports.Add(line);
+			}
+			else if (request["channel"] == "2")
+			{
+				if (SocialRequests.Alliance(server, guildId) == null) return GameServer.Error("E-3");
+				AllianceChat(server, guildId).Add(line);
+			}
+			else server.WorldChat.Add(line);
 			Dictionary<string, object> reply = GetChatMessages(request);
 			reply["i368"] = "5003";   // not taken as spam
 			return reply;

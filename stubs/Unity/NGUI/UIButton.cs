@@ -311,5 +311,11 @@ public class UIInput : MonoBehaviour
 		if (l != null) l.text = string.IsNullOrEmpty(mValue) ? mDefaultText : mValue;
 	}
 
+	/// <summary>A label emptied while the value is empty shows the default text again, as NGUI redraws it.</summary>
+	void LateUpdate()
+	{
+		if (mValue.Length == 0 && label.text.Length == 0) label.text = mDefaultText;
+	}
+
 	public string Describe() => mValue;
 }
