@@ -94,6 +94,7 @@ public class cMyAlliance : Singleton<cMyAlliance> {
     }
 
     public void HelpClosed() {
+        Singleton<cMyAllianceView>.Instance.EnableCloseButton();
     }
 
     public void MemberInfoClicked(string playerName,int index) {

@@ -163,9 +163,11 @@ public class eHUDClick : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Empty, so clicking this button does nothing.
+	/// Opens the embassy: the player's alliance, or create / join.
 	/// </summary>
 	public void AllianceEmbassyClicked ()
 	{
+		Singleton<cIso>.Instance.ResetModes ();
+		Singleton<cAllianceEmbassy>.Instance.Open ();
 	}
 }

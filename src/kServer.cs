@@ -58,8 +58,8 @@ public class kServer
 	}
 
 	/// <summary>
-	/// Message type of an alliance join request. The other system message types are "8" to "15";
-	/// "14" is the one cInbox does not list, so it is taken for this one.
+	/// Message type of an alliance join request: the type mMessage and cSocialMessageView read the
+	/// request's player statistics for. The other system message types are "8" to "15".
 	/// </summary>
-	public const string GSV_PM_GUILD_JOIN_REQUEST = "14";
+	public const string GSV_PM_GUILD_JOIN_REQUEST = "7";
 }

@@ -15,7 +15,7 @@ namespace Tests
 		const string Compose = Camera + "SocialMessageDisplay";
 
 		/// <summary>Runs each device's part in turn on one server; a device keeps its folder between its parts.</summary>
-		static void Devices(Action<GameServer, Func<int, GameSession>> play)
+		internal static void Devices(Action<GameServer, Func<int, GameSession>> play)
 		{
 			var server = new GameServer();
 			server.Start(0);
@@ -39,24 +39,24 @@ namespace Tests
 			}
 		}
 
-		static PlayerState Named(GameServer server, string name) => server.Players.Values.Single(p => p.Name == name);
+		internal static PlayerState Named(GameServer server, string name) => server.Players.Values.Single(p => p.Name == name);
 
-		/// <summary>The players join an alliance the server holds (the first leads it).</summary>
-		static void Ally(GameServer server, string guildId, string name, params string[] players)
+		/// <summary>The players join an alliance the server holds (the first leads it), open ("1") or by request ("2").</summary>
+		internal static void Ally(GameServer server, string guildId, string name, string status, params string[] players)
 		{
 			SocialRequests.Alliances(server)[guildId] = new Dictionary<string, object>
 			{
-				{ "i451", guildId }, { "i452", name }, { "i454", "" }, { "i458", players[0] }, { "i3295", "1" }, { "i455", 0L }, { "i3298", 0L }
+				{ "i451", guildId }, { "i452", name }, { "i454", "" }, { "i458", players[0] }, { "i3295", status }, { "i455", 0L }, { "i3298", 0L }
 			};
 			foreach (string p in players)
 			{
 				var stats = Named(server, p).Stats;
-				stats["i451"] = guildId; stats["i452"] = name; stats["i3295"] = "1"; stats["i484"] = p == players[0] ? "1" : "3";
+				stats["i451"] = guildId; stats["i452"] = name; stats["i3295"] = status; stats["i484"] = p == players[0] ? "1" : "3";
 			}
 		}
 
 		/// <summary>What the user sees of a label in each row of a list, in the list's order (null where it is hidden).</summary>
-		static List<string> Rows(string grid, string label) =>
+		internal static List<string> Rows(string grid, string label) =>
 			Host.Player.FindPath(grid).transform.Cast<Transform>().Where(c => c.gameObject.activeInHierarchy)
 				.Select(c => c.Find(label)).Select(l => l != null && l.gameObject.activeInHierarchy ? Host.Player.Seen(l.gameObject) : null).ToList();
 
@@ -73,8 +73,8 @@ namespace Tests
 				string nameA = device(1).Seen(Hud + "/playerNameLbl");
 				string nameB = device(2).Seen(Hud + "/playerNameLbl");
 				string nameC = device(3).Seen(Hud + "/playerNameLbl");
-				Ally(server, "G1", "Iron Wolves", nameB, nameA);
-				Ally(server, "G2", "Red Hawks", nameC);
+				Ally(server, "G1", "Iron Wolves", "1", nameB, nameA);
+				Ally(server, "G2", "Red Hawks", "1", nameC);
 
 				GameSession b = device(2);
 				b.Do("tap " + Hud + " eHUDClick.ChatClicked");
@@ -173,8 +173,8 @@ namespace Tests
 				string nameA = a.Seen(Hud + "/playerNameLbl");
 				Named(server, nameB).SetStat("i3245", 50);
 				Named(server, nameA).SetStat("i3245", 20);
-				Ally(server, "G1", "Iron Wolves", nameA);
-				Ally(server, "G2", "Red Hawks", nameB, nameC);
+				Ally(server, "G1", "Iron Wolves", "1", nameA);
+				Ally(server, "G2", "Red Hawks", "1", nameB, nameC);
 				Named(server, nameA).SetStat("i3298", 30);
 				Named(server, nameB).SetStat("i3298", 10);
 				Named(server, nameC).SetStat("i3298", 5);

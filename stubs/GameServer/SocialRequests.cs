@@ -17,7 +17,7 @@ namespace GameServerStandIn
 		const long PackageLife = 3 * 24 * 3600;
 		const long CreateCost = 50;     // gems, as the alliance settings say ("i498")
 		const int MaxSent = 5, MaxOpened = 5;   // a day, as the settings say ("i650", "i651")
-		const int MaxMembers = 30;
+		public const int MaxMembers = 30;
 
 		public static void Register(GameServer server)
 		{
@@ -26,6 +26,7 @@ namespace GameServerStandIn
 			server.Route("POST", "guild_requests/join", JoinAlliance);
 			server.Route("POST", "guild_supplies/send_gift/{goalArea}/{goalFlag}", SendGift);
 			server.Route("POST", "guild_supplies/send_supply/", SendSupply);
+			server.Route("POST", "guild_supplies/send_supply", SendSupply);
 			server.Route("GET", "guild_supplies/open_package/{uid}/{packageId}", OpenPackage);
 		}
 
@@ -44,7 +45,7 @@ namespace GameServerStandIn
 		public static List<PlayerState> Members(GameServer server, string guildId) =>
 			server.Players.Values.Where(p => Convert.ToString(p.Stats.TryGetValue("i451", out object g) ? g : "", CultureInfo.InvariantCulture) == guildId).ToList();
 
-		static void Enter(PlayerState player, Dictionary<string, object> alliance, long rank)
+		public static void Enter(PlayerState player, Dictionary<string, object> alliance, long rank)
 		{
 			player.Stats["i451"] = alliance["i451"];
 			player.Stats["i452"] = alliance["i452"];
@@ -82,7 +83,7 @@ namespace GameServerStandIn
 			Dictionary<string, object> alliance = Alliance(server, request["guildId"]);
 			if (alliance == null) return new Dictionary<string, object> { { "i497", "5003" } };
 			List<PlayerState> members = Members(server, request["guildId"]);
-			var details = new Dictionary<string, object>(alliance) { ["i456"] = (long)members.Count };
+			Dictionary<string, object> details = HallOfLegendsRequests.WithStanding(server, alliance);
 			var memberList = new Dictionary<string, object>();
 			foreach (PlayerState m in members)
 				memberList[m.Uid] = new Dictionary<string, object>
@@ -96,7 +97,8 @@ namespace GameServerStandIn
 
 		/// <summary>
 		/// guild_requests/join: an open alliance ("1") takes the player at once ("i4" with the alliance); one by request
-		/// ("2") only notes the request. "i506" "5002" for a player already in one, "i517" "5002" full, "i497" "5003" gone.
+		/// ("2") notes the request and sends it, with the player's record, to its leader and co-leaders (message "7").
+		/// "i506" "5002" for a player already in one, "i517" "5002" full, "i497" "5003" gone.
 		/// </summary>
 		static Dictionary<string, object> JoinAlliance(Request request)
 		{
@@ -110,6 +112,13 @@ namespace GameServerStandIn
 			if ((string)alliance["i3295"] != "1")
 			{
 				alliance["requests"] = Convert.ToString(alliance.TryGetValue("requests", out object r) ? r : "", CultureInfo.InvariantCulture) + player.Uid + ",";
+				var record = new Dictionary<string, object>
+				{
+					{ "i28", player.Stat("i28") }, { "i27", player.Stat("i27") }, { "i138", player.Stat("i3334") }, { "i15", player.Stat("i15") },
+					{ "i455", player.Stat("i455") }, { "i24", player.Stat("i24") }
+				};
+				foreach (PlayerState leader in Members(server, request["guild_id"]).Where(m => Convert.ToString(m.Stats["i484"], CultureInfo.InvariantCulture) != "3"))
+					InboxRequests.Deliver(server, leader, "7", player.Name, "", request["message"] ?? "", record);
 				return new Dictionary<string, object>();
 			}
 			Enter(player, alliance, 3);

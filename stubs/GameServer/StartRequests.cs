@@ -37,6 +37,7 @@ namespace GameServerStandIn
 			SocialRequests.Register(server);
 			InboxRequests.Register(server);
 			HallOfLegendsRequests.Register(server);
+			AllianceRequests.Register(server);
 		}
 
 		#region Register and connect
