@@ -73,7 +73,8 @@ namespace Host
 		/// <summary>
 		/// A hub map's path (cHubMapPanelView opens "&lt;hub name&gt;Hub" once cHubMapPanel knows the hub's quests): quest n
 		/// of the hub stands on path tile n, whose jobNumber is n; the start tile and any tiles past the last quest are
-		/// plain path (jobNumber 0). The tiles' marks start hidden.
+		/// plain path (jobNumber 0). The tiles' marks start hidden. Each tile is its own button, with the handler that walks
+		/// the character to it, disabled until the hub's HUD has come in (cHubMapPanelView.EnablePathTiles).
 		/// </summary>
 		static void NumberJobTiles(rHubMapPanel hub)
 		{
@@ -90,9 +91,16 @@ namespace Host
 			{
 				rTile tileRef = tile.GetComponent<rTile>();
 				tileRef.jobNumber = path.IndexOf(tile) <= quests ? path.IndexOf(tile) : 0;
+				// the path runs in a line, one grid step and 60 units a tile
+				tileRef.tileCoordinates = new Vector2(path.IndexOf(tile), 0);
+				tile.transform.localPosition = new Vector3(60 * path.IndexOf(tile), 0, 0);
 				// a job's mark shows once the map sets its state
 				foreach (UISprite mark in new[] { tileRef.jobLockedWatermark, tileRef.jobCompletedWatermark, tileRef.jobUnlockedWatermark })
 					mark.gameObject.SetActive(false);
+				Object.DestroyImmediate(tileRef.tileButton.gameObject);
+				tileRef.tileButton = tile.GetComponent<UIButton>();
+				tileRef.tileButton.enabled = false;
+				tile.AddComponent<eTile>();
 			}
 		}
 	}
