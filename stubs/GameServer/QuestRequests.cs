@@ -10,12 +10,12 @@ namespace GameServerStandIn
 	/// The catalogue's quests (item type 51) belong to hubs (50), which belong to zones (49). The player's progress is
 	/// kept per quest: the attempts toward the next completion and the completions. A quest is completed after its
 	/// "attemptCount1" attempts, each of which takes its "requiredEnergy" and pays its "rewardCoins" and "experience";
-	/// a hub is completed when each of its quests is.
+	/// a hub is completed when each of its quests is, and its chest holds the hub's "rewardDiamonds" and the hero of its
+	/// "rewardItem".
 	/// </summary>
 	public static class QuestRequests
 	{
 		const int QuestType = 51, HubType = 50;
-		const long HubGems = 5;
 
 		public static void Register(GameServer server)
 		{
@@ -57,7 +57,7 @@ namespace GameServerStandIn
 		/// <summary>
 		/// job/perform_job: one attempt of a quest ("i3139": its gold and experience, the quest's progress in "i3152";
 		/// the attempt that completes the quest opens its chest: a hero while the player has none, else gold; the one
-		/// that completes the hub gives gems in "i3151"), and the player's stats after it ("i4").
+		/// that completes the hub gives its gems and hero in "i3151"), and the player's stats after it ("i4").
 		/// </summary>
 		static Dictionary<string, object> PerformJob(Request request)
 		{
@@ -110,8 +110,12 @@ namespace GameServerStandIn
 			};
 			if (!hubWasCompleted && HubCompleted(server, player, hubId))
 			{
-				player.AddStat("i17", HubGems);
-				data["i3151"] = new Dictionary<string, object> { { hubId, new Dictionary<string, object> { { "i17", HubGems } } } };
+				long gems = Math.Max(0, catalog.Int(hubId, "rewardDiamonds"));
+				string heroId = player.NewId("H");
+				player.Heroes[heroId] = KingdomRequests.NewHero(catalog, catalog.String(hubId, "rewardItem"));
+				player.AddStat("i17", gems);
+				var chest = new Dictionary<string, object> { { "i17", gems }, { "i3160", new Dictionary<string, object> { { heroId, player.Heroes[heroId] } } } };
+				data["i3151"] = new Dictionary<string, object> { { hubId, chest } };
 			}
 			return new Dictionary<string, object> { { "i3139", data }, { "i4", KingdomRequests.UserData(player) } };
 		}
