@@ -132,6 +132,9 @@ namespace GameServerStandIn
 			var a = new Side(server.Catalog, attacker, true);
 			var d = new Side(server.Catalog, defender, false);
 			var steps = new Dictionary<string, object>();
+			// the damage (percent of health) each side has taken before the first step and after each
+			var attackerDamage = new List<object> { 0L };
+			var defenderDamage = new List<object> { 0L };
 			// each slot's champions in turn, then the armies twice: a battle that fits in the battle's minute
 			foreach (int slot in new[] { 0, 1, 2, 3, 4, ArmySlot, ArmySlot })
 			{
@@ -164,6 +167,8 @@ namespace GameServerStandIn
 				step["i3102"] = a.Health;
 				step["i3103"] = d.Health;
 				steps["_" + (steps.Count + 1).ToString(CultureInfo.InvariantCulture)] = step;
+				attackerDamage.Add((a.Cap - a.Health) * 100 / a.Cap);
+				defenderDamage.Add((d.Cap - d.Health) * 100 / d.Cap);
 			}
 
 			bool won = d.Health < a.Health;
@@ -173,7 +178,7 @@ namespace GameServerStandIn
 			{
 				{ "id", battleId }, { "defender", defender.Uid }, { "won", won }, { "steps", (long)steps.Count },
 				{ "coins", coins }, { "experience", experience }, { "gain", HonourGain(attacker, defender) },
-				{ "attackerDamage", (a.Cap - a.Health) * 100 / a.Cap }, { "defenderDamage", (d.Cap - d.Health) * 100 / d.Cap }
+				{ "attackerDamage", attackerDamage }, { "defenderDamage", defenderDamage }
 			};
 			var battle = new Dictionary<string, object>
 			{
@@ -198,9 +203,10 @@ namespace GameServerStandIn
 
 		/// <summary>
 		/// battle/submit_battle: the battle's result for both players. All its steps played: the winner takes the honour,
-		/// the attacker's win the defender's gold and experience; fewer: the attacker fled and lost (after the first step
-		/// the flight costs stamina and the flight's honour). Each side loses soldiers to the damage it took, and the
-		/// attacker a point of reputation; the defender has news of it. "i3181" has the stats ("i4").
+		/// and the attacker's win takes a tenth of the defender's gold and earns experience; fewer: the attacker fled and
+		/// lost (after the first step the flight costs stamina and the flight's honour). Each side loses soldiers to the
+		/// damage it took in the steps played (a tenth of its army at full damage), and the attacker a point of
+		/// reputation; the defender has news of it. "i3181" has the stats ("i4").
 		/// </summary>
 		static Dictionary<string, object> SubmitBattle(Request request)
 		{
@@ -212,8 +218,9 @@ namespace GameServerStandIn
 				return reply;
 			attacker.Extra.Remove("battle");
 
-			long played = Math.Max(0, request.Int("steps"));
-			bool fled = played < Long(battle["steps"]);
+			long steps = Long(battle["steps"]);
+			int played = (int)Math.Min(Math.Max(0, request.Int("steps")), steps);
+			bool fled = played < steps;
 			bool won = !fled && (bool)battle["won"];
 			long honour = won ? Long(battle["gain"]) : fled && played > 0 ? HonourLossOnFlee : HonourLoss;
 			long coins = won ? Math.Min(Long(battle["coins"]), defender.Stat("i22")) : 0;
@@ -231,7 +238,9 @@ namespace GameServerStandIn
 			}
 			attacker.SetStat("i26", Math.Max(0, attacker.Stat("i26") - 1));
 			attacker.SetStat("i166", attacker.Stat("i26") * 100 / Math.Max(1, attacker.Stat("i180")));
-			long attackerLost = attacker.Stat("i15") * Long(battle["attackerDamage"]) / 1000, defenderLost = defender.Stat("i15") * Long(battle["defenderDamage"]) / 1000;
+			long attackerDamage = Long(((List<object>)battle["attackerDamage"])[played]);
+			long defenderDamage = Long(((List<object>)battle["defenderDamage"])[played]);
+			long attackerLost = attacker.Stat("i15") * attackerDamage / 1000, defenderLost = defender.Stat("i15") * defenderDamage / 1000;
 			attacker.AddStat("i15", -attackerLost);
 			defender.AddStat("i15", -defenderLost);
 			attacker.AddStat("i24", defenderLost);
@@ -243,7 +252,7 @@ namespace GameServerStandIn
 			{
 				{ "i163", defender.NewId("N") }, { "i31", attacker.Name },
 				{ "i151", 2L }, { "i146", won ? "5002" : "5003" }, { "i22", coins }, { "i3245", honour },
-				{ "i3212", battle["attackerDamage"] }, { "i3213", battle["defenderDamage"] }
+				{ "i3212", attackerDamage }, { "i3213", defenderDamage }
 			});
 			reply["i3181"] = new Dictionary<string, object> { { "i4", KingdomRequests.UserData(attacker) } };
 			return reply;
