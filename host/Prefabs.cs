@@ -28,6 +28,14 @@ namespace Host
 					prefab.GetComponent<rSellBuyDlg>().slider.value = 0f;
 					Wire(prefab.GetComponent<rSellBuyDlg>().slider, "SliderValueUpdate", typeof(eSellBuyDlg));
 					break;
+				// the reward slots and the purchase notice (with its text and button) start hidden
+				case "OffersPrefab":
+					rOffers offers = prefab.GetComponent<rOffers>();
+					offers.successDialogText.transform.parent = offers.successDialog.transform;
+					offers.doneLbl.transform.parent = offers.successDialog.transform;
+					foreach (GameObject hidden in new[] { offers.successDialog, offers.item1, offers.item2, offers.item3, offers.item4, offers.item5 })
+						hidden.SetActive(false);
+					break;
 				case "BuySoldiersDlg": Wire(prefab.GetComponent<rBuySoldiersDlg>().slider, "SliderValueUpdate", typeof(eBuySoldiersDlg)); break;
 				case "PlantDlg": Wire(prefab.GetComponent<rPlantDlg>().slider, "SliderValueChanged", typeof(ePlantSlider)); break;
 				case "CropsDialog": Wire(prefab.GetComponent<rCropPlant>().slider, "CropPlantSliderValueChanged", typeof(eCropDialog)); break;

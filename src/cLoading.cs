@@ -410,8 +410,8 @@ public class cLoading : Singleton<cLoading>
 	/// Sorts the catalogue into GameData: the market's items by kind (and the VIP market's), the
 	/// boosts the game keeps one object of, the soldier, the heroes and their skills, the crates,
 	/// the world map, the regions and the gold packs. Goals are left to cGoals, which builds them
-	/// from GoalServerDic; heroes are never made into iso objects (mIsoObjectExt reads item type 39
-	/// as a levelled item).
+	/// from GoalServerDic; heroes are never made from the catalogue into iso objects (mIsoObjectExt
+	/// reads item type 39 as a levelled item): the VIP market's are made by VipHeroItem.
 	/// </summary>
 	private void LoadCatalogItems()
 	{
@@ -432,6 +432,11 @@ public class cLoading : Singleton<cLoading>
 			{
 			case ITEM_TYPE_HERO:
 				gameData.HeroBaseItems[entry.Key] = new mHeroBase(itemData, itemId);
+				// The VIP heroes are sold in the VIP market, among its items.
+				if (GenericHelper.GetBool("isVIPItem", itemData))
+				{
+					gameData.VipItems[entry.Key] = VipHeroItem(itemData, itemId);
+				}
 				break;
 			case ITEM_TYPE_SKILL:
 				gameData.SkillsDictionary[entry.Key] = new mHeroSkill(itemData);
@@ -477,6 +482,29 @@ public class cLoading : Singleton<cLoading>
 
 		// The gold packs of the premium market, cheapest first.
 		gameData.LaunderingItems.Sort(delegate(mIsoObjectExt a, mIsoObjectExt b) { return a.Diamonds.CompareTo(b.Diamonds); });
+	}
+
+	/// <summary>
+	/// A VIP hero as the VIP market's cell shows it (name, stats, gem price, the most a player may
+	/// own, picture) and cMarketPurchase buys it (item type 39), set field by field since the
+	/// catalogue constructor of mIsoObjectExt does not read heroes.
+	/// </summary>
+	private mIsoObjectExt VipHeroItem(Dictionary<string, object> itemData, int itemId)
+	{
+		mIsoObjectExt item = new mIsoObjectExt();
+		item.ItemID = itemId;
+		item.ItemType = ITEM_TYPE_HERO;
+		item.ItemName = GenericHelper.GetString("itemName", itemData);
+		item.MultiLingualItemName = GenericHelper.GetDictionary("itemNameMultiLingual", itemData);
+		item.Attack = GenericHelper.GetInt("attack", itemData);
+		item.Defense = GenericHelper.GetInt("defense", itemData);
+		item.Diamonds = GenericHelper.GetInt("diamonds", itemData);
+		item.MaxCount = GenericHelper.GetInt("maxCount", itemData);
+		item.UnlockLevel = GenericHelper.GetInt("unlockLevel", itemData);
+		item.IsVisible = GenericHelper.GetInt("isVisible", itemData);
+		item.IsVip = true;
+		item.DisplayImage = GenericHelper.GetDictionary("image", itemData);
+		return item;
 	}
 
 	/// <summary>

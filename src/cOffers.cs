@@ -288,6 +288,9 @@ public class cOffers : Singleton<cOffers>
 	/// </summary>
 	public void BuyBtnClicked ()
 	{
+		// Kept so that the purchase's reply is taken as the offer's (cInAppServer.PurchaseComplete).
+		Singleton<cPlayerPrefs>.Instance.PurchasingOfferID = Singleton<cData>.Instance.GameData.OffersData.AvailableOffer.ItemID;
+		Singleton<cPlayerPrefs>.Instance.SavePrefs ();
 		Singleton<cInappHelper>.Instance.Purchase (Singleton<cData>.Instance.GameData.OffersData.AvailableOffer.ProductId);
 	}
 

@@ -197,6 +197,8 @@ public class cPremiumMarketView : Singleton<cPremiumMarketView>
 			if (Singleton<cData>.Instance.PlayerData.Gems >= script.launderingItem.Diamonds)
 			{
 				purchasingLaunderingItem = script.launderingItem;
+				// A gem pack chosen earlier in this market is not what the success dialog tells of.
+				purchasingStoreItem = null;
 
                 Singleton<cPremiumMarketServer>.Instance.DoLaundering(script.launderingItem.ItemID.ToString());
 			}else

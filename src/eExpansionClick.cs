@@ -30,5 +30,6 @@ public class eExpansionClick : MonoBehaviour
 
 	public void SpecialsTabClicked () 
 	{
+        Singleton<cExpansions>.Instance.LoadSpecials();
 	}
 }

@@ -54,7 +54,28 @@ namespace GameServerStandIn
 
 		public static long Count(Dictionary<string, object> entry) => Convert.ToInt64(entry["i67"], CultureInfo.InvariantCulture);
 
-		static bool Stackable(int itemType) => itemType == 6 || itemType == 7 || itemType == 12 || itemType == 21;
+		public static bool Stackable(int itemType) => itemType == 6 || itemType == 7 || itemType == 12 || itemType == 21;
+
+		/// <summary>
+		/// The attack ("i3333") and defence ("i3334") scores: each soldier carries one weapon and one armour, the strongest
+		/// first, and the scores are what the carried ones add up to.
+		/// </summary>
+		public static void ArmyScores(Catalog catalog, PlayerState player)
+		{
+			long attack = 0, defence = 0;
+			foreach (int itemType in new[] { 6, 7 })
+			{
+				var carried = player.Inventory.Values
+					.Where(e => catalog.Int(Convert.ToString(e["i57"], CultureInfo.InvariantCulture), "itemType") == itemType)
+					.SelectMany(e => Enumerable.Repeat(Convert.ToString(e["i57"], CultureInfo.InvariantCulture), (int)Count(e)))
+					.OrderByDescending(i => Math.Max(0, catalog.Int(i, "attack")) + Math.Max(0, catalog.Int(i, "defense")))
+					.Take((int)player.Stat("i15")).ToList();
+				attack += carried.Sum(i => (long)Math.Max(0, catalog.Int(i, "attack")));
+				defence += carried.Sum(i => (long)Math.Max(0, catalog.Int(i, "defense")));
+			}
+			player.SetStat("i3333", attack);
+			player.SetStat("i3334", defence);
+		}
 
 		static long Long(string value) =>
 			double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out double d) ? (long)Math.Round(d) : 0;
@@ -124,6 +145,7 @@ namespace GameServerStandIn
 				}
 				owned = 1;
 			}
+			ArmyScores(catalog, player);
 			reply["i161"] = "5003";
 			reply["i58"] = instanceId;
 			reply["i59"] = server.Now;
@@ -143,13 +165,15 @@ namespace GameServerStandIn
 			};
 		}
 
-		/// <summary>dph/f: buys a hero for its gems; the new hero comes in "i3160", the stats in "i66".</summary>
+		/// <summary>dph/f: buys a hero for its gems, up to its most owned; the new hero comes in "i3160", the stats in "i66".</summary>
 		static Dictionary<string, object> PurchaseHero(Request request)
 		{
 			PlayerState player = request.Player;
 			Catalog catalog = request.Server.Catalog;
 			string itemId = request["itemId"];
-			if (catalog.Int(itemId, "itemType") != 39 || !Pay(player, 0, Math.Max(0, catalog.Int(itemId, "diamonds"))))
+			long owned = player.Heroes.Values.Count(h => Convert.ToString(h["i57"], CultureInfo.InvariantCulture) == itemId);
+			if (catalog.Int(itemId, "itemType") != 39 || (catalog.Int(itemId, "maxCount") > 0 && owned >= catalog.Int(itemId, "maxCount"))
+				|| !Pay(player, 0, Math.Max(0, catalog.Int(itemId, "diamonds"))))
 				return GameServer.Error("E-45");
 			string heroId = player.NewId("H");
 			player.Heroes[heroId] = NewHero(catalog, itemId);
@@ -176,6 +200,7 @@ namespace GameServerStandIn
 			long left = Math.Max(0, Count(entry) - count);
 			if (left == 0) player.Inventory.Remove(request["instanceId"]);
 			else entry["i67"] = left;
+			ArmyScores(catalog, player);
 			Dictionary<string, object> reply = Done(request, player);
 			reply["i67"] = left;
 			return reply;

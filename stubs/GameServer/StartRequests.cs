@@ -33,6 +33,7 @@ namespace GameServerStandIn
 			FarmingRequests.Register(server);
 			QuestRequests.Register(server);
 			SocialRequests.Register(server);
+			MarketRequests.Register(server);
 		}
 
 		#region Register and connect
@@ -66,12 +67,9 @@ namespace GameServerStandIn
 				{ "i3312", player.SessionId },
 				{ "i4", PlayerBlock(player) },
 				{ "i62", player.Inventory },
-				{ "i3418", new Dictionary<string, object>() },   // store display items: none sold here
-				{ "i3417", new Dictionary<string, object>() },   // store products by group
-				{ "i3414", new Dictionary<string, object>() },   // offer products
-				{ "i3260", new List<object>() },                 // offers: none
 				{ "i3306", FarmingRequests.SeedStock(server, player) },
 			};
+			MarketRequests.AddStore(server, player, reply);   // store items, offers
 			foreach (var setting in Settings(server, player)) reply[setting.Key] = setting.Value;
 			if (dailyBonus != null) reply["i610"] = dailyBonus;
 			return reply;
@@ -195,7 +193,7 @@ namespace GameServerStandIn
 				{ "i623", 3L }, { "i624", 12L },                    // name length
 				{ "i625", (long)GemToGold },                        // gold for a gem
 				{ "i626", (double)SellRatio },                     // sell price, percent of the price
-				{ "i627", 10L },                                    // vault deposit fee, percent
+				{ "i627", (long)MarketRequests.DepositFee },        // vault deposit fee, percent
 				{ "i628", KingdomRequests.FarmPlotLimit(level) }, { "i629", level + 1 },   // farm plots, and the level for more
 				{ "i630", 0L },                                     // jobs experience boost
 				{ "i631", 1L },                                     // days of income a building keeps
@@ -234,10 +232,13 @@ namespace GameServerStandIn
 			};
 		}
 
+		/// <summary>The spending (dollars) each VIP tier needs, from tier 0 to the top tier the client shows (15).</summary>
+		public static readonly long[] VipSpending = { 0, 10, 50, 100, 250, 500, 1000, 2000, 3500, 5000, 7500, 10000, 15000, 20000, 30000, 50000 };
+
 		static Dictionary<string, object> VipTiers()
 		{
 			var tiers = new Dictionary<string, object>();
-			long[] spending = { 0, 10, 50, 100, 250, 500 };
+			long[] spending = VipSpending;
 			for (int t = 0; t < spending.Length; t++)
 				tiers[t.ToString(CultureInfo.InvariantCulture)] = new Dictionary<string, object>
 				{
