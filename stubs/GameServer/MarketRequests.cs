@@ -102,27 +102,19 @@ namespace GameServerStandIn
 			reply["i3260"] = offers;
 		}
 
-		/// <summary>
-		/// The app store's receipt (JSON of the signed purchase data and its signature) must be for this product and
-		/// transaction, and each transaction counts once.
-		/// </summary>
-		static bool Paid(PlayerState player, string product, string transaction, string receipt)
+		/// <summary>The app store's receipt (JSON of the signed purchase data and its signature) is for this product and transaction.</summary>
+		static bool Paid(string product, string transaction, string receipt)
 		{
 			try
 			{
 				using JsonDocument outer = JsonDocument.Parse(receipt ?? "");
 				using JsonDocument data = JsonDocument.Parse(outer.RootElement.GetProperty("json").GetString());
-				if (data.RootElement.GetProperty("productId").GetString() != product || data.RootElement.GetProperty("orderId").GetString() != transaction)
-					return false;
+				return data.RootElement.GetProperty("productId").GetString() == product && data.RootElement.GetProperty("orderId").GetString() == transaction;
 			}
 			catch (Exception e) when (e is JsonException || e is KeyNotFoundException || e is InvalidOperationException || e is ArgumentNullException)
 			{
 				return false;
 			}
-			if (!(player.Extra.TryGetValue("receipts", out object r) && r is List<object> receipts)) player.Extra["receipts"] = receipts = new List<object>();
-			if (receipts.Contains(transaction)) return false;
-			receipts.Add(transaction);
-			return true;
 		}
 
 		/// <summary>The highest VIP tier whose spending the player's has reached.</summary>
@@ -136,15 +128,24 @@ namespace GameServerStandIn
 		/// <summary>
 		/// dap/f: a purchase the app store was paid for: a gem pack adds its gems, the offer its gems and gold ("i3272" "5002"
 		/// when it has expired or was bought). The price adds to the VIP spending ("i3291"), which may raise the tier
-		/// ("i3293"); "i4" has the stats, "i66" no items (the offers give none) and "i542" no VIP gifts.
+		/// ("i3293"); "i4" has the stats, "i66" no items (the offers give none) and "i542" no VIP gifts. A receipt that
+		/// is not the store's for this product and transaction is refused.
 		/// </summary>
 		static Dictionary<string, object> PurchaseInApp(Request request)
 		{
 			GameServer server = request.Server;
 			PlayerState player = request.Player;
 			string product = request["productId"];
-			if (!Paid(player, product, request["tranId"], request["receipt"])) return GameServer.Error("E-45");
-			var reply = new Dictionary<string, object>();
+			string transaction = request["tranId"];
+			if (!Paid(product, transaction, request["receipt"])) return GameServer.Error("E-45");
+			var reply = new Dictionary<string, object>
+			{
+				{ "i542", new Dictionary<string, object>() }, { "i66", new Dictionary<string, object>() }
+			};
+			// A transaction counts once: sent again (the client's retry of a pending purchase), it only brings the stats.
+			if (!(player.Extra.TryGetValue("receipts", out object r) && r is List<object> receipts)) player.Extra["receipts"] = receipts = new List<object>();
+			if (receipts.Contains(transaction)) return Purchased(player, reply);
+			receipts.Add(transaction);
 			string offer = server.Catalog.OfType(OfferType).FirstOrDefault(o => OfferProduct(o) == product);
 			double price;
 			if (offer != null)
@@ -164,10 +165,13 @@ namespace GameServerStandIn
 			}
 			player.AddStat("i3291", (long)Math.Round(price));
 			player.SetStat("i3290", VipTier(player.Stat("i3291")));
+			return Purchased(player, reply);
+		}
+
+		static Dictionary<string, object> Purchased(PlayerState player, Dictionary<string, object> reply)
+		{
 			reply["i3293"] = player.Stat("i3290");
 			reply["i3291"] = player.Stat("i3291");
-			reply["i542"] = new Dictionary<string, object>();
-			reply["i66"] = new Dictionary<string, object>();
 			reply["i4"] = KingdomRequests.UserData(player);
 			return reply;
 		}
