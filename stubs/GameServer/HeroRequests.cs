@@ -21,7 +21,7 @@ namespace GameServerStandIn
 		/// <summary>The experience a feeder gives, a level and a grade.</summary>
 		const long FeederExperience = 50;
 
-		public static readonly Random Dice = new Random();
+		static readonly Random Dice = new Random();
 
 		public static void Register(GameServer server)
 		{
