@@ -127,6 +127,8 @@ namespace DG.Tweening
 				if (it.start > hi || it.End < lo) continue;
 				float local = Math.Min(Math.Max(b - it.start, 0), it.tween.FullDuration);
 				it.tween.GotoNested(local);
+				// a nested tween whose target is gone kills the whole sequence, as DOTween's safe mode does
+				if (it.tween.dead) { dead = true; KillQuietly(); return; }
 			}
 		}
 
