@@ -40,6 +40,24 @@ namespace Host
 					foreach (GameObject hidden in new[] { offers.successDialog, offers.item1, offers.item2, offers.item3, offers.item4, offers.item5 })
 						hidden.SetActive(false);
 					break;
+				// the story's screens, each holding its text, show one by one; the last one's fade-out ends the story
+				case "IntroStory":
+					rIntroStory story = prefab.GetComponent<rIntroStory>();
+					for (int screen = 0; screen < story.introStoryList.Length; screen++)
+					{
+						story.introStoryLableList[screen].transform.parent = story.introStoryList[screen].transform;
+						story.introStoryList[screen].SetActive(false);
+					}
+					TweenColor fadeOut = story.introStoryList[story.introStoryList.Length - 1].GetComponent<TweenColor>();
+					fadeOut.enabled = false;
+					fadeOut.onFinished.Add(new EventDelegate(prefab.AddComponent<eIntroStory>(), "LastStoryFadedOutEvent"));
+					break;
+				// the tutorial's arrows show only when a step points with them
+				case "Tutorial":
+					rTutorial tutorial = prefab.GetComponent<rTutorial>();
+					foreach (System.Reflection.FieldInfo field in typeof(rTutorial).GetFields())
+						if (field.Name.EndsWith("Arrow")) ((GameObject)field.GetValue(tutorial)).SetActive(false);
+					break;
 				case "BuySoldiersDlg": Wire(prefab.GetComponent<rBuySoldiersDlg>().slider, "SliderValueUpdate", typeof(eBuySoldiersDlg)); break;
 				case "PlantDlg": Wire(prefab.GetComponent<rPlantDlg>().slider, "SliderValueChanged", typeof(ePlantSlider)); break;
 				case "CropsDialog": Wire(prefab.GetComponent<rCropPlant>().slider, "CropPlantSliderValueChanged", typeof(eCropDialog)); break;

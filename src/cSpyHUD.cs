@@ -42,6 +42,7 @@ public class cSpyHUD : Singleton<cSpyHUD>
 
         if (Singleton<cTutorial>.Instance.IsTutorialMode()) {
             Singleton<cTutorialView>.Instance.SetSpyHudDisable(spyHUDRef);
+            Singleton<cTutorial>.Instance.EnemyIsoLoaded();
         }
         // The speed and delay arguments are not used by AnimateSpyHudPosition; only DoItLater's
         // fixed timings apply.

@@ -32,8 +32,8 @@ namespace Tests
 		{
 			using var game = new GameSession();
 			game.WaitForMainScreen();
-			game.Do("tap World/isoLayer/isoPropsLayer/" + Instance(game, "1301"));
-			Assert.Equal("Cottage", game.Seen(Hud + "isoDlgObjTapped/caption"));
+			game.Do("tap World/isoLayer/isoPropsLayer/" + Instance(game, "1001"));
+			Assert.Equal("Stone Fountain", game.Seen(Hud + "isoDlgObjTapped/caption"));
 		}
 
 		[Fact]

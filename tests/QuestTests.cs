@@ -70,7 +70,7 @@ namespace Tests
 			using var game = new GameSession();
 			game.WaitForMainScreen();
 			OpenQuest(game, 1, "OldMillHub", 1);
-			game.Do(Do, "wait 6", Do, "wait 6", Do, "wait 10");
+			game.Do(Do, "wait 6", Do, "wait 10");
 			Assert.Equal("Ember Knight", game.Seen(Camera + "QuestRewardPanel/heroNameLabel"));
 
 			game.Do("tap " + Camera + "QuestRewardPanel eQuestRewardPanel.CloseButtonTapped", "wait 2", "tap " + Camera + "OldMillHub/completePathList2", "wait 3",

@@ -26,6 +26,8 @@ namespace GameServerStandIn
 		{
 			server.Route("GET", "gr/f/{uid}/{catalogVersion}/{flag}", RaidList);
 			server.Route("POST", "battle/perform_battle/{wave}/{flag}", PerformBattle);
+			// the tutorial's battle, with the tutorial's opponent, is a battle as any other
+			server.Route("POST", "battle_tutorial/perform_battle/{wave}/{flag}", PerformBattle);
 			server.Route("GET", "battle/submit_battle/{uid}/{battleId}/{steps}", SubmitBattle);
 		}
 
@@ -37,19 +39,38 @@ namespace GameServerStandIn
 		public static long HonourGain(PlayerState attacker, PlayerState defender) => 10 + 2 * Math.Max(0, defender.Stat("i28") - attacker.Stat("i28"));
 		public const long HonourLoss = 5, HonourLossOnFlee = 3;
 
-		/// <summary>gr/f: the other players, nearest in level first ("i71": name, army, level, honour to win and lose, alliance).</summary>
+		/// <summary>
+		/// gr/f: the other players, nearest in level first ("i71": name, army, level, honour to win and lose, alliance).
+		/// In the tutorial (flag "5002") the list holds only the tutorial's opponent, its name in each language.
+		/// </summary>
 		static Dictionary<string, object> RaidList(Request request)
 		{
 			PlayerState player = request.Player;
-			var list = request.Server.Players.Values.Where(p => p != player)
+			bool tutorial = request["flag"] == "5002";
+			var opponents = tutorial ? new[] { TutorialOpponent(request.Server) } : request.Server.Players.Values.Where(p => p != player);
+			var list = opponents
 				.OrderBy(p => Math.Abs(p.Stat("i28") - player.Stat("i28"))).Take(MaxOpponents)
 				.Select(p => (object)new Dictionary<string, object>
 				{
-					{ "i31", p.Name }, { "i15", p.Stat("i15") }, { "i28", p.Stat("i28") },
+					{ "i31", tutorial ? new[] { "lang_english", "lang_chinese", "lang_french" }.ToDictionary(l => l, l => (object)p.Name) : p.Name },
+					{ "i15", p.Stat("i15") }, { "i28", p.Stat("i28") },
 					{ "i3283", HonourGain(player, p) }, { "i3284", HonourLoss },
 					{ "i452", p.Stats.TryGetValue("i452", out object a) ? a : "5010" }
 				}).ToList();
 			return new Dictionary<string, object> { { "i71", list } };
+		}
+
+		/// <summary>
+		/// The tutorial's opponent, whom the tutorial scouts and beats: a kingdom made as a new player's (no army, no
+		/// champions), once for the server, then kept.
+		/// </summary>
+		static PlayerState TutorialOpponent(GameServer server)
+		{
+			if (server.Shared.TryGetValue("tutorial.opponent", out object uid) && server.Players.TryGetValue(Text(uid), out PlayerState opponent))
+				return opponent;
+			opponent = StartRequests.NewPlayer(server, "tutorial opponent");
+			server.Shared["tutorial.opponent"] = opponent.Uid;
+			return opponent;
 		}
 
 		class Side

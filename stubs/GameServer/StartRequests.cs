@@ -132,7 +132,8 @@ namespace GameServerStandIn
 			AddToKingdom(server, player, plot, 6, 6);
 			AddToKingdom(server, player, plot, 7, 6);
 			AddToKingdom(server, player, plot, 8, 6);
-			AddToKingdom(server, player, building, 10, 9);
+			// the building's income is ready at once: the tutorial's second step collects it
+			player.Inventory[AddToKingdom(server, player, building, 10, 9)]["timeStamp"] = now - catalog.Int(building, "maturityTime");
 			AddToKingdom(server, player, decoration, 6, 10);
 
 			foreach (string goal in catalog.Goals)
