@@ -145,7 +145,7 @@ namespace GameServerStandIn
 			if (server.Catalog.Int(itemId, "boostCode") == 3)
 			{
 				StartRequests.Regenerate(server, player);
-				if (!KingdomRequests.Drink(player, itemId, "i99", "i102", out long left)) return GameServer.Error("E-45");
+				if (!KingdomRequests.Drink(server.Catalog, player, itemId, "i99", "i102", out long left)) return GameServer.Error("E-45");
 				return new Dictionary<string, object> { { "i4", KingdomRequests.UserData(player) }, { "i67", left } };
 			}
 			if (!player.Inventory.TryGetValue(request["potionId"], out Dictionary<string, object> potions) || KingdomRequests.Count(potions) <= 0

@@ -291,17 +291,18 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// A potion of the player's drunk: the stat it refills ("i99" energy or "i16" stamina) is full again and the
-		/// stack has one less ("i67" the count left). False when the player has none.
+		/// A potion of the player's drunk: the stat it refills ("i99" energy or "i16" stamina) rises by the potion's
+		/// quantity up to its cap, as the refill dialog tells, and the stack has one less ("i67" the count left). False
+		/// when the player has none.
 		/// </summary>
-		public static bool Drink(PlayerState player, string itemId, string stat, string cap, out long left)
+		public static bool Drink(Catalog catalog, PlayerState player, string itemId, string stat, string cap, out long left)
 		{
 			left = 0;
 			string stackId = StackOf(player, itemId);
 			if (stackId == null || Count(player.Inventory[stackId]) <= 0) return false;
 			Dictionary<string, object> stack = player.Inventory[stackId];
 			stack["i67"] = left = Count(stack) - 1;
-			player.SetStat(stat, player.Stat(cap));
+			player.SetStat(stat, Math.Min(player.Stat(cap), player.Stat(stat) + Math.Max(1, catalog.Int(itemId, "quantity"))));
 			return true;
 		}
 
@@ -310,13 +311,13 @@ namespace GameServerStandIn
 		{
 			PlayerState player = request.Player;
 			StartRequests.Regenerate(request.Server, player);
-			if (!Drink(player, request["itemId"], "i16", "i101", out long left)) return GameServer.Error("E-45");
+			if (!Drink(request.Server.Catalog, player, request["itemId"], "i16", "i101", out long left)) return GameServer.Error("E-45");
 			return new Dictionary<string, object> { { "i4", UserData(player) }, { "i67", left } };
 		}
 
 		/// <summary>
-		/// boosts/buy_and_refil: buys one potion for its gems and drinks it at once ("i185" 4 for stamina, else
-		/// energy; "i58" the stack, "i67" its count).
+		/// boosts/buy_and_refil: buys a pack of potions (the item's count) for its gems and drinks one at once ("i185"
+		/// 4 for stamina, else energy; "i58" the stack, "i67" its count).
 		/// </summary>
 		static Dictionary<string, object> BuyAndRefill(Request request)
 		{
@@ -329,8 +330,9 @@ namespace GameServerStandIn
 			string stackId = StackOf(player, itemId) ?? StartRequests.AddToKingdom(request.Server, player, itemId, -1, -1, 0);
 			player.Inventory[stackId].Remove("x");
 			player.Inventory[stackId].Remove("y");
-			if (boostCode == 4) player.SetStat("i16", player.Stat("i101"));
-			else player.SetStat("i99", player.Stat("i102"));
+			player.Inventory[stackId]["i67"] = Count(player.Inventory[stackId]) + Math.Max(1, catalog.Int(itemId, "boostCount"));
+			if (boostCode == 4) Drink(catalog, player, itemId, "i16", "i101", out _);
+			else Drink(catalog, player, itemId, "i99", "i102", out _);
 			return new Dictionary<string, object>
 			{
 				{ "i4", UserData(player) }, { "i185", boostCode }, { "i58", stackId }, { "i67", Count(player.Inventory[stackId]) }
