@@ -39,8 +39,10 @@ namespace Host
 			hud.statsNotification.transform.parent = hud.statBtn.transform;
 			hud.statsNotificationLabel.transform.parent = hud.statsNotification.transform;
 			hud.moreBtnSubset.SetActive(false);
-			// The offer icon shows only when there is an offer.
+			// The offer icon shows only when there is an offer; the menu blocker and the quest arrow when a step asks.
 			hud.offerIcon.SetActive(false);
+			hud.menuBlocker.SetActive(false);
+			hud.selectJobArrow.SetActive(false);
 			rDialogs dialogs = Child<rDialogs>(camera, "Dialogs");
 			// Prefabs the scene refers to, not objects of the scene: each named after the reference class it holds.
 			dialogs.sellBuyDlg = Prefab(dialogs.sellBuyDlg, "SellBuyDlg");
