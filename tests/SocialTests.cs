@@ -187,6 +187,14 @@ namespace Tests
 				// another player's row has scout and champions; the player's own has neither
 				Assert.Equal(new[] { true, false, true }, Rows(Grid, "ScoutButton").Select(b => b != null));
 				Assert.Equal(new[] { true, false, true }, Rows(Grid, "ChampionsButton").Select(b => b != null));
+				// a row's champions are that player's, by slot
+				PlayerState b = Named(server, nameB);
+				string hero = b.NewId("H");
+				b.Heroes[hero] = KingdomRequests.NewHero(server.Catalog, "3002");
+				b.Champions["i2005"] = hero;
+				a.Do("tap " + Grid + "/HallOfLegendsCellHonor#1 eHallOfLegendsHonorPointsCell.ViewChampionsClicked", "wait 2");
+				Assert.Equal("Frost Archer", a.Seen(Camera + "ViewChampionsDialog/championCardList2/heroName"));
+				a.Do("tap " + Camera + "ViewChampionsDialog eViewChampionsDialog.CloseButtonTapped", "wait 1");
 
 				a.Do("tap " + Menu + " eHallOfLegends.NextClicked", "wait 1");
 				Assert.Equal(new[] { "Iron Wolves", "Red Hawks" }, Rows(Grid, "allianceName"));
