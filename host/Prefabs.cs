@@ -28,9 +28,10 @@ namespace Host
 					break;
 				// the count sliders send their changes to the dialogs' handlers
 				case "sellBuyDlg":
+					UISlider count = prefab.GetComponent<rSellBuyDlg>().slider;
 					// the count starts at one
-					prefab.GetComponent<rSellBuyDlg>().slider.value = 0f;
-					Wire(prefab.GetComponent<rSellBuyDlg>().slider, "SliderValueUpdate", typeof(eSellBuyDlg));
+					count.value = 0f;
+					Wire(count, "SliderValueUpdate", typeof(eSellBuyDlg));
 					break;
 				// the reward slots and the purchase notice (with its text and button) start hidden
 				case "OffersPrefab":
@@ -157,20 +158,15 @@ namespace Host
 		{
 			int quests = Singleton<cHubMapPanel>.Instance.HubSpecificQuests?.Count ?? 0;
 			List<GameObject> path = hub.completePathList;
-			while (path.Count <= quests)
+			Lengthen(path, quests + 1);
+			for (int i = 0; i < path.Count; i++)
 			{
-				GameObject tile = (GameObject)Object.Instantiate(path[path.Count - 1]);
-				tile.name = "completePathList" + path.Count;
-				tile.transform.parent = path[0].transform.parent;
-				path.Add(tile);
-			}
-			foreach (GameObject tile in path)
-			{
+				GameObject tile = path[i];
 				rTile tileRef = tile.GetComponent<rTile>();
-				tileRef.jobNumber = path.IndexOf(tile) <= quests ? path.IndexOf(tile) : 0;
+				tileRef.jobNumber = i <= quests ? i : 0;
 				// the path runs in a line, one grid step and 60 units a tile
-				tileRef.tileCoordinates = new Vector2(path.IndexOf(tile), 0);
-				tile.transform.localPosition = new Vector3(60 * path.IndexOf(tile), 0, 0);
+				tileRef.tileCoordinates = new Vector2(i, 0);
+				tile.transform.localPosition = new Vector3(60 * i, 0, 0);
 				// a job's mark shows once the map sets its state
 				foreach (UISprite mark in new[] { tileRef.jobLockedWatermark, tileRef.jobCompletedWatermark, tileRef.jobUnlockedWatermark })
 					mark.gameObject.SetActive(false);
