@@ -93,7 +93,7 @@ namespace GameServerStandIn
 		/// <summary>player_stats/get_player_stats_by_username: the player's attack ("i137") and defence ("i138") scores, as cMyAllianceMemberInfoDialog reads them.</summary>
 		static Dictionary<string, object> PlayerRecord(Request request)
 		{
-			PlayerState player = request.Server.Players.Values.FirstOrDefault(p => p.Name == request["player_name"]);
+			PlayerState player = request.Server.PlayerNamed(request["player_name"]);
 			if (player == null) return GameServer.Error("E-3");
 			return new Dictionary<string, object>
 			{
@@ -259,7 +259,7 @@ namespace GameServerStandIn
 			GameServer server = request.Server;
 			var reply = new Dictionary<string, object> { { "i55", request["tran_id"] } };
 			alliance = AllianceOf(server, request.Player);
-			applicant = server.Players.Values.FirstOrDefault(p => p.Name == request["requester_name"]);
+			applicant = server.PlayerNamed(request["requester_name"]);
 			if (alliance == null || Stat(request.Player, "i484") == "3") reply["i503"] = "5002";
 			else if (!TakeRequest(alliance, applicant)) reply["i523"] = "5002";
 			return reply;

@@ -144,7 +144,7 @@ namespace GameServerStandIn
 		{
 			GameServer server = request.Server;
 			PlayerState attacker = request.Player;
-			PlayerState defender = server.Players.Values.FirstOrDefault(p => p.Name == request["player_name"]);
+			PlayerState defender = server.PlayerNamed(request["player_name"]);
 			StartRequests.Regenerate(server, attacker);
 			if (defender == null || defender == attacker) return GameServer.Error("E-3");
 			if (attacker.Stat("i16") < 1 || attacker.Stat("i15") < 1 || !attacker.Champions.ContainsKey("i2005")) return GameServer.Error("E-45");

@@ -37,6 +37,9 @@ namespace GameServerStandIn
 		public readonly Dictionary<string, object> Shared = new Dictionary<string, object>();
 		/// <summary>The error reports the client posted (its error log).</summary>
 		public readonly List<Dictionary<string, string>> ErrorReports = new List<Dictionary<string, string>>();
+		/// <summary>The player of that name, or null.</summary>
+		public PlayerState PlayerNamed(string name) => Players.Values.FirstOrDefault(p => p.Name == name);
+
 		/// <summary>The last player number given out.</summary>
 		public long LastUid = 100000;
 

@@ -218,7 +218,7 @@ namespace GameServerStandIn
 		/// <summary>opponent/opponent_champions/: the champions of the player named, by slot, each hero itself ("i2007").</summary>
 		static Dictionary<string, object> OpponentChampions(Request request)
 		{
-			PlayerState other = request.Server.Players.Values.FirstOrDefault(p => p.Name == request["player_name"]);
+			PlayerState other = request.Server.PlayerNamed(request["player_name"]);
 			if (other == null) return GameServer.Error("E-3");
 			return new Dictionary<string, object> { { "i2007", ChampionHeroes(other) } };
 		}

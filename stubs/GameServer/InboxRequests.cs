@@ -52,7 +52,7 @@ namespace GameServerStandIn
 		static Dictionary<string, object> SendMessage(Request request)
 		{
 			GameServer server = request.Server;
-			PlayerState to = server.Players.Values.FirstOrDefault(p => p.Name == request["uname"]);
+			PlayerState to = server.PlayerNamed(request["uname"]);
 			if (to == null) return new Dictionary<string, object> { { "i266", "5002" } };
 			Deliver(server, to, request["type"] ?? "1", request.Player.Name, request["subject"] ?? "", request["msg"] ?? "");
 			return new Dictionary<string, object>();

@@ -345,7 +345,7 @@ namespace GameServerStandIn
 		/// </summary>
 		static Dictionary<string, object> VisitPlayer(Request request)
 		{
-			PlayerState other = request.Server.Players.Values.FirstOrDefault(p => p.Name == request["userName"]);
+			PlayerState other = request.Server.PlayerNamed(request["userName"]);
 			if (other == null) return GameServer.Error("E-3");
 			Dictionary<string, object> block = UserData(other);
 			foreach (string key in new[] { "i452" }) if (!block.ContainsKey(key)) block[key] = "";

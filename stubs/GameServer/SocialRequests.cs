@@ -164,15 +164,13 @@ namespace GameServerStandIn
 			};
 		}
 
-		static PlayerState Named(GameServer server, string name) => server.Players.Values.FirstOrDefault(p => p.Name == name);
-
 		/// <summary>guild_supplies/send_gift: a gift to the player named ("i546" "5002" when the day's gifts are sent).</summary>
 		static Dictionary<string, object> SendGift(Request request)
 		{
 			GameServer server = request.Server;
 			PlayerState player = request.Player;
 			NewDay(server, player);
-			PlayerState to = Named(server, request["player_name"]);
+			PlayerState to = server.PlayerNamed(request["player_name"]);
 			if (to == null || to == player) return GameServer.Error("E-3");
 			if (player.Stat("i550") >= MaxSent) return new Dictionary<string, object> { { "i546", "5002" } };
 			Send(server, player, to, Gift);
@@ -190,7 +188,7 @@ namespace GameServerStandIn
 			PlayerState player = request.Player;
 			NewDay(server, player);
 			string guildId = Convert.ToString(player.Stats["i451"], CultureInfo.InvariantCulture);
-			PlayerState to = Named(server, request["player_name"]);
+			PlayerState to = server.PlayerNamed(request["player_name"]);
 			if (Alliance(server, guildId) == null || to == null || Convert.ToString(to.Stats["i451"], CultureInfo.InvariantCulture) != guildId)
 				return new Dictionary<string, object> { { "i525", "5002" } };
 			if (player.Stat("i549") >= MaxSent) return new Dictionary<string, object> { { "i544", "5002" } };
