@@ -73,17 +73,90 @@ namespace Host
 					raids.noOpponensfoundLbl.transform.parent = raids.emptyRaidImage.transform;
 					raids.emptyRaidImage.gameObject.SetActive(false);
 					break;
-				// the battle's army info (its rArmyInfo, with the battle's equipment grids), end dialog and flee dialogs start
-				// hidden, each holding its own objects
+				// the battle's army info (its rArmyInfo, with the battle's equipment grids, and its help page with the help
+				// texts), end dialog and flee dialogs start hidden, each holding its own objects
 				case "BattlePrefab":
 					rBattle battle = prefab.GetComponent<rBattle>();
 					rArmyInfo armyInfo = prefab.GetComponent<rArmyInfo>();
 					armyInfo.attackerGrid = battle.attackerGrid;
 					armyInfo.defenderGrid = battle.defenderGrid;
 					Group(battle.armyInfo, armyInfo, field => true);
+					var helpTexts = new[] { "titleLbl", "generalDesc", "weaponLbl", "armorLbl", "vehicleLbl", "soldierDesc", "repDesc", "defDesc" };
+					Group(armyInfo.armyHelp, armyInfo, field => System.Array.IndexOf(helpTexts, field) >= 0);
 					Group(battle.battleEndDialogParent, battle, field => field.StartsWith("battleEnd") || field.StartsWith("dot"));
 					Group(battle.fleeDialogBeforeFirstAttack, battle, field => field.StartsWith("fleeDialogBeforeFirstAttack_"));
 					Group(battle.fleeDialogAfterFirstAttack, battle, field => field.StartsWith("fleeDialogAfterFirstAttack_"));
+					break;
+				// a crop cell's button is the object with its seed handler; its time, cost, sale, experience and count show
+				// only on an unlocked cell, the level it needs only on a locked one
+				case "CropItem":
+					rCropMarketItem crop = prefab.GetComponent<rCropMarketItem>();
+					Object.DestroyImmediate(crop.button.gameObject);
+					crop.button = crop.tapEvent.GetComponent<UIButton>();
+					Under(crop.enabledSet, crop.lblTimeCaption, crop.lblTimeValue, crop.lblCostCaption, crop.lblCostValue, crop.lblSaleCaption,
+						crop.lblSaleValue, crop.lblExpCaption, crop.lblExpValue, crop.lblRemaining);
+					Under(crop.disabledSet, crop.lblRequireslevel);
+					break;
+				case "marketBaseItem": case "marketDecoreFloorItem": case "marketExpansionItem": NestMarketItem(prefab.GetComponent<rMarketItem>()); break;
+				// the five champion cards (cChampionsPanelView.LoadChampions), each with its attack, defence and skill on the
+				// placeholder that only a filled card shows; the tutorial's arrow shows only when the tutorial points with it
+				case "ChampionsPanel":
+					rChampionsPanel panel = prefab.GetComponent<rChampionsPanel>();
+					Object.DestroyImmediate(panel.championCardList[5]);
+					panel.championCardList.RemoveAt(5);
+					Hide(panel.tutorialArrow);
+					foreach (GameObject card in panel.championCardList)
+					{
+						rChampionCard champion = card.GetComponent<rChampionCard>();
+						Under(champion.attackDefensePlaceholder, champion.attackLabel, champion.defenseLabel, champion.skillLabel);
+					}
+					break;
+				// the "no heroes" strip, with its text, shows only for an empty list
+				case "ViewYourHeroesDialog":
+					rViewYourHeroesDialog heroes = prefab.GetComponent<rViewYourHeroesDialog>();
+					Under(heroes.noHeroesAvailableStrip, heroes.noHeroesAvailableTextTexture);
+					Hide(heroes.noHeroesAvailableStrip);
+					break;
+				// each label sits on the group or button it names; the spy's title and close button show only when spying
+				case "inventory":
+					rInventory inventory = prefab.GetComponent<rInventory>();
+					Under(inventory.currency, inventory.coinsLbl, inventory.diamondsLbl);
+					Under(inventory.title, inventory.titleLbl);
+					Under(inventory.inventoryTab, inventory.inventoryTabLbl);
+					Under(inventory.storageTab, inventory.storageTabLbl);
+					Under(inventory.noItems, inventory.noItemsLbl);
+					Under(inventory.bottomDescGrp, inventory.bottomTextLbl);
+					Hide(inventory.titleSpy, inventory.closeBtnSpy);
+					break;
+				// a VIP tier's rewards, each with its tip, which shows when the reward is tapped
+				case "vipDetailItem":
+					rVipDetailItem tier = prefab.GetComponent<rVipDetailItem>();
+					Under(tier.reward1Tip, tier.reward1TipText);
+					Under(tier.reward2Tip, tier.reward2TipText);
+					Under(tier.reward1, tier.reward1Image, tier.reward1CountLbl, tier.reward1Tip, tier.reward1ComingSoonText);
+					Under(tier.reward2, tier.reward2Image, tier.reward2CountLbl, tier.reward2Tip, tier.reward2ComingSoonText);
+					Hide(tier.reward1Tip, tier.reward2Tip);
+					break;
+				// the tick shows on the member chosen
+				case "LeaveAlliance": Hide(prefab.GetComponent<rLeaveAlliance>().tickMark); break;
+				// the user card, with its name, level and buttons' labels, shows when a line is tapped; the "not feeling
+				// chatty" text is on its bubble
+				case "Chat":
+					rChat chat = prefab.GetComponent<rChat>();
+					Under(chat.notFeelingChattyBubble, chat.notFeelingChattyTextLbl);
+					Under(chat.userInfoDialog, chat.usernameLbl, chat.userLevelLbl, chat.scoutBtnLbl, chat.championsBtnLbl, chat.pmBtnLbl,
+						chat.reportBtnLbl, chat.ignoreBtnLbl, chat.giftBtnLbl, chat.giftCountBtnLbl);
+					Hide(chat.userInfoDialog);
+					break;
+				// the marker of the player's own row or alliance
+				case "HallOfLegendsCellHonor": Hide(prefab.GetComponent<rHallOfLegendsCellHonor>().greenCircle); break;
+				case "HallOfLegendsCellGuilds": Hide(prefab.GetComponent<rHallOfLegendsCellGuilds>().greenCircle); break;
+				// the strip's five days (items[day - 1]), each with its markers, which the bonus shows by the day
+				case "DailyBonus":
+					rDailyBonus bonus = prefab.GetComponent<rDailyBonus>();
+					for (int day = 5; day < bonus.items.Length; day++) Object.DestroyImmediate(bonus.items[day].gameObject);
+					System.Array.Resize(ref bonus.items, 5);
+					foreach (rDailyBonusItem day in bonus.items) Hide(day.tick, day.coins, day.gems, day.unknown);
 					break;
 				default:
 					if (prefab.name.EndsWith("Zone")) NameHubButtons(prefab.GetComponent<rZone>());
@@ -115,6 +188,42 @@ namespace Host
 				if (go != null && go != holder && picks(field.Name)) go.transform.parent = holder.transform;
 			}
 			holder.SetActive(false);
+		}
+
+		/// <summary>Puts the parts (objects or components) under holder's object, as the prefab nests them.</summary>
+		static void Under(Object holder, params Object[] parts)
+		{
+			foreach (Object part in parts) Of(part).transform.parent = Of(holder).transform;
+		}
+
+		/// <summary>Hides the objects that the code shows only when they apply.</summary>
+		static void Hide(params Object[] parts)
+		{
+			foreach (Object part in parts) Of(part).SetActive(false);
+		}
+
+		static GameObject Of(Object o) => o is Component c ? c.gameObject : (GameObject)o;
+
+		/// <summary>
+		/// A market cell: each stat's labels on its group, the groups, price, owned count and sold notice on the unlocked
+		/// state, the level it needs on the locked state, which the views switch between.
+		/// </summary>
+		static void NestMarketItem(rMarketItem item)
+		{
+			Under(item.lockedState, item.itemBgLockedFrame, item.unlockLevel, item.unlockLevelCount, item.unlockLevelRequiresLabel);
+			Under(item.army, item.armyCount, item.armyText, item.armyMax);
+			Under(item.energy, item.energyCount, item.energyText, item.energyMax);
+			Under(item.income, item.incomeCount, item.incomeTime, item.incomeCollectionText, item.minTextLabel);
+			Under(item.stamina, item.staminaCount, item.staminaText, item.staminaMax);
+			Under(item.reputation, item.reputationCount, item.reputationText);
+			Under(item.defence, item.armyDefence, item.buildingDefence, item.defenceText, item.defenceCount);
+			Under(item.attack, item.attackText, item.attackCount);
+			Under(item.coins, item.coinsCount);
+			Under(item.diamonds, item.diamondsCount);
+			Under(item.ownedItems, item.ownedCount, item.ownedText);
+			Under(item.sold, item.soldLbl);
+			Under(item.unlockedState, item.itemBgUnlockedFrame, item.army, item.energy, item.income, item.stamina, item.reputation, item.defence,
+				item.attack, item.coins, item.diamonds, item.ownedItems, item.sold);
 		}
 
 		static void Wire(UISlider slider, string method, System.Type handler) =>

@@ -222,5 +222,20 @@ namespace Tests
 			game.Do("wait 2", "tap UIRoot/Camera/HUD/level eHUDClick.LevelClicked", "wait 1");
 			Assert.Equal("30/100 experience to next level", game.Seen("UIRoot/Camera/HUD/hudInfoDialog/shorDesc"));
 		}
+
+		[Fact]
+		public void ATapElsewhereClosesTheDetailsAndTheNextStatOpensItsOwn()
+		{
+			using var game = new GameSession();
+			game.WaitForMainScreen();
+			const string Hud = "UIRoot/Camera/HUD/";
+			game.Do("tap " + Hud + "level eHUDClick.LevelClicked", "wait 1", "tap " + Hud + "coins", "wait 1");
+			Assert.Null(game.Seen(Hud + "hudInfoDialog"));
+			// the closed box's listener hears the tap before the stat opens a new box, as in NGUI
+			game.Do("tap " + Hud + "level eHUDClick.LevelClicked", "wait 1");
+			Assert.Equal("Level 1", game.Seen(Hud + "hudInfoDialog/title"));
+			game.Do("tap " + Hud + "reputation eHUDClick.ReputationClicked", "wait 1");
+			Assert.Equal("Rep info title", game.Seen(Hud + "hudInfoDialog/title"));
+		}
 	}
 }

@@ -111,6 +111,22 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheHeroSelectorFillsACardForEachOfEightHeroesAndTheEighthIsAssigned()
+		{
+			using var world = new World();
+			for (int i = 0; i < 3; i++) world.Me.Heroes[world.Me.NewId("H")] = KingdomRequests.NewHero(world.Server.Catalog, "3003");
+			GameSession game = world.Device(world.Me);
+			OpenAltar(game);
+			// one card a hero, each filled, though the wrap content scrolls over five (maxIndex 4)
+			string card = Camera + "HeroSelectorScreen/scrollView/wrapContent/HeroSelectorScreenCard#8";
+			game.Do("tap " + Camera + "ChampionsPanel/championCardList2 eChampionCard.ChampionTapped", "wait 1");
+			Assert.Equal("Stone Warden", game.Seen(card + "/heroNameLabel"));
+			game.Do("tap " + card + " eHeroSelectorScreenCard.HeroTapped", "wait 1");
+			Assert.Equal("Stone Warden", game.Seen(Camera + "ChampionsPanel/championCardList2/championNameLabel"));
+			Assert.Equal("3003", world.Me.Heroes[(string)world.Me.Champions["i2005"]]["i57"]);
+		}
+
+		[Fact]
 		public void TheSummonTabSellsCratesShowsTheirOddsAndSummonsForGems()
 		{
 			using var world = new World();
@@ -219,7 +235,7 @@ namespace Tests
 			GameSession game = world.Device(world.Me);
 			string chat = Camera + "Chat/";
 			game.Do("tap " + Hud + "moreBtn eHUDClick.MoreBtnClicked", "tap " + Hud + "moreBtnSubset/weChatBtn eHUDClick.ChatClicked", "wait 10",
-				"tap " + chat + "chatGrid/chatMessage eChatMessage.OnClick", "wait 1", "tap " + chat + "championsBtnLbl eChat.viewChampion", "wait 1");
+				"tap " + chat + "chatGrid/chatMessage eChatMessage.OnClick", "wait 1", "tap " + chat + "userInfoDialog/championsBtnLbl eChat.viewChampion", "wait 1");
 			Assert.Equal("Frost Archer", game.Seen(Camera + "ViewChampionsDialog/championCardList2/heroName"));
 			Assert.Equal("", game.Seen(Camera + "ViewChampionsDialog/championCardList1/heroName"));
 			Assert.Equal(1, game.Requests("opponent/opponent_champions/"));

@@ -10,7 +10,7 @@ public class UICamera : MonoBehaviour
 
 	public delegate void VoidDelegate(GameObject go);
 
-	/// <summary>Called for every tap, after the tapped object's own handlers.</summary>
+	/// <summary>Called for every tap, before the tapped object's own handlers.</summary>
 	public static VoidDelegate onClick;
 
 	public EventType eventType = EventType.UI_3D;
@@ -52,10 +52,10 @@ public class UICamera : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Taps the object, as a touch on it would: OnClick() goes to every enabled behaviour on it, then its buttons run
-	/// onPlayAudio and onClick, then wiring (a handler the prefab wires to the button or toggle), its UIEventListener's
-	/// onClick, and last the static onClick. An inactive object, or one with a disabled button or collider, takes no
-	/// tap (false). During the tap UIButton.current and UIToggle.current are the object's button and toggle.
+	/// Taps the object, as a touch on it would: first the static onClick, as NGUI 3 calls it, then OnClick() goes to
+	/// every enabled behaviour on it, then its buttons run onPlayAudio and onClick, then wiring (a handler the prefab
+	/// wires to the button or toggle), and last its UIEventListener's onClick. An inactive object, or one with a disabled
+	/// button or collider, takes no tap (false). During the tap UIButton.current and UIToggle.current are the object's button and toggle.
 	/// </summary>
 	public static bool Tap(GameObject go, Action wiring = null)
 	{
@@ -77,6 +77,7 @@ public class UICamera : MonoBehaviour
 		if (toggle != null) UIToggle.current = toggle;
 		try
 		{
+			if (onClick != null) NGUITools.Run(() => onClick(go));
 			foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
 				if (mb != null && mb.enabled && go.activeInHierarchy) Messages.Send(mb, "OnClick");
 			foreach (UIButton b in buttons)
@@ -88,7 +89,6 @@ public class UICamera : MonoBehaviour
 			if (wiring != null) NGUITools.Run(wiring);
 			foreach (UIEventListener l in go.GetComponents<UIEventListener>())
 				if (l.onClick != null) NGUITools.Run(() => l.onClick(go));
-			if (onClick != null) NGUITools.Run(() => onClick(go));
 		}
 		finally
 		{

@@ -145,7 +145,8 @@ public class UIWrapContent : MonoBehaviour
 		if (mReposition) SortBasedOnScrollMovement();
 	}
 
-	/// <summary>Lays the active children out in a row, itemSize apart, and initializes those within minIndex..maxIndex.</summary>
+	/// <summary>Lays the active children out in a row, itemSize apart, and initializes each (minIndex..maxIndex bounds
+	/// only the scrolling, which is not done headless).</summary>
 	public void SortBasedOnScrollMovement()
 	{
 		mReposition = false;
@@ -154,8 +155,7 @@ public class UIWrapContent : MonoBehaviour
 		{
 			Transform t = list[i];
 			t.localPosition = new Vector3(i * itemSize, 0f, t.localPosition.z);
-			bool inRange = minIndex == maxIndex || (i >= minIndex && i <= maxIndex);
-			if (inRange && mOnInitializeItem != null) mOnInitializeItem(t.gameObject, i, i);
+			if (mOnInitializeItem != null) mOnInitializeItem(t.gameObject, i, i);
 		}
 	}
 }
