@@ -176,13 +176,10 @@ public class cHallOfLegendsView : Singleton<cHallOfLegendsView>
 		Singleton<cHallOfLegends>.Instance.CachedReferenceFile.scrollView.ResetPosition ();
     }
 
-	/// <summary>
-	/// Both buttons are always hidden whatever the arguments say.
-	/// </summary>
 	public void TogglePaginationButtons(bool isLeftActive,bool isRightActive){
 
-		NGUITools.SetActive (Singleton<cHallOfLegends>.Instance.CachedReferenceFile.leftButton,false);
-		NGUITools.SetActive (Singleton<cHallOfLegends>.Instance.CachedReferenceFile.rightButton,false);
+		NGUITools.SetActive (Singleton<cHallOfLegends>.Instance.CachedReferenceFile.leftButton,isLeftActive);
+		NGUITools.SetActive (Singleton<cHallOfLegends>.Instance.CachedReferenceFile.rightButton,isRightActive);
 	}
     
     public void Close()

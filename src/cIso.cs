@@ -50,6 +50,10 @@ public class cIso : Singleton<cIso>
 	private mIsoObjectExt sellingObject;
 	private bool isGiftIconShown;
 	private CCSprite giftIcon;
+	/// <summary>
+	/// The player's own inventory (cInventory.inventoryObjectsDictionary) while a player is visited.
+	/// </summary>
+	private Dictionary<string, object> ownInventoryObjects;
 
 	/// <summary>
 	/// Tag of the ready icon child on an object's sprite.
@@ -243,9 +247,10 @@ public class cIso : Singleton<cIso>
 	#region Taps
 
 	/// <summary>
-	/// A tap on an object: in spy mode its info; in the tutorial's farming step an empty plot is
-	/// planted; a building whose income is ready is collected; otherwise the object is selected and
-	/// its dialog shown. A second tap on the selected object unselects it.
+	/// A tap on an object: while the tutorial runs, only what its step asks for answers (an empty
+	/// plot is planted in the farming step, a building whose income is ready is collected in the
+	/// collect step); in spy mode its info; a building whose income is ready is collected; otherwise
+	/// the object is selected and its dialog shown. A second tap on the selected object unselects it.
 	/// </summary>
 	public void ObjectTapped(IsoObject obj)
 	{
@@ -253,6 +258,22 @@ public class cIso : Singleton<cIso>
 		// Still being bought, or in a placement: the object answers no taps.
 		if (addingObject != null || model.InstanceId == null || Singleton<cIsoUI>.Instance.IsBusy(model.InstanceId))
 		{
+			return;
+		}
+		cTutorial tutorial = Singleton<cTutorial>.Instance;
+		if (tutorial.IsTutorialMode())
+		{
+			if (model.ItemType == (int)eCoreItemType.FARM_PLOT && tutorial.IsTutorialFarmingStep())
+			{
+				if (Singleton<cFarming>.Instance.IsFarmPlotEmpty(model) && !tutorial.IsPlantingCrop())
+				{
+					tutorial.PlantCrop(model);
+				}
+			}
+			else if (tutorial.IsTutorialCollectIncomeStep() && IsIncomeReady(model))
+			{
+				Singleton<cIncome>.Instance.CollectIncome(model);
+			}
 			return;
 		}
 		if (Singleton<cData>.Instance.GameData.IsSpyMode)
@@ -263,14 +284,6 @@ public class cIso : Singleton<cIso>
 		if (isoLib.selectedObject == obj)
 		{
 			UnselectObject();
-			return;
-		}
-		if (model.ItemType == (int)eCoreItemType.FARM_PLOT && Singleton<cTutorial>.Instance.IsTutorialMode() && Singleton<cTutorial>.Instance.IsTutorialFarmingStep())
-		{
-			if (Singleton<cFarming>.Instance.IsFarmPlotEmpty(model) && !Singleton<cTutorial>.Instance.IsPlantingCrop())
-			{
-				Singleton<cTutorial>.Instance.PlantCrop(model);
-			}
 			return;
 		}
 		if (IsIncomeReady(model))
@@ -679,7 +692,8 @@ public class cIso : Singleton<cIso>
 
 	/// <summary>
 	/// The visited player's data ("i4"), kingdom ("i62"), heroes ("i3160") and champions by slot
-	/// ("i2007", as cViewChampionsDialog reads them) have come: the world shows their base region.
+	/// ("i2007", as cViewChampionsDialog reads them) have come: the world shows their base region,
+	/// and the inventory lists their weapons and armour, as cLoading lists the player's own.
 	/// </summary>
 	public void UserInventoryReceived(Dictionary<string, object> responseDict)
 	{
@@ -706,6 +720,20 @@ public class cIso : Singleton<cIso>
 		if (!gameData.IsSpyMode)
 		{
 			gameData.SpyingFromRegion = gameData.CurrentRegion;
+			ownInventoryObjects = Singleton<cInventory>.Instance.inventoryObjectsDictionary;
+		}
+		Singleton<cInventory>.Instance.InitIventoryObjectsArray();
+		foreach (KeyValuePair<string, object> entry in gameData.SpyInventory)
+		{
+			Dictionary<string, object> inventoryItem = entry.Value as Dictionary<string, object>;
+			string itemId = GenericHelper.GetString("i57", inventoryItem);
+			mIsoObjectExt item = new mIsoObjectExt(GenericHelper.GetDictionary(itemId, gameData.LiveCatalogDictionary), GenericHelper.IntValue(itemId));
+			if (item.ItemType == (int)eCoreItemType.WEAPON || item.ItemType == (int)eCoreItemType.ARMOUR)
+			{
+				item.InstanceId = entry.Key;
+				item.OwnedCount = GenericHelper.GetInt("i67", inventoryItem);
+				Singleton<cInventory>.Instance.AddItemToInventoryObjectsDict(item);
+			}
 		}
 		gameData.IsSpyMode = true;
 		gameData.CurrentRegion = 0;
@@ -714,13 +742,14 @@ public class cIso : Singleton<cIso>
 	}
 
 	/// <summary>
-	/// Back from a visit: the player's own region again, with the HUD.
+	/// Back from a visit: the player's own region and inventory again, with the HUD.
 	/// </summary>
 	public void BackToBaseFromSpying()
 	{
 		mGameData gameData = Singleton<cData>.Instance.GameData;
 		gameData.IsSpyMode = false;
 		gameData.SpyInventory = null;
+		Singleton<cInventory>.Instance.inventoryObjectsDictionary = ownInventoryObjects;
 		gameData.CurrentRegion = gameData.SpyingFromRegion;
 		gameData.PlistName = "CurrentPlayer.plist";
 		Singleton<cGame>.Instance.CreateAndDestroyIsoWorld();

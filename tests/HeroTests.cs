@@ -212,6 +212,21 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheSpyInventoryListsTheScoutedPlayersItemsAndBackHomeThePlayersOwn()
+		{
+			using var world = new World();
+			StartRequests.AddToKingdom(world.Server, world.Rival, "1602", -1, -1, 2);
+			GameSession game = world.Device(world.Me);
+			string[] Listed() => new[] { "Upper", "Lower" }.SelectMany(row => SocialTests.Rows(Camera + "inventory/inventory" + row + "Grid", "itemName")
+				.Zip(SocialTests.Rows(Camera + "inventory/inventory" + row + "Grid", "itemCount"), (name, count) => name + " " + count)).ToArray();
+			game.Do("tap " + Hud + "attack eHUDClick.AttackClicked", "wait 2", "tap " + Raid + "scoutBtn eScoutBtnClick.OnClick", "wait 3",
+				"tap " + Camera + "SpyHUD eSpyHUD.ProfileClicked", "wait 3");
+			Assert.Equal(new[] { "Long Bow 2", "Leather Armour 10" }, Listed());
+			game.Do("key escape", "wait 1", "tap " + Camera + "SpyHUD eSpyHUD.BackClicked", "wait 3", "tap " + Hud + " eHUDClick.inventoryBtnClicked", "wait 3");
+			Assert.Equal(new[] { "Short Sword 20", "Leather Armour 5" }, Listed());
+		}
+
+		[Fact]
 		public void AChatLinesChampionsAreTheWritersChampionsBySlot()
 		{
 			using var world = new World();

@@ -111,7 +111,7 @@ namespace Tests
 
 			game.Do("tap " + Market + "expansionMenu/grid/specialsCrate eSpecialsCrate.Buy", "wait 1",
 				"tap " + Camera + "YesNoDialog eYesNoDialog.YesButtonTapped", "wait 2");
-			string[] items = { "Short Sword", "Long Bow", "Leather Armour", "Iron Shield", "Energy Potion", "Stamina Potion" };
+			string[] items = { "Short Sword", "Long Bow", "Leather Armour", "Iron Shield", "Stone Fountain", "Golden Statue" };
 			Assert.Contains(game.Seen(Camera + "crateItemPurchaseSingleDlg/name"), items);
 			Assert.Equal("5", game.Seen(Hud + "diamonds"));
 

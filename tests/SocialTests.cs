@@ -204,5 +204,22 @@ namespace Tests
 				Assert.Equal(new[] { nameB, nameA, nameC }, Rows(Grid, "PlayerName"));
 			});
 		}
+
+		[Fact]
+		public void TheHallOfLegendsArrowsLeadFromThePlayersBoardToTheAlliancesAndBack()
+		{
+			using var game = new GameSession();
+			game.WaitForMainScreen();
+			Ally(game.Server, "G1", "Iron Wolves", "1", game.Seen(Hud + "/playerNameLbl"));
+			const string Menu = Camera + "HallOfLegendsMenu/";
+			game.Do("tap " + Hud + " eHUDClick.LeaderboardClicked", "wait 1");
+			Assert.Null(game.Seen(Menu + "rightButton"));
+			game.Do("tap " + Menu + "leftButton eHallOfLegends.PrevClicked", "wait 1");
+			Assert.Equal(new[] { "Iron Wolves" }, Rows(Menu + "grid", "allianceName"));
+			Assert.Null(game.Seen(Menu + "leftButton"));
+			game.Do("tap " + Menu + "rightButton eHallOfLegends.NextClicked", "wait 1");
+			Assert.Equal("Honor points", game.Seen(Menu + "dialogTitle"));
+			Assert.NotNull(game.Seen(Menu + "leftButton"));
+		}
 	}
 }

@@ -15,11 +15,10 @@ namespace Tests
 		const string Army = Camera + "Market/armyMenu";
 		const string Battle = Camera + "BattlePrefab/";
 
-		[Fact]
-		public void ANewDevicePlaysTheWholeTutorialAndTheNextStartHasNone()
+		/// <summary>A new device: the story, a screen a tap, then the assistant, a message a tap, up to the crop to plant.</summary>
+		static GameSession AtThePlantingStep()
 		{
-			using var game = new GameSession(tutorialDone: false);
-			// the story, a screen a tap, then the assistant, a message a tap, up to the crop to plant
+			var game = new GameSession(tutorialDone: false);
 			Assert.True(game.WaitUntil(() => game.Seen(Story + "introStoryList0/introStoryLableList0") != null, 90));
 			for (int screen = 1; screen < 6; screen++)
 			{
@@ -28,6 +27,13 @@ namespace Tests
 			}
 			game.Do("tap " + Story + "nextStoryButtonHolder eIntroStory.NextStoryButtonClicked", "wait 2",
 				"tap " + Tutorial + "assistant eTutorial.AssistantClicked", "tap " + Tutorial + "assistant eTutorial.AssistantClicked");
+			return game;
+		}
+
+		[Fact]
+		public void ANewDevicePlaysTheWholeTutorialAndTheNextStartHasNone()
+		{
+			using var game = AtThePlantingStep();
 			Assert.Null(Host.Player.FindPath("LoadingUIRoot"));
 			Assert.Equal("Tutorial plant crop", game.Seen(Tutorial + "assistantMessage"));
 
@@ -100,6 +106,23 @@ namespace Tests
 			Assert.False(Singleton<cTutorial>.Instance.IsTutorialMode());
 			Assert.Null(again.Seen(Camera + "Tutorial"));
 			Assert.Equal("Guinevere", again.Seen(Hud + "playerNameLbl"));
+		}
+
+		[Fact]
+		public void WhileTheTutorialRunsAMapTapAnswersOnlyWhatItsStepAsksFor()
+		{
+			using var game = AtThePlantingStep();
+			PlayerState me = game.Server.Players.Values.Single();
+			string[] plots = me.Inventory.Where(i => i.Value["i57"].ToString() == "1401").Select(i => i.Key).ToArray();
+			string planting = game.Seen(Tutorial + "assistantMessage");
+			// the planting step: the cottage's ready income is not collected
+			game.Do("tap World/isoLayer/isoPropsLayer/" + me.Inventory.First(i => i.Value["i57"].ToString() == "1301").Key, "wait 2");
+			Assert.Equal("1000", game.Seen(Hud + "coins"));
+			Assert.Equal(planting, game.Seen(Tutorial + "assistantMessage"));
+			// the collect step: another plot opens no menu
+			game.Do("tap World/isoLayer/isoPropsLayer/" + plots[0], "wait 3", "tap World/isoLayer/isoPropsLayer/" + plots[1], "wait 1");
+			Assert.True(Singleton<cTutorial>.Instance.IsTutorialCollectIncomeStep());
+			Assert.True(string.IsNullOrEmpty(game.Seen(Hud + "isoDlgObjTapped/caption")));
 		}
 	}
 }
