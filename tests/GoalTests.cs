@@ -54,7 +54,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void BuyingAWeaponCompletesItsGoal()
+		public void BuyingAWeaponCompletesItsGoalAndPaysItsReward()
 		{
 			using var game = new GameSession();
 			game.WaitForMainScreen();
@@ -63,6 +63,14 @@ namespace Tests
 				"tap " + Hud + "camera/Market/armyMenu/grid/item eMarketBaseItemClick.OnClick", "wait 1",
 				"tap UIRoot/Camera/Dialogs/sellBuyDlg eSellBuyDlg.Buy", "wait 2");
 			Assert.Equal("Buy a weapon", game.Seen(Hud + "camera/GoalCompletionPanel/goalName"));
+			// 1000 gold, less the Short Sword's 100, and the goal's 150
+			Assert.Equal("1050", game.Seen(Hud + "coins"));
+
+			using var again = new GameSession(server: game.Server, dataDir: game.DataDir);
+			again.WaitForMainScreen();
+			again.Do("tap " + Hud + "goalsNotification eHUDClick.GoalsButtonClicked", "wait 1");
+			Assert.Equal("Buy a weapon", again.Seen("UIRoot/Camera/HUD/camera/GoalsPanel/completedGoalCellsGrid/goalsCell/goalLabel"));
+			Assert.DoesNotContain(Host.Player.FindPath(Panel).GetComponentsInChildren<rGoalCell>(), c => c.goalLabel.text == "Buy a weapon");
 		}
 
 		[Fact]

@@ -80,7 +80,8 @@ namespace Tests
 			game.Do("tap " + Camera + "QuestRewardPanel eQuestRewardPanel.CloseButtonTapped", "wait 3",
 				"tap " + Camera + "HubCompletionView/chestButton eHubCompletionView.ChestTapped", "wait 2");
 			Assert.Equal("5 gems", game.Seen(Camera + "HubCompletionView/rewardLabel"));
-			Assert.Equal("25", game.Seen(HubHud + "playerGems"));
+			// 20 gems, the hub's 5 and the 5 of the goal "Finish the Old Mill"
+			Assert.Equal("30", game.Seen(HubHud + "playerGems"));
 			game.Do("tap " + Camera + "HubCompletionView/rewardGemCloseButton eHubCompletionView.RewardGemTapped", "wait 2");
 			Assert.Equal("Frost Archer", game.Seen(Camera + "HubCompletionView/heroNameLabel"));
 			Assert.Equal(2, Saved(game).Heroes.Count);

@@ -114,6 +114,7 @@ namespace GameServerStandIn
 				player.AddStat("i34", Math.Max(0, server.Catalog.Int(crop, "experience")));
 				plot["cropItemID"] = NoCrop;
 				plot["cropTimeStamp"] = 0L;
+				Goals.Harvested(server, player, crop);
 			}
 			Dictionary<string, object> reply = Transaction(request, request["tran_id"]);
 			reply["i66"] = KingdomRequests.UserData(player);

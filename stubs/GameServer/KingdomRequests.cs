@@ -111,6 +111,7 @@ namespace GameServerStandIn
 				return reply;
 			}
 			player.AddStat("i34", Math.Max(0, catalog.Int(itemId, "experience")) * count);
+			Goals.Bought(server, player, itemId);
 
 			string instanceId;
 			long owned;

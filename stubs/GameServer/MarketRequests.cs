@@ -202,6 +202,7 @@ namespace GameServerStandIn
 			long amount = request.Int("amount");
 			if (amount <= 0 || !KingdomRequests.Pay(player, amount, 0)) return GameServer.Error("E-45");
 			player.AddStat("i172", amount - amount * DepositFee / 100);
+			Goals.Deposited(request.Server, player, amount);
 			return new Dictionary<string, object> { { "i4", KingdomRequests.UserData(player) } };
 		}
 

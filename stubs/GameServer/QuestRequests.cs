@@ -117,6 +117,8 @@ namespace GameServerStandIn
 				var chest = new Dictionary<string, object> { { "i17", gems }, { "i3160", new Dictionary<string, object> { { heroId, player.Heroes[heroId] } } } };
 				data["i3151"] = new Dictionary<string, object> { { hubId, chest } };
 			}
+			long questsCompleted = catalog.OfType(QuestType).Count(q => catalog.String(q, "hubId") == hubId && Long(Progress(player, q)["i3154"]) > 0);
+			Goals.QuestPlayed(server, player, hubId, questsCompleted, HubCompleted(server, player, hubId));
 			return new Dictionary<string, object> { { "i3139", data }, { "i4", KingdomRequests.UserData(player) } };
 		}
 	}
