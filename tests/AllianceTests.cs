@@ -36,7 +36,7 @@ namespace Tests
 				GameSession a = device(1);
 				OpenEmbassy(a);
 				a.Do("tap " + Embassy + "CreateOrJoinAllianceMenu eCreateOrJoinAlliance.CreateAllianceClicked");
-				Assert.Equal("Level too low to create alliance", a.Seen("UIRoot/Camera/CommonDialog/text"));
+				Assert.Equal("You need level 5 to create an alliance.", a.Seen("UIRoot/Camera/CommonDialog/text"));
 
 				Raise(server, Name(a), 5, 80);
 				a = device(1);

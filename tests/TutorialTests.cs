@@ -29,7 +29,7 @@ namespace Tests
 			game.Do("tap " + Story + "nextStoryButtonHolder eIntroStory.NextStoryButtonClicked", "wait 2",
 				"tap " + Tutorial + "assistant eTutorial.AssistantClicked", "tap " + Tutorial + "assistant eTutorial.AssistantClicked");
 			Assert.Null(Host.Player.FindPath("LoadingUIRoot"));
-			Assert.Equal("Tutorial plant crop", game.Seen(Tutorial + "assistantMessage"));
+			Assert.Equal("First we need gold. Tap a farm plot to plant a crop.", game.Seen(Tutorial + "assistantMessage"));
 
 			// plant a plot, collect the cottage's income
 			PlayerState me = game.Server.Players.Values.Single();
@@ -39,7 +39,7 @@ namespace Tests
 			Assert.Equal("1050", game.Seen(Hud + "coins"));
 
 			// the market opens on the army: a soldier, then the weapon the arrow points at
-			Assert.Equal("Tutorial select soldier", game.Seen(Tutorial + "assistantMessage"));
+			Assert.Equal("Now hire soldiers. Tap the menu to open the market.", game.Seen(Tutorial + "assistantMessage"));
 			game.Do("tap " + Hud + "menu eHUDClick.MenuBtnClicked", "wait 1");
 			Assert.NotNull(game.Seen(Tutorial + "selectSoldierArrow"));
 			game.Do("tap " + Army + " eArmyMarketClick.PurchaseSoldiers", "wait 2");
@@ -53,7 +53,7 @@ namespace Tests
 			Assert.Equal(4, me.Stat("i3333"));
 
 			// the quest: its hub opens at the tutorial's quest, two tries do it and award a hero
-			Assert.Equal("Tutorial select quest", game.Seen(Tutorial + "assistantMessage"));
+			Assert.Equal("Quests earn gold and experience. Tap Quests.", game.Seen(Tutorial + "assistantMessage"));
 			game.Do("tap " + Hud + "job eHUDClick.JobsClicked", "wait 6");
 			Assert.Equal("Clear the Fields", game.Seen(Camera + "HubHUD/questName"));
 			game.Do("tap " + Camera + "HubHUD eHubHUD.DoQuestButtonTapped", "wait 6", "tap " + Camera + "HubHUD eHubHUD.DoQuestButtonTapped", "wait 10");
@@ -70,7 +70,7 @@ namespace Tests
 			Assert.Equal(me.Heroes.Keys.Single(), me.Champions["i2005"]);
 
 			// the attack: the raid list holds the tutorial's opponent, scouting it leads to the battle, which is won
-			Assert.Equal("Tutorial attack", game.Seen(Tutorial + "assistantMessage"));
+			Assert.Equal("Now let us attack an enemy. Tap Raids.", game.Seen(Tutorial + "assistantMessage"));
 			game.Do("tap " + Hud + "attack eHUDClick.AttackClicked", "wait 2");
 			string opponent = game.Server.Players.Values.Single(p => p != me).Name;
 			Assert.Equal(opponent, game.Seen(Camera + "Raids/grid/RaidsCell#1/playerNameLbl"));
