@@ -132,6 +132,7 @@ namespace Tests
 				GameSession l = device(1);
 				OnMember(l, "PromoteClicked");
 				Assert.Equal("Promoted", l.Seen("UIRoot/Camera/CommonDialog/title"));
+				Assert.Equal(member + " has been promoted.", l.Seen("UIRoot/Camera/CommonDialog/text"));
 				l.Do("tap UIRoot/Camera/CommonDialog eCommonDialog.CommonDialogButtonTapped", "wait 1");
 				Assert.Equal(new[] { "Warlord", "Warchief" }, Rows(MyAlliance + "/grid", "memberRank"));
 
