@@ -36,7 +36,7 @@ namespace Tests
 				GameSession a = device(1);
 				OpenEmbassy(a);
 				a.Do("tap " + Embassy + "CreateOrJoinAllianceMenu eCreateOrJoinAlliance.CreateAllianceClicked");
-				Assert.Equal("Level too low to create alliance", a.Seen("UIRoot/Camera/CommonDialog/text"));
+				Assert.Equal("You need level 5 to create an alliance.", a.Seen("UIRoot/Camera/CommonDialog/text"));
 
 				Raise(server, Name(a), 5, 80);
 				a = device(1);
@@ -132,6 +132,7 @@ namespace Tests
 				GameSession l = device(1);
 				OnMember(l, "PromoteClicked");
 				Assert.Equal("Promoted", l.Seen("UIRoot/Camera/CommonDialog/title"));
+				Assert.Equal(member + " has been promoted.", l.Seen("UIRoot/Camera/CommonDialog/text"));
 				l.Do("tap UIRoot/Camera/CommonDialog eCommonDialog.CommonDialogButtonTapped", "wait 1");
 				Assert.Equal(new[] { "Warlord", "Warchief" }, Rows(MyAlliance + "/grid", "memberRank"));
 
