@@ -15,11 +15,10 @@ namespace Tests
 		const string Army = Camera + "Market/armyMenu";
 		const string Battle = Camera + "BattlePrefab/";
 
-		[Fact]
-		public void ANewDevicePlaysTheWholeTutorialAndTheNextStartHasNone()
+		/// <summary>A new device: the story, a screen a tap, then the assistant, a message a tap, up to the crop to plant.</summary>
+		static GameSession AtThePlantingStep()
 		{
-			using var game = new GameSession(tutorialDone: false);
-			// the story, a screen a tap, then the assistant, a message a tap, up to the crop to plant
+			var game = new GameSession(tutorialDone: false);
 			Assert.True(game.WaitUntil(() => game.Seen(Story + "introStoryList0/introStoryLableList0") != null, 90));
 			for (int screen = 1; screen < 6; screen++)
 			{
@@ -28,8 +27,15 @@ namespace Tests
 			}
 			game.Do("tap " + Story + "nextStoryButtonHolder eIntroStory.NextStoryButtonClicked", "wait 2",
 				"tap " + Tutorial + "assistant eTutorial.AssistantClicked", "tap " + Tutorial + "assistant eTutorial.AssistantClicked");
+			return game;
+		}
+
+		[Fact]
+		public void ANewDevicePlaysTheWholeTutorialAndTheNextStartHasNone()
+		{
+			using var game = AtThePlantingStep();
 			Assert.Null(Host.Player.FindPath("LoadingUIRoot"));
-			Assert.Equal("Tutorial plant crop", game.Seen(Tutorial + "assistantMessage"));
+			Assert.Equal("First we need gold. Tap a farm plot to plant a crop.", game.Seen(Tutorial + "assistantMessage"));
 
 			// plant a plot, collect the cottage's income
 			PlayerState me = game.Server.Players.Values.Single();
@@ -39,7 +45,7 @@ namespace Tests
 			Assert.Equal("1050", game.Seen(Hud + "coins"));
 
 			// the market opens on the army: a soldier, then the weapon the arrow points at
-			Assert.Equal("Tutorial select soldier", game.Seen(Tutorial + "assistantMessage"));
+			Assert.Equal("Now hire soldiers. Tap the menu to open the market.", game.Seen(Tutorial + "assistantMessage"));
 			game.Do("tap " + Hud + "menu eHUDClick.MenuBtnClicked", "wait 1");
 			Assert.NotNull(game.Seen(Tutorial + "selectSoldierArrow"));
 			game.Do("tap " + Army + " eArmyMarketClick.PurchaseSoldiers", "wait 2");
@@ -53,7 +59,7 @@ namespace Tests
 			Assert.Equal(4, me.Stat("i3333"));
 
 			// the quest: its hub opens at the tutorial's quest, two tries do it and award a hero
-			Assert.Equal("Tutorial select quest", game.Seen(Tutorial + "assistantMessage"));
+			Assert.Equal("Quests earn gold and experience. Tap Quests.", game.Seen(Tutorial + "assistantMessage"));
 			game.Do("tap " + Hud + "job eHUDClick.JobsClicked", "wait 6");
 			Assert.Equal("Clear the Fields", game.Seen(Camera + "HubHUD/questName"));
 			game.Do("tap " + Camera + "HubHUD eHubHUD.DoQuestButtonTapped", "wait 6", "tap " + Camera + "HubHUD eHubHUD.DoQuestButtonTapped", "wait 10");
@@ -70,7 +76,7 @@ namespace Tests
 			Assert.Equal(me.Heroes.Keys.Single(), me.Champions["i2005"]);
 
 			// the attack: the raid list holds the tutorial's opponent, scouting it leads to the battle, which is won
-			Assert.Equal("Tutorial attack", game.Seen(Tutorial + "assistantMessage"));
+			Assert.Equal("Now let us attack an enemy. Tap Raids.", game.Seen(Tutorial + "assistantMessage"));
 			game.Do("tap " + Hud + "attack eHUDClick.AttackClicked", "wait 2");
 			string opponent = game.Server.Players.Values.Single(p => p != me).Name;
 			Assert.Equal(opponent, game.Seen(Camera + "Raids/grid/RaidsCell#1/playerNameLbl"));
@@ -100,6 +106,23 @@ namespace Tests
 			Assert.False(Singleton<cTutorial>.Instance.IsTutorialMode());
 			Assert.Null(again.Seen(Camera + "Tutorial"));
 			Assert.Equal("Guinevere", again.Seen(Hud + "playerNameLbl"));
+		}
+
+		[Fact]
+		public void WhileTheTutorialRunsAMapTapAnswersOnlyWhatItsStepAsksFor()
+		{
+			using var game = AtThePlantingStep();
+			PlayerState me = game.Server.Players.Values.Single();
+			string[] plots = me.Inventory.Where(i => i.Value["i57"].ToString() == "1401").Select(i => i.Key).ToArray();
+			string planting = game.Seen(Tutorial + "assistantMessage");
+			// the planting step: the cottage's ready income is not collected
+			game.Do("tap World/isoLayer/isoPropsLayer/" + me.Inventory.First(i => i.Value["i57"].ToString() == "1301").Key, "wait 2");
+			Assert.Equal("1000", game.Seen(Hud + "coins"));
+			Assert.Equal(planting, game.Seen(Tutorial + "assistantMessage"));
+			// the collect step: another plot opens no menu
+			game.Do("tap World/isoLayer/isoPropsLayer/" + plots[0], "wait 3", "tap World/isoLayer/isoPropsLayer/" + plots[1], "wait 1");
+			Assert.True(Singleton<cTutorial>.Instance.IsTutorialCollectIncomeStep());
+			Assert.True(string.IsNullOrEmpty(game.Seen(Hud + "isoDlgObjTapped/caption")));
 		}
 	}
 }
