@@ -235,7 +235,7 @@ namespace Tests
 			game.Do("tap " + Hud + "level eHUDClick.LevelClicked", "wait 1");
 			Assert.Equal("Level 1", game.Seen(Hud + "hudInfoDialog/title"));
 			game.Do("tap " + Hud + "reputation eHUDClick.ReputationClicked", "wait 1");
-			Assert.Equal("Rep info title", game.Seen(Hud + "hudInfoDialog/title"));
+			Assert.Equal("Reputation", game.Seen(Hud + "hudInfoDialog/title"));
 		}
 	}
 }
