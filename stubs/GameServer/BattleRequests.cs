@@ -18,6 +18,7 @@ namespace GameServerStandIn
 	{
 		const int LeaderSlot = 2, ArmySlot = 6, MaxOpponents = 20, MaxNews = 20;
 		const long HeroBlow = 10, ArmyBlow = 20, SkillBlow = 5;
+		const int BladeFury = 23;
 		/// <summary>The slots in the battle's order (0 to 4) and the champion slot each is.</summary>
 		static readonly string[] SlotKeys = { "i2003", "i2001", "i2005", "i2002", "i2004" };
 		static readonly int[] EquipmentTypes = { 6, 7, 20 };
@@ -137,6 +138,13 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
+		/// What a skill takes from the one across on its own, before the step's blows, as cBattleView shows it: Blade Fury
+		/// (skill type 23) its "i150"; the others none (Fatal Wind ends the step with the step's figures).
+		/// </summary>
+		static long OnItsOwn(Catalog catalog, Dictionary<string, object> skill) =>
+			catalog.Int(Text(skill["i3100"]), "skillType") == BladeFury ? Long(skill["i150"]) : 0;
+
+		/// <summary>
 		/// battle/perform_battle (the defender's "player_name"): the battle ("i3133": its id "i3136", the sides "i170" and
 		/// "i171", the steps and result "i3126", the rewards "i3182") for a point of stamina; "i4" in it has the stats.
 		/// </summary>
@@ -156,12 +164,14 @@ namespace GameServerStandIn
 			// the damage (percent of health) each side has taken before the first step and after each
 			var attackerDamage = new List<object> { 0L };
 			var defenderDamage = new List<object> { 0L };
+			// what the skills of earlier steps took from each side on their own (cBattleView's DeltaHealthAmount)
+			long attackerDelta = 0, defenderDelta = 0;
 			// each slot's champions in turn, then the armies twice: a battle that fits in the battle's minute
 			foreach (int slot in new[] { 0, 1, 2, 3, 4, ArmySlot, ArmySlot })
 			{
 				if (a.Health <= 0 || d.Health <= 0) break;
 				var step = new Dictionary<string, object> { { "i3110", slot.ToString(CultureInfo.InvariantCulture) } };
-				long toDefender, toAttacker;
+				long toDefender, toAttacker, attackerSkill = 0, defenderSkill = 0;
 				if (slot == ArmySlot)
 				{
 					toDefender = ArmyBlow * a.Power / Math.Max(1, a.Power + d.Power);
@@ -176,15 +186,20 @@ namespace GameServerStandIn
 					// the leaders, face to face, use their skills
 					bool duel = slot == LeaderSlot && ah != null && dh != null;
 					Dictionary<string, object> skill = duel ? Skill(server.Catalog, ah, "A" + slot) : null;
-					if (skill != null) { step["i3117"] = skill; toDefender += SkillBlow; }
+					if (skill != null) { step["i3117"] = skill; toDefender += SkillBlow; defenderSkill = OnItsOwn(server.Catalog, skill); }
 					skill = duel ? Skill(server.Catalog, dh, "D" + slot) : null;
-					if (skill != null) { step["i3118"] = skill; toAttacker += SkillBlow; }
+					if (skill != null) { step["i3118"] = skill; toAttacker += SkillBlow; attackerSkill = OnItsOwn(server.Catalog, skill); }
 				}
+				long attackerBefore = a.Health, defenderBefore = d.Health;
 				a.Health = Math.Max(0, a.Health - toAttacker);
 				d.Health = Math.Max(0, d.Health - toDefender);
 				step["i146"] = toDefender > toAttacker ? "5002" : "5003";
-				step["i3104"] = toAttacker;
-				step["i3105"] = toDefender;
+				// The view takes a skill it shows on its own off the bar at once, and takes off the step's figure all
+				// that such skills have taken in the battle so far: the figure is the step's loss and the earlier ones.
+				step["i3104"] = attackerBefore - a.Health + attackerDelta;
+				step["i3105"] = defenderBefore - d.Health + defenderDelta;
+				attackerDelta += attackerSkill;
+				defenderDelta += defenderSkill;
 				step["i3102"] = a.Health;
 				step["i3103"] = d.Health;
 				steps["_" + (steps.Count + 1).ToString(CultureInfo.InvariantCulture)] = step;

@@ -48,6 +48,21 @@ namespace GameServerStandIn
 		/// <summary>Under maintenance every game request is answered with E-187.</summary>
 		public bool Maintenance;
 
+		/// <summary>
+		/// There is no app store to verify a receipt with: none is taken as paid unless a test's own call armed the next
+		/// one, as the store stand-in's Unibiller.ArmNextPurchaseForTest arms its next purchase.
+		/// </summary>
+		bool receiptArmed;
+		public void ArmNextReceiptForTest() => receiptArmed = true;
+
+		/// <summary>Whether the receipt now checked was armed; the arming is spent.</summary>
+		public bool TakeArmedReceipt()
+		{
+			bool armed = receiptArmed;
+			receiptArmed = false;
+			return armed;
+		}
+
 		/// <summary>Server time in seconds since 1970 (a test may set its own clock).</summary>
 		public Func<long> Clock = () => DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 		public long Now => Clock();
@@ -158,7 +173,14 @@ namespace GameServerStandIn
 				Send(context, 200, Encoding.UTF8.GetBytes("OK"));
 				return;
 			}
-			if (path.StartsWith("downloads/", StringComparison.Ordinal))
+			if (path == "help")
+			{
+				// The help screen's web view (the connection's "i607"): a plain page.
+				Send(context, 200, Encoding.UTF8.GetBytes("<!DOCTYPE html><html><head><title>Help</title></head><body><h1>Help</h1>" +
+					"<p>Tap the map to build, farm and collect; the quests, the raids and the alliance are on the HUD.</p></body></html>"));
+				return;
+			}
+						if (path.StartsWith("downloads/", StringComparison.Ordinal))
 			{
 				// A content bundle: the client keeps the bytes as the bundle and draws nothing from them.
 				Send(context, 200, Encoding.UTF8.GetBytes("bundle " + path.Substring("downloads/".Length)));

@@ -77,6 +77,17 @@ namespace GameServerStandIn
 			player.SetStat("i3334", defence);
 		}
 
+		/// <summary>
+		/// The army capacity ("i349"): what the armyCapacity of the buildings standing on the player's map adds up to
+		/// (a stored one holds no soldiers).
+		/// </summary>
+		public static void ArmyCapacity(Catalog catalog, PlayerState player)
+		{
+			player.SetStat("i349", player.Inventory.Values
+				.Where(e => e.ContainsKey("x") && !(e.TryGetValue("isStored", out object stored) && stored is bool s && s))
+				.Sum(e => (long)Math.Max(0, catalog.Int(Convert.ToString(e["i57"], CultureInfo.InvariantCulture), "armyCapacity"))));
+		}
+
 		static long Long(string value) =>
 			double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out double d) ? (long)Math.Round(d) : 0;
 
@@ -146,6 +157,7 @@ namespace GameServerStandIn
 				owned = 1;
 			}
 			ArmyScores(catalog, player);
+			ArmyCapacity(catalog, player);
 			reply["i161"] = "5003";
 			reply["i58"] = instanceId;
 			reply["i59"] = server.Now;
@@ -201,6 +213,7 @@ namespace GameServerStandIn
 			if (left == 0) player.Inventory.Remove(request["instanceId"]);
 			else entry["i67"] = left;
 			ArmyScores(catalog, player);
+			ArmyCapacity(catalog, player);
 			Dictionary<string, object> reply = Done(request, player);
 			reply["i67"] = left;
 			return reply;
@@ -222,11 +235,12 @@ namespace GameServerStandIn
 			return new Dictionary<string, object>();
 		}
 
-		/// <summary>st/f: the instance goes into storage.</summary>
+		/// <summary>st/f: the instance goes into storage (the poll brings the army capacity it leaves).</summary>
 		static Dictionary<string, object> Store(Request request)
 		{
 			if (!request.Player.Inventory.TryGetValue(request["instanceId"], out Dictionary<string, object> entry)) return GameServer.Error("E-3");
 			entry["isStored"] = true;
+			ArmyCapacity(request.Server.Catalog, request.Player);
 			return new Dictionary<string, object> { { "i55", request.Int("tranId") } };
 		}
 
@@ -239,6 +253,7 @@ namespace GameServerStandIn
 			entry["y"] = Long(request["y"]);
 			entry["flipped"] = request["flip"] == "1";
 			entry["regionId"] = Long(request["regionId"]);
+			ArmyCapacity(request.Server.Catalog, request.Player);
 			return new Dictionary<string, object> { { "i55", request.Int("tranId") } };
 		}
 
@@ -347,6 +362,7 @@ namespace GameServerStandIn
 		{
 			PlayerState other = request.Server.PlayerNamed(request["userName"]);
 			if (other == null) return GameServer.Error("E-3");
+			ArmyCapacity(request.Server.Catalog, other);
 			Dictionary<string, object> block = UserData(other);
 			foreach (string key in new[] { "i452" }) if (!block.ContainsKey(key)) block[key] = "";
 			block["i3283"] = BattleRequests.HonourGain(request.Player, other);

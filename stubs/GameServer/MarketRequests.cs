@@ -102,14 +102,18 @@ namespace GameServerStandIn
 			reply["i3260"] = offers;
 		}
 
-		/// <summary>The app store's receipt (JSON of the signed purchase data and its signature) is for this product and transaction.</summary>
-		static bool Paid(string product, string transaction, string receipt)
+		/// <summary>
+		/// The receipt (JSON of the signed purchase data and its signature) is for this product and transaction, and the
+		/// app store was paid: a test armed it (GameServer.ArmNextReceiptForTest), as there is no store to ask.
+		/// </summary>
+		static bool Paid(GameServer server, string product, string transaction, string receipt)
 		{
 			try
 			{
 				using JsonDocument outer = JsonDocument.Parse(receipt ?? "");
 				using JsonDocument data = JsonDocument.Parse(outer.RootElement.GetProperty("json").GetString());
-				return data.RootElement.GetProperty("productId").GetString() == product && data.RootElement.GetProperty("orderId").GetString() == transaction;
+				return data.RootElement.GetProperty("productId").GetString() == product && data.RootElement.GetProperty("orderId").GetString() == transaction
+					&& server.TakeArmedReceipt();
 			}
 			catch (Exception e) when (e is JsonException || e is KeyNotFoundException || e is InvalidOperationException || e is ArgumentNullException)
 			{
@@ -137,7 +141,6 @@ namespace GameServerStandIn
 			PlayerState player = request.Player;
 			string product = request["productId"];
 			string transaction = request["tranId"];
-			if (!Paid(product, transaction, request["receipt"])) return GameServer.Error("E-45");
 			var reply = new Dictionary<string, object>
 			{
 				{ "i542", new Dictionary<string, object>() }, { "i66", new Dictionary<string, object>() }
@@ -145,6 +148,7 @@ namespace GameServerStandIn
 			// A transaction counts once: sent again (the client's retry of a pending purchase), it only brings the stats.
 			if (!(player.Extra.TryGetValue("receipts", out object r) && r is List<object> receipts)) player.Extra["receipts"] = receipts = new List<object>();
 			if (receipts.Contains(transaction)) return Purchased(player, reply);
+			if (!Paid(server, product, transaction, request["receipt"])) return GameServer.Error("E-45");
 			receipts.Add(transaction);
 			string offer = server.Catalog.OfType(OfferType).FirstOrDefault(o => OfferProduct(o) == product);
 			double price;

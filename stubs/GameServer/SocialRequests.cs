@@ -160,8 +160,20 @@ namespace GameServerStandIn
 			Packages(to)[id] = new Dictionary<string, object>
 			{
 				{ "i562", id }, { "i31", from.Name }, { "i59", server.Now }, { "i435", (long)type },
-				{ "i561", (server.Now + PackageLife).ToString(CultureInfo.InvariantCulture) }, { "i496", 1L }, { "i3293", from.Stat("i3290") }
+				{ "i561", (server.Now + PackageLife).ToString(CultureInfo.InvariantCulture) }, { "i496", SupplyQuality(from) }, { "i3293", from.Stat("i3290") }
 			};
+		}
+
+		/// <summary>
+		/// The supply quality ("i496") of the sender's title in the alliance settings: the leader's and co-leader's by their
+		/// rank ("i484"), a member's the first title, from the most war points down, whose points ("i494") it has ("i455").
+		/// </summary>
+		static long SupplyQuality(PlayerState player)
+		{
+			string rank = Convert.ToString(player.Stats.TryGetValue("i484", out object r) ? r : "", CultureInfo.InvariantCulture);
+			var title = ((List<object>)StartRequests.AllianceSettings()["i485"]).Cast<Dictionary<string, object>>()
+				.FirstOrDefault(t => t["i484"].ToString() == rank && player.Stat("i455") >= (long)t["i494"]);
+			return title == null ? 1 : (long)title["i496"];
 		}
 
 		/// <summary>guild_supplies/send_gift: a gift to the player named ("i546" "5002" when the day's gifts are sent).</summary>

@@ -66,6 +66,7 @@ namespace GameServerStandIn
 			player.SessionId = Guid.NewGuid().ToString("N");
 			player.Extra["chat.first"] = true;
 			Regenerate(server, player);
+			KingdomRequests.ArmyCapacity(server.Catalog, player);
 			SocialRequests.NewDay(server, player);
 			Dictionary<string, object> dailyBonus = DailyBonus(server, player);
 
@@ -117,7 +118,7 @@ namespace GameServerStandIn
 			s["i549"] = 0L; s["i550"] = 0L; s["i556"] = 0L; s["i557"] = 0L;  // supplies and gifts sent and opened today
 			s["i455"] = 0L; s["i3298"] = 0L;        // alliance war and honour points
 			s["i188"] = "5010"; s["i695"] = "5010"; s["i451"] = "5010";   // no email, email quest, alliance
-			s["i199"] = 50L; s["i349"] = 10L; s["i350"] = 0L; s["i3246"] = 0L;   // soldier price, army capacity, building caps
+			s["i199"] = 50L; s["i349"] = 0L; s["i350"] = 0L; s["i3246"] = 0L;    // soldier price, army capacity (its buildings'), building caps
 
 			long now = server.Now;
 			foreach (string key in new[] { "i99", "i16", "i20" }) player.Extra["regen." + key] = now;
@@ -184,9 +185,8 @@ namespace GameServerStandIn
 				{ "i600", server.Now },                             // server time
 				{ "i601", "5002" },                                 // replies are signed
 				{ "i602", 30L },                                    // request time-out, seconds
-				// The game polls every second and fetches the chat every 10: a chat fetch always comes with a poll,
-				// and the poll goes first, so a lost network shows its dialog (the chat queue alone shows none).
-				{ "i603", 1L },
+				// The game polls every 30 seconds, as a phone game would, and fetches the chat every 10.
+				{ "i603", 30L },
 				{ "i604", 10L },
 				{ "i605", server.HostUrl + "/downloads" },          // content bundles
 				{ "i606", server.BaseUrl + "SNSGlobalClientErrors" },   // error log
@@ -228,7 +228,7 @@ namespace GameServerStandIn
 			return settings;
 		}
 
-		static Dictionary<string, object> AllianceSettings()
+		public static Dictionary<string, object> AllianceSettings()
 		{
 			Func<long, string, long, long, long, Dictionary<string, object>> rank = (r, title, points, quality, limit) =>
 				new Dictionary<string, object> { { "i484", r }, { "i493", title }, { "i494", points }, { "i496", quality }, { "i538", limit } };
@@ -324,14 +324,14 @@ namespace GameServerStandIn
 
 		/// <summary>
 		/// pl: what changes while the player waits (cData.UpdateUserData reads it): energy, stamina and health as they
-		/// regenerate, with the seconds to their next points, and gold, gems, level and experience as they are now.
+		/// regenerate, with the seconds to their next points, and gold, gems, level, experience and army capacity as they are now.
 		/// </summary>
 		static Dictionary<string, object> Poll(Request request)
 		{
 			PlayerState player = request.Player;
 			Regenerate(request.Server, player);
 			var reply = new Dictionary<string, object>();
-			foreach (string key in new[] { "i99", "i16", "i20", "i22", "i17", "i28", "i34" }) reply[key] = player.Stat(key);
+			foreach (string key in new[] { "i99", "i16", "i20", "i22", "i17", "i28", "i34", "i349" }) reply[key] = player.Stat(key);
 			reply["i260"] = Remaining(request.Server, player, "i99", EnergyRegen);
 			reply["i259"] = Remaining(request.Server, player, "i16", StaminaRegen);
 			reply["i258"] = Remaining(request.Server, player, "i20", HealthRegen);

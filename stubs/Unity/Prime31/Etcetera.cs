@@ -1,5 +1,5 @@
 // Stand-in for Prime31 Etcetera for Android (headless): local notifications are recorded and printed as scheduled
-// and cancelled, the inline web view is only recorded.
+// and cancelled, the inline web view's address is recorded and printed as it opens and closes.
 using System;
 using System.Collections.Generic;
 
@@ -57,10 +57,12 @@ public static class EtceteraAndroid
 	public static void inlineWebViewShow(string url, int x, int y, int width, int height)
 	{
 		InlineWebViewUrl = url;
+		Console.WriteLine("web view: " + url);
 	}
 
 	public static void inlineWebViewClose()
 	{
+		if (InlineWebViewUrl != null) Console.WriteLine("web view closed: " + InlineWebViewUrl);
 		InlineWebViewUrl = null;
 	}
 }
