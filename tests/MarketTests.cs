@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.Json;
 using Xunit;
 
 namespace Tests
@@ -29,12 +32,30 @@ namespace Tests
 			Assert.Equal("20", game.Seen(Hud + "diamonds"));
 
 			Unibiller.ArmNextPurchaseForTest(true);
+			game.Server.ArmNextReceiptForTest();
 			game.Do("tap " + Premium + "gemsItem3 ePremiumItemBuy.Buy", "wait 2");
 			Assert.Equal("720", game.Seen(Hud + "diamonds"));
 			Assert.Equal("You bought 700 gems.", game.Seen("UIRoot/Camera/CommonDialog/text"));
 			game.Do("tap UIRoot/Camera/CommonDialog eCommonDialog.CommonDialogButtonTapped", "wait 1");
 			Assert.Equal("You reached VIP tier 1!", game.Seen(Camera + "VipTierUpDialog/toptext"));
 			Assert.Equal(1, Player(game).Stat("i3290"));
+		}
+
+		[Fact]
+		public void AReceiptWrittenByHandIntoThePrefsGrantsNothing()
+		{
+			string dir = Directory.CreateTempSubdirectory("game-test-").FullName;
+			string receipt = JsonSerializer.Serialize(new Dictionary<string, object>
+			{
+				{ "json", JsonSerializer.Serialize(new Dictionary<string, object> { { "orderId", "GPA.1" }, { "productId", "gems.pack6" } }) }, { "signature", "made up" }
+			});
+			File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), JsonSerializer.Serialize(new Dictionary<string, object>
+				{ { "PENDING_PURCHASE_ID", "gems.pack6" }, { "PENDING_PURCHASE_RECEIPT", receipt }, { "PENDING_PURCHASE_TRANSACTIONID", "GPA.1" } }));
+			using var game = new GameSession(dataDir: dir);
+			Assert.True(game.WaitUntil(() => game.Requests("dap/") == 1, 90));
+			game.Do("wait 2");
+			Assert.Equal(20, Player(game).Stat("i17"));
+			Assert.Equal(0, Player(game).Stat("i3290"));
 		}
 
 		[Fact]
@@ -69,6 +90,7 @@ namespace Tests
 			Assert.Equal(Unibiller.PlainPrice, game.Seen(Camera + "OffersPrefab/priceLbl"));
 
 			Unibiller.ArmNextPurchaseForTest(true);
+			game.Server.ArmNextReceiptForTest();
 			game.Do("tap " + Camera + "OffersPrefab eOffers.BuyBtnClicked", "wait 2");
 			Assert.Equal("Offer purchased", game.Seen(Camera + "OffersPrefab/successDialog/successDialogText"));
 			Assert.Equal("120", game.Seen(Hud + "diamonds"));
@@ -159,6 +181,26 @@ namespace Tests
 
 			game.Do("tap " + Market + "armyMenu/grid/item eMarketBaseItemClick.OnClick", "wait 1", "tap UIRoot/Camera/Dialogs/sellBuyDlg eSellBuyDlg.Sell", "wait 2");
 			Assert.Equal("0", game.Seen(Market + "armyMenu/attackLabel"));
+		}
+
+		[Fact]
+		public void AnArmyBuildingRaisesTheArmyCapacityBySoMuch()
+		{
+			using var game = new GameSession();
+			game.WaitForMainScreen();
+			const string Dialogs = "UIRoot/Camera/Dialogs/";
+			string[] soldiers = { "tap " + Hud + "menu eHUDClick.MenuBtnClicked", "tap " + Market + "marketMenu eMarketClick.ArmyClicked", "wait 1",
+				"tap " + Market + "armyMenu eArmyMarketClick.SoldiersTabClicked", "wait 1", "tap " + Market + "armyMenu eArmyMarketClick.PurchaseSoldiers", "wait 1" };
+			game.Do(soldiers);
+			game.Do("slide " + Dialogs + "BuySoldiersDlg/slider 1", "tap " + Dialogs + "BuySoldiersDlg eBuySoldiersDlg.Buy", "wait 2",
+				"tap " + Market + "armyMenu eArmyMarketClick.PurchaseSoldiers", "wait 1");
+			Assert.Equal("10/10", game.Seen(Dialogs + "LowArmyCapacityDlg/countLbl"));
+
+			game.Do("tap " + Dialogs + "LowArmyCapacityDlg eLowArmyCapacityDlg.Ok", "wait 1",
+				"tap " + Market + "baseMenu/grid/item#2 eMarketBaseItemClick.OnClick", "wait 1", "tap World/tiles/tile_2_2",
+				"tap " + Hud + "isoDlgPrePurchase eIsoDlgTaps.PlaceTap", "wait 2");
+			game.Do(soldiers);
+			Assert.Equal("10/20", game.Seen(Dialogs + "BuySoldiersDlg/itemCount"));
 		}
 
 		[Fact]
