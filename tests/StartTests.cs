@@ -57,7 +57,8 @@ namespace Tests
 		{
 			using var game = new GameSession();
 			game.WaitForMainScreen();
-			game.Do("offline");
+			string cottage = game.Server.Players.Values.Single().Inventory.First(i => i.Value["i57"].ToString() == "1301").Key;
+			game.Do("offline", "tap World/isoLayer/isoPropsLayer/" + cottage);
 			Assert.True(game.WaitUntil(() => game.Seen("UIRoot/Camera/HUD/camera/ErrorDialog/title") != null, 5));
 			Assert.Equal("No internet connection", game.Seen("UIRoot/Camera/HUD/camera/ErrorDialog/title"));
 
