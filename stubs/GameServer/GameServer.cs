@@ -180,7 +180,7 @@ namespace GameServerStandIn
 					"<p>Tap the map to build, farm and collect; the quests, the raids and the alliance are on the HUD.</p></body></html>"));
 				return;
 			}
-						if (path.StartsWith("downloads/", StringComparison.Ordinal))
+			if (path.StartsWith("downloads/", StringComparison.Ordinal))
 			{
 				// A content bundle: the client keeps the bytes as the bundle and draws nothing from them.
 				Send(context, 200, Encoding.UTF8.GetBytes("bundle " + path.Substring("downloads/".Length)));
