@@ -219,7 +219,7 @@ namespace Tests
 			using var game = new GameSession();
 			game.WaitForMainScreen();
 			game.Server.Players.Values.Single().SetStat("i34", 30);
-			game.Do("wait 30", "tap UIRoot/Camera/HUD/level eHUDClick.LevelClicked", "wait 1");
+			game.Do("wait 45", "tap UIRoot/Camera/HUD/level eHUDClick.LevelClicked", "wait 1");
 			Assert.Equal("30/100 experience to next level", game.Seen("UIRoot/Camera/HUD/hudInfoDialog/shorDesc"));
 		}
 

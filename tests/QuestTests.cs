@@ -95,14 +95,14 @@ namespace Tests
 			OpenQuest(game, 2, "WatchtowerHub", 1);
 			// the gems spent elsewhere, as the next poll tells
 			Saved(game).SetStat("i17", 3);
-			game.Do("wait 30", Do, "wait 6", Do, "wait 1");
+			game.Do("wait 45", Do, "wait 6", Do, "wait 1");
 			Assert.Equal("4/10", game.Seen(HubHud + "playerEnergy"));
 			Assert.Equal("5", game.Seen(Camera + "RefillDialog/value_price_Lbl"));
 			game.Do("tap " + Camera + "RefillDialog eRefillDialog.BuyBtnClicked", "wait 1");
 			Assert.Equal("Need more gems", game.Seen("UIRoot/Camera/Dialogs/NeedCurrency/title"));
 
 			Saved(game).SetStat("i17", 20);
-			game.Do("tap UIRoot/Camera/Dialogs/NeedCurrency eNeedCurrency.Close", "wait 30", "tap " + Camera + "RefillDialog eRefillDialog.BuyBtnClicked", "wait 3");
+			game.Do("tap UIRoot/Camera/Dialogs/NeedCurrency eNeedCurrency.Close", "wait 45", "tap " + Camera + "RefillDialog eRefillDialog.BuyBtnClicked", "wait 3");
 			Assert.Equal("10/10", game.Seen(HubHud + "playerEnergy"));
 			Assert.Equal("15", game.Seen(HubHud + "playerGems"));
 		}

@@ -185,8 +185,8 @@ namespace GameServerStandIn
 				{ "i600", server.Now },                             // server time
 				{ "i601", "5002" },                                 // replies are signed
 				{ "i602", 30L },                                    // request time-out, seconds
-				// The game polls every 30 seconds, as a phone game would, and fetches the chat every 10.
-				{ "i603", 30L },
+				// The game polls every 45 seconds, as a phone game would, and fetches the chat every 10.
+				{ "i603", 45L },
 				{ "i604", 10L },
 				{ "i605", server.HostUrl + "/downloads" },          // content bundles
 				{ "i606", server.BaseUrl + "SNSGlobalClientErrors" },   // error log
