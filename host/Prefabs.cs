@@ -111,6 +111,20 @@ namespace Host
 						Under(champion.attackDefensePlaceholder, champion.attackLabel, champion.defenseLabel, champion.skillLabel);
 					}
 					break;
+				// a selector card's markers show as its hero is: its grade, order, stars and lower background; a feeder's
+				// stamp, and its glow and tick while it is picked
+				case "HeroSelectorScreenCard":
+					rHeroSelectorScreenCard heroCard = prefab.GetComponent<rHeroSelectorScreenCard>();
+					Hide(heroCard.heroLowerBackground, heroCard.championLowerBackground);
+					Hide(heroCard.gradeIconList.ToArray()); Hide(heroCard.orderIconList.ToArray()); Hide(heroCard.evolutionStarList.ToArray());
+					break;
+				case "FeederSelectorScreenCard":
+					rFeederSelectorScreenCard feederCard = prefab.GetComponent<rFeederSelectorScreenCard>();
+					Under(feederCard.stamp, feederCard.stampLabel);
+					Hide(feederCard.feederLowerBackground, feederCard.championLowerBackground, feederCard.stamp, feederCard.championSelectionGlow,
+						feederCard.heroSelectionGlow, feederCard.selectionTick);
+					Hide(feederCard.gradeIconList.ToArray()); Hide(feederCard.orderIconList.ToArray()); Hide(feederCard.evolutionStarList.ToArray());
+					break;
 				// the "no heroes" strip, with its text, shows only for an empty list
 				case "ViewYourHeroesDialog":
 					rViewYourHeroesDialog heroes = prefab.GetComponent<rViewYourHeroesDialog>();
