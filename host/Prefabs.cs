@@ -111,6 +111,20 @@ namespace Host
 						Under(champion.attackDefensePlaceholder, champion.attackLabel, champion.defenseLabel, champion.skillLabel);
 					}
 					break;
+				// each list on its scroll, the active one shown, and the "no goals" text on its frame, which the tabs switch
+				// between; the goal cell template, whose copies show; a cell's "new" tag, with its text, and its reward's
+				// icon show as its goal is
+				case "GoalsPanel":
+					rGoalsPanel goals = prefab.GetComponent<rGoalsPanel>();
+					Under(goals.activeGoalScroll, goals.activeGoalCellsGrid);
+					Under(goals.completedGoalScroll, goals.completedGoalCellsGrid);
+					Under(goals.noGoalsFrame, goals.noGoalsLabel);
+					goals.activeGoalsTab.group = goals.completedGoalsTab.group = 1;
+					goals.activeGoalsTab.value = true;
+					rGoalCell goal = goals.goalsCell.GetComponent<rGoalCell>();
+					Under(goal.newTag, goal.newTagLabel);
+					Hide(goals.completedGoalScroll, goals.noGoalsFrame, goal, goal.newTag, goal.rewardItem, goal.rewardGems, goal.rewardGold);
+					break;
 				// a selector card's markers show as its hero is: its grade, order, stars and lower background; a feeder's
 				// stamp, and its glow and tick while it is picked
 				case "HeroSelectorScreenCard":

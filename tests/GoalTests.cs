@@ -11,7 +11,7 @@ namespace Tests
 	public class GoalTests
 	{
 		const string Hud = "UIRoot/Camera/HUD/";
-		const string Panel = "UIRoot/Camera/HUD/camera/GoalsPanel/activeGoalCellsGrid";
+		const string Panel = "UIRoot/Camera/HUD/camera/GoalsPanel/activeGoalScroll/activeGoalCellsGrid";
 
 		static string GoalProgress(GameSession game, string name)
 		{
@@ -69,8 +69,9 @@ namespace Tests
 			using var again = new GameSession(server: game.Server, dataDir: game.DataDir);
 			again.WaitForMainScreen();
 			again.Do("tap " + Hud + "goalsNotification eHUDClick.GoalsButtonClicked", "wait 1");
-			Assert.Equal("Buy a weapon", again.Seen("UIRoot/Camera/HUD/camera/GoalsPanel/completedGoalCellsGrid/goalsCell/goalLabel"));
 			Assert.DoesNotContain(Host.Player.FindPath(Panel).GetComponentsInChildren<rGoalCell>(), c => c.goalLabel.text == "Buy a weapon");
+			again.Do("tap " + Hud + "camera/GoalsPanel/completedGoalsTab eGoalsPanel.CompletedGoalsTabClicked", "wait 1");
+			Assert.Equal("Buy a weapon", again.Seen(Hud + "camera/GoalsPanel/completedGoalScroll/completedGoalCellsGrid/goalsCell/goalLabel"));
 		}
 
 		[Fact]
