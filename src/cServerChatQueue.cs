@@ -64,6 +64,11 @@ public class cServerChatQueue : Singleton<cServerChatQueue>
                 ExecuteGetRequest();
             }
         }
+        else
+        {
+            // As cServer does: the flag CheckInternet set holds every request back, so the error dialog offers to reconnect.
+            Singleton<cErrorDialog>.Instance.ShowInternetError(cErrorDialog.Action.Reconnect, Singleton<cLoading>.Instance.RetryConnection);
+        }
 
     }
 

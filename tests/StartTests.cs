@@ -57,9 +57,9 @@ namespace Tests
 		{
 			using var game = new GameSession();
 			game.WaitForMainScreen();
-			string cottage = game.Server.Players.Values.Single().Inventory.First(i => i.Value["i57"].ToString() == "1301").Key;
-			game.Do("offline", "tap World/isoLayer/isoPropsLayer/" + cottage);
-			Assert.True(game.WaitUntil(() => game.Seen("UIRoot/Camera/HUD/camera/ErrorDialog/title") != null, 5));
+			// the next chat fetch (every 10 s) finds no network
+			game.Do("offline");
+			Assert.True(game.WaitUntil(() => game.Seen("UIRoot/Camera/HUD/camera/ErrorDialog/title") != null, 12));
 			Assert.Equal("No internet connection", game.Seen("UIRoot/Camera/HUD/camera/ErrorDialog/title"));
 
 			game.Do("online", "tap UIRoot/Camera/HUD/camera/ErrorDialog/button eErrorDialog.ErrorDialogBtnClick");
