@@ -1,6 +1,7 @@
 // What the game's prefabs hold beyond what the prefab stand-in makes on demand, as their files would: the handlers
 // they start with and wire to their sliders, how their objects are grouped, and the values the editor sets.
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Headless;
 
@@ -175,6 +176,14 @@ namespace Host
 					Under(chat.userInfoDialog, chat.usernameLbl, chat.userLevelLbl, chat.scoutBtnLbl, chat.championsBtnLbl, chat.pmBtnLbl,
 						chat.reportBtnLbl, chat.ignoreBtnLbl, chat.giftBtnLbl, chat.giftCountBtnLbl);
 					Hide(chat.userInfoDialog);
+					// the sending line, its three dots (the loader fades dots[0-2]), tier and text, on the root that the loader
+					// shows while a message is sent
+					cChatLoading sending = chat.chatLoading;
+					for (int dot = 3; dot < sending.dots.Length; dot++) Object.DestroyImmediate(sending.dots[dot].gameObject);
+					System.Array.Resize(ref sending.dots, 3);
+					Under(sending.root, sending.dots);
+					Under(sending.root, sending.vipTier, sending.messageLabel);
+					Hide(sending.root);
 					break;
 				// the marker of the player's own row or alliance
 				case "HallOfLegendsCellHonor": Hide(prefab.GetComponent<rHallOfLegendsCellHonor>().greenCircle); break;
@@ -186,6 +195,41 @@ namespace Host
 					System.Array.Resize(ref bonus.items, 5);
 					foreach (rDailyBonusItem day in bonus.items) Hide(day.tick, day.coins, day.gems, day.unknown);
 					break;
+				// the icon of the goal's reward shows as the reward is: an item, gold or gems
+				case "GoalInfoPanel":
+					rGoalInfoPanel goalInfo = prefab.GetComponent<rGoalInfoPanel>();
+					Hide(goalInfo.rewardItem, goalInfo.rewardGold, goalInfo.rewardGems);
+					break;
+				case "GoalCompletionPanel":
+					rGoalCompletionPanel goalDone = prefab.GetComponent<rGoalCompletionPanel>();
+					Hide(goalDone.rewardItemIcon, goalDone.rewardGoldIcon, goalDone.rewardGemsIcon);
+					break;
+				// the gem packs and the gold packs on their markets, which the tabs switch; each tab's label on it, the tab
+				// showing its sprite (GenericHelper.SelectTab); a pack's sale tag, with its text, shows on a discount
+				case "PremiumMarketPrefab":
+					rPremiumMarket premium = prefab.GetComponent<rPremiumMarket>();
+					GameObject[] gemPacks = { premium.gemsItem1, premium.gemsItem2, premium.gemsItem3, premium.gemsItem4, premium.gemsItem5, premium.gemsItem6 };
+					GameObject[] goldPacks = { premium.goldItem1, premium.goldItem2, premium.goldItem3, premium.goldItem4, premium.goldItem5, premium.goldItem6 };
+					Under(premium.GemsMarket, gemPacks);
+					Under(premium.GoldMarket, goldPacks);
+					foreach (GameObject pack in gemPacks.Concat(goldPacks))
+					{
+						rPremiumItem packRefs = pack.GetComponent<rPremiumItem>();
+						Under(packRefs.saleTag, packRefs.saleDiscount);
+						Hide(packRefs.saleTag);
+					}
+					premium.gemsTab.gameObject.AddComponent<UISprite>();
+					premium.goldTab.gameObject.AddComponent<UISprite>();
+					Under(premium.gemsTab, premium.gemsTabLbl);
+					Under(premium.goldTab, premium.goldTabLbl);
+					premium.gemsTabLbl.text = Singleton<cLocale>.Instance.GetString("KEY_GEMS");
+					premium.goldTabLbl.text = Singleton<cLocale>.Instance.GetString("KEY_GOLD");
+					break;
+				// the marker of the player's own row or alliance
+				case "MyAllianceMembersCell": Hide(prefab.GetComponent<rMyAllianceMembersCell>().greenCircle); break;
+				case "MemberCellSearchAlliance": Hide(prefab.GetComponent<rMemberCellSearchAlliances>().greenCircle); break;
+				// the tick shows on the rows chosen
+				case "IgnoredUserName": Hide(prefab.GetComponent<rIgnoredName>().checkMark); break;
 				default:
 					if (prefab.name.EndsWith("Zone")) NameHubButtons(prefab.GetComponent<rZone>());
 					if (prefab.name.EndsWith("Hub")) NumberJobTiles(prefab.GetComponent<rHubMapPanel>());
@@ -234,7 +278,8 @@ namespace Host
 
 		/// <summary>
 		/// A market cell: each stat's labels on its group, the groups, price, owned count and sold notice on the unlocked
-		/// state, the level it needs on the locked state, which the views switch between.
+		/// state, the level it needs on the locked state, which the views switch between. The attack group shows only in
+		/// the weapons', armours' and vehicles' markets.
 		/// </summary>
 		static void NestMarketItem(rMarketItem item)
 		{
@@ -252,6 +297,7 @@ namespace Host
 			Under(item.sold, item.soldLbl);
 			Under(item.unlockedState, item.itemBgUnlockedFrame, item.army, item.energy, item.income, item.stamina, item.reputation, item.defence,
 				item.attack, item.coins, item.diamonds, item.ownedItems, item.sold);
+			Hide(item.attack);
 		}
 
 		static void Wire(UISlider slider, string method, System.Type handler) =>

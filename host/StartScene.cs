@@ -14,7 +14,7 @@ namespace Host
 		/// UIRoot (UIRoot)                     the game's UI
 		///   Camera (Camera, UICamera)         UICamera.mainCamera: dialogs go under it
 		///     HUD (rHUD)                      the HUD, found by name; the More tray (moreBtnSubset) and offer icon start hidden
-		///     Dialogs (rDialogs)              where the small dialogs go; it holds their prefabs
+		///     Dialogs (rDialogs)              where the small dialogs go; it holds their prefabs; its blocker starts hidden
 		/// LoadingUIRoot (UIRoot)              the loading screen, rLoading.UIRoot: destroyed when loading ends
 		///   Camera (Camera, UICamera)         rLoading.camera: dialogs of the loading go under it
 		///     Loading (rLoading)              found by name; splashes, bar and texts under it
@@ -44,6 +44,8 @@ namespace Host
 			hud.menuBlocker.SetActive(false);
 			hud.selectJobArrow.SetActive(false);
 			rDialogs dialogs = Child<rDialogs>(camera, "Dialogs");
+			// The blocker behind a dialog shows only while a dialog does.
+			dialogs.dlgBlocker.SetActive(false);
 			// Prefabs the scene refers to, not objects of the scene: each named after the reference class it holds.
 			dialogs.sellBuyDlg = Prefab(dialogs.sellBuyDlg, "SellBuyDlg");
 			dialogs.sellObjectDlg = Prefab(dialogs.sellObjectDlg, "SellObjectDlg");

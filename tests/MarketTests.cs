@@ -23,17 +23,17 @@ namespace Tests
 			using var game = new GameSession();
 			game.WaitForMainScreen();
 			game.Do("tap " + Hud + "diamonds eHUDClick.DiamondsClicked", "wait 1");
-			Assert.Equal("Bag of Gems", game.Seen(Premium + "gemsItem3/itemName"));
-			Assert.Equal("700 gems", game.Seen(Premium + "gemsItem3/itemValue"));
-			Assert.Equal("Vault of Gems", game.Seen(Premium + "gemsItem6/itemName"));
+			Assert.Equal("Bag of Gems", game.Seen(Premium + "GemsMarket/gemsItem3/itemName"));
+			Assert.Equal("700 gems", game.Seen(Premium + "GemsMarket/gemsItem3/itemValue"));
+			Assert.Equal("Vault of Gems", game.Seen(Premium + "GemsMarket/gemsItem6/itemName"));
 
-			game.Do("tap " + Premium + "gemsItem3 ePremiumItemBuy.Buy", "wait 2");
+			game.Do("tap " + Premium + "GemsMarket/gemsItem3 ePremiumItemBuy.Buy", "wait 2");
 			Assert.Equal(0, game.Requests("dap/"));
 			Assert.Equal("20", game.Seen(Hud + "diamonds"));
 
 			Unibiller.ArmNextPurchaseForTest(true);
 			game.Server.ArmNextReceiptForTest();
-			game.Do("tap " + Premium + "gemsItem3 ePremiumItemBuy.Buy", "wait 2");
+			game.Do("tap " + Premium + "GemsMarket/gemsItem3 ePremiumItemBuy.Buy", "wait 2");
 			Assert.Equal("720", game.Seen(Hud + "diamonds"));
 			Assert.Equal("You bought 700 gems.", game.Seen("UIRoot/Camera/CommonDialog/text"));
 			game.Do("tap UIRoot/Camera/CommonDialog eCommonDialog.CommonDialogButtonTapped", "wait 1");
@@ -64,15 +64,15 @@ namespace Tests
 			using var game = new GameSession();
 			game.WaitForMainScreen();
 			game.Do("tap " + Hud + "coins eHUDClick.CoinsClicked", "wait 1");
-			Assert.Equal("1000 gold", game.Seen(Premium + "goldItem1/itemValue"));
+			Assert.Equal("1000 gold", game.Seen(Premium + "GoldMarket/goldItem1/itemValue"));
 			// a gem pack the store cancelled first is not what the gold's success tells of
-			game.Do("tap " + Premium + "gemsTab ePremiumMarket.GemsTabClicked", "tap " + Premium + "gemsItem1 ePremiumItemBuy.Buy", "wait 1",
-				"tap " + Premium + "goldTab ePremiumMarket.GoldTabClicked", "tap " + Premium + "goldItem1 ePremiumItemBuy.Buy", "wait 2");
+			game.Do("tap " + Premium + "gemsTab ePremiumMarket.GemsTabClicked", "tap " + Premium + "GemsMarket/gemsItem1 ePremiumItemBuy.Buy", "wait 1",
+				"tap " + Premium + "goldTab ePremiumMarket.GoldTabClicked", "tap " + Premium + "GoldMarket/goldItem1 ePremiumItemBuy.Buy", "wait 2");
 			Assert.Equal("10", game.Seen(Hud + "diamonds"));
 			Assert.Equal("2000", game.Seen(Hud + "coins"));
 			Assert.Equal("You bought 1000 gold.", game.Seen("UIRoot/Camera/CommonDialog/text"));
 
-			game.Do("tap UIRoot/Camera/CommonDialog eCommonDialog.CommonDialogButtonTapped", "tap " + Premium + "goldItem2 ePremiumItemBuy.Buy", "wait 2");
+			game.Do("tap UIRoot/Camera/CommonDialog eCommonDialog.CommonDialogButtonTapped", "tap " + Premium + "GoldMarket/goldItem2 ePremiumItemBuy.Buy", "wait 2");
 			Assert.Equal("Need more gems", game.Seen("UIRoot/Camera/Dialogs/NeedCurrency/title"));
 			Assert.Equal(1, game.Requests("lc/"));
 		}
