@@ -63,8 +63,27 @@ namespace Host
 				case "PlantDlg": Wire(prefab.GetComponent<rPlantDlg>().slider, "SliderValueChanged", typeof(ePlantSlider)); break;
 				case "CropsDialog": Wire(prefab.GetComponent<rCropPlant>().slider, "CropPlantSliderValueChanged", typeof(eCropDialog)); break;
 				case "Continents": NameZoneButtons(prefab.GetComponent<rContinent>()); break;
-				// the enhance panel's ten feeder thumbnails ("maximum 10 feeders", cEnhancePanelView)
-				case "EnhancePanel": Lengthen(prefab.GetComponent<rEnhancePanel>().feederThumbnailList, 10); break;
+				// the enhance panel's ten feeder thumbnails ("maximum 10 feeders", cEnhancePanelView), each showing its card back
+				// until feeders are picked and its glow only while the enhancement plays; the hero's image, name, stats (on
+				// their holder), level (on the progress bar's), order and stars, and the details (with their text) show once
+				// a hero is picked, the cost once a feeder is; the animation's layers and glows only while it plays
+				case "EnhancePanel":
+					rEnhancePanel enhance = prefab.GetComponent<rEnhancePanel>();
+					Lengthen(enhance.feederThumbnailList, 10);
+					foreach (GameObject slot in enhance.feederThumbnailList)
+					{
+						rFeederThumbnail thumbnail = slot.GetComponent<rFeederThumbnail>();
+						Hide(thumbnail.feederImage, thumbnail.feederMask, thumbnail.feederGlow);
+					}
+					Under(enhance.heroAttackDefenseValueHolder, enhance.heroAttackLabel, enhance.heroDefenseLabel, enhance.heroMasteryLabel);
+					Under(enhance.heroProgressBarHolder, enhance.heroProgressBar, enhance.heroLevelLabel);
+					Under(enhance.enhanceDetailsBackground, enhance.enhanceDetailsLabel);
+					Under(enhance.animationItemsContainer, enhance.darkLayer, enhance.glowLayer);
+					Hide(enhance.heroImage, enhance.heroNameLabel, enhance.heroAttackDefenseValueHolder, enhance.heroProgressBarHolder,
+						enhance.enhanceDetailsBackground, enhance.goldIcon, enhance.enhanceCostLabel, enhance.enhanceCostValueLabel,
+						enhance.animationItemsContainer, enhance.heroGlow, enhance.heroBangGlow);
+					Hide(enhance.heroEvolutionStarList.ToArray()); Hide(enhance.heroOrderIconList.ToArray());
+					break;
 				// the raid list's rows, as many as the list shows (cRaids.MAX_COUNT): cRaidsView fills or hides each by its
 				// index; the "no opponents" image, with its label, shows only for an empty list
 				case "Raids":
@@ -99,7 +118,8 @@ namespace Host
 					break;
 				case "marketBaseItem": case "marketDecoreFloorItem": case "marketExpansionItem": NestMarketItem(prefab.GetComponent<rMarketItem>()); break;
 				// the five champion cards (cChampionsPanelView.LoadChampions), each with its attack, defence and skill on the
-				// placeholder that only a filled card shows; the tutorial's arrow shows only when the tutorial points with it
+				// placeholder that only a filled card shows, as it does the info button; the tutorial's arrow shows only when the
+				// tutorial points with it
 				case "ChampionsPanel":
 					rChampionsPanel panel = prefab.GetComponent<rChampionsPanel>();
 					Object.DestroyImmediate(panel.championCardList[5]);
@@ -109,6 +129,7 @@ namespace Host
 					{
 						rChampionCard champion = card.GetComponent<rChampionCard>();
 						Under(champion.attackDefensePlaceholder, champion.attackLabel, champion.defenseLabel, champion.skillLabel);
+						Hide(champion.infoButton);
 					}
 					break;
 				// each list on its scroll, the active one shown, and the "no goals" text on its frame, which the tabs switch
@@ -125,16 +146,18 @@ namespace Host
 					Under(goal.newTag, goal.newTagLabel);
 					Hide(goals.completedGoalScroll, goals.noGoalsFrame, goal, goal.newTag, goal.rewardItem, goal.rewardGems, goal.rewardGold);
 					break;
-				// a selector card's markers show as its hero is: its grade, order, stars and lower background; a feeder's
-				// stamp, and its glow and tick while it is picked
+				// a selector card's markers show as its hero is: its grade, order, stars and lower background (a champion's with
+				// its title); a feeder's stamp, and its glow and tick while it is picked
 				case "HeroSelectorScreenCard":
 					rHeroSelectorScreenCard heroCard = prefab.GetComponent<rHeroSelectorScreenCard>();
+					Under(heroCard.championLowerBackground, heroCard.championTypeLabel);
 					Hide(heroCard.heroLowerBackground, heroCard.championLowerBackground);
 					Hide(heroCard.gradeIconList.ToArray()); Hide(heroCard.orderIconList.ToArray()); Hide(heroCard.evolutionStarList.ToArray());
 					break;
 				case "FeederSelectorScreenCard":
 					rFeederSelectorScreenCard feederCard = prefab.GetComponent<rFeederSelectorScreenCard>();
 					Under(feederCard.stamp, feederCard.stampLabel);
+					Under(feederCard.championLowerBackground, feederCard.championTypeLabel);
 					Hide(feederCard.feederLowerBackground, feederCard.championLowerBackground, feederCard.stamp, feederCard.championSelectionGlow,
 						feederCard.heroSelectionGlow, feederCard.selectionTick);
 					Hide(feederCard.gradeIconList.ToArray()); Hide(feederCard.orderIconList.ToArray()); Hide(feederCard.evolutionStarList.ToArray());
@@ -144,6 +167,74 @@ namespace Host
 					rViewYourHeroesDialog heroes = prefab.GetComponent<rViewYourHeroesDialog>();
 					Under(heroes.noHeroesAvailableStrip, heroes.noHeroesAvailableTextTexture);
 					Hide(heroes.noHeroesAvailableStrip);
+					break;
+				// a hero cell's grade and order icons show as its hero is
+				case "ViewHeroesHeroCell":
+					rViewHeroesHeroCell heroCell = prefab.GetComponent<rViewHeroesHeroCell>();
+					Hide(heroCell.gradeIconList.ToArray()); Hide(heroCell.orderIconList.ToArray());
+					break;
+				// the hero book's and the quest's and hub's reward cards: the hero's grade, order and stars show as the hero is,
+				// its level, on the progress bar's holder, for a level above 0
+				case "HeroBookPanel":
+					rHeroBookPanel book = prefab.GetComponent<rHeroBookPanel>();
+					Under(book.progressBarPlaceholder, book.progressBar, book.levelLabel);
+					Hide(book.progressBarPlaceholder);
+					Hide(book.gradeIconList.ToArray()); Hide(book.orderIconList.ToArray()); Hide(book.evolutionStarList.ToArray());
+					break;
+				case "QuestRewardPanel":
+					rQuestRewardPanel questReward = prefab.GetComponent<rQuestRewardPanel>();
+					Under(questReward.progressBarPlaceholder, questReward.progressBar, questReward.levelLabel);
+					Hide(questReward.progressBarPlaceholder);
+					Hide(questReward.gradeIconList.ToArray()); Hide(questReward.orderIconList.ToArray()); Hide(questReward.evolutionStarList.ToArray());
+					break;
+				case "HubCompletionView":
+					rHubCompletionView hubReward = prefab.GetComponent<rHubCompletionView>();
+					Under(hubReward.progressBarPlaceholder, hubReward.progressBar, hubReward.levelLabel);
+					Hide(hubReward.progressBarPlaceholder);
+					Hide(hubReward.gradeIconList.ToArray()); Hide(hubReward.orderIconList.ToArray()); Hide(hubReward.evolutionStarList.ToArray());
+					break;
+				// the "no heroes" text on its image, which shows only for an empty list; each tab's label on its tab (the
+				// evolution feeder's list hides the tabs); the five champion slots' thumbnails (ChampionType 0 to 4), with their
+				// names, on their holder, which only the champion assignment shows
+				case "HeroSelectorScreen":
+					rHeroSelectorScreen selector = prefab.GetComponent<rHeroSelectorScreen>();
+					Under(selector.nonHeroesAvailableImage, selector.noHeroesAvailableTextLabel);
+					for (int tab = 0; tab < selector.tabList.Count; tab++) Under(selector.tabList[tab], selector.tabLabelList[tab]);
+					Shorten(selector.thumbnailList, 5);
+					Under(selector.championThumbnailHolder, selector.thumbnailList.ToArray());
+					Hide(selector.nonHeroesAvailableImage, selector.championThumbnailHolder);
+					break;
+				// the "no heroes" text on its image, which shows only for an empty list; the three tabs (Common, Uncommon, Rare)
+				case "FeederSelectorScreen":
+					rFeederSelectorScreen feeders = prefab.GetComponent<rFeederSelectorScreen>();
+					Under(feeders.noHeroesAvailableImage, feeders.noHeroesAvailableTextLabel);
+					Shorten(feeders.tabList, 3); Shorten(feeders.tabLabelList, 3);
+					Hide(feeders.noHeroesAvailableImage);
+					break;
+				// the hero's image, name, stats (on their holder), level (on the progress bar's), order and stars show once a
+				// hero is picked, the feeder's once a feeder is; the animation's layers and glows only while it plays
+				case "EvolvePanel":
+					rEvolvePanel evolve = prefab.GetComponent<rEvolvePanel>();
+					Under(evolve.heroAttackDefenseValueHolder, evolve.heroAttackLabel, evolve.heroDefenseLabel, evolve.heroMasteryLabel);
+					Under(evolve.heroProgressBarHolder, evolve.heroProgressBar, evolve.heroLevelLabel);
+					Under(evolve.feederAttackDefenseValueHolder, evolve.feederAttackLabel, evolve.feederDefenseLabel, evolve.feederMasteryLabel);
+					Under(evolve.feederProgressBarHolder, evolve.feederProgressBar, evolve.feederLevelLabel);
+					Under(evolve.animationItemsContainer, evolve.darkLayer, evolve.glowLayer);
+					Hide(evolve.heroImage, evolve.heroNameLabel, evolve.heroAttackDefenseValueHolder, evolve.heroProgressBarHolder, evolve.feederImage,
+						evolve.feederNameLabel, evolve.feederAttackDefenseValueHolder, evolve.feederProgressBarHolder, evolve.animationItemsContainer,
+						evolve.heroGlow, evolve.heroBangGlow, evolve.feederGlow);
+					Hide(evolve.heroEvolutionStarList.ToArray()); Hide(evolve.heroOrderIconList.ToArray());
+					Hide(evolve.feederEvolutionStarList.ToArray()); Hide(evolve.feederOrderIconList.ToArray());
+					break;
+				// the stars before and after show as the heroes' evolutions are
+				case "EvolutionResultPanel":
+					rEvolutionResultPanel evolution = prefab.GetComponent<rEvolutionResultPanel>();
+					Hide(evolution.previousEvolutionStarList.ToArray()); Hide(evolution.updatedEvolutionStarList.ToArray());
+					break;
+				// the bonus hero's name, stats and image on its container, which shows only when there is one
+				case "SummonResult":
+					rSummonResult summoned = prefab.GetComponent<rSummonResult>();
+					Under(summoned.BonusHeroContainer, summoned.bonusHeroName, summoned.bonusHeroAttack, summoned.bonusHeroDefense, summoned.bonusHeroImage);
 					break;
 				// each label sits on the group or button it names; the spy's title and close button show only when spying
 				case "inventory":
@@ -204,6 +295,13 @@ namespace Host
 				copy.transform.parent = list[0].transform.parent;
 				list.Add(copy);
 			}
+		}
+
+		/// <summary>Removes a list's objects past count, as the prefab holds no more.</summary>
+		static void Shorten<T>(List<T> list, int count) where T : Object
+		{
+			for (int i = count; i < list.Count; i++) Object.DestroyImmediate(Of(list[i]));
+			list.RemoveRange(count, list.Count - count);
 		}
 
 		/// <summary>Puts the objects of the reference fields whose names pass under holder, which starts hidden.</summary>
