@@ -735,6 +735,18 @@ public class cIso : Singleton<cIso>
 				Singleton<cInventory>.Instance.AddItemToInventoryObjectsDict(item);
 			}
 		}
+		if (spyState == typeof(cChat))
+		{
+			Singleton<cChat>.Instance.Close();
+		}
+		else if (spyState == typeof(cHallOfLegends))
+		{
+			Singleton<cHallOfLegends>.Instance.Close();
+		}
+		else
+		{
+			Singleton<cBattle>.Instance.CloseRespectiveViewBeforeBattle();
+		}
 		gameData.IsSpyMode = true;
 		gameData.CurrentRegion = 0;
 		gameData.PlistName = "VisitPlayer";

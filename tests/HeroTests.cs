@@ -228,6 +228,17 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AfterAScoutFromTheRaidListATapOnAVisitedBuildingOpensItsInfo()
+		{
+			using var world = new World();
+			GameSession game = world.Device(world.Me);
+			string cottage = world.Rival.Inventory.First(i => i.Value["i57"].ToString() == "1301").Key;
+			game.Do("tap " + Hud + "attack eHUDClick.AttackClicked", "wait 2", "tap " + Raid + "scoutBtn eScoutBtnClick.OnClick", "wait 3",
+				"tap World/isoLayer/isoPropsLayer/" + cottage, "wait 1");
+			Assert.Equal("Cottage", game.Seen(Camera + "IsoInfoDlg/itemName"));
+		}
+
+		[Fact]
 		public void TheSpyInventoryListsTheScoutedPlayersItemsAndBackHomeThePlayersOwn()
 		{
 			using var world = new World();
