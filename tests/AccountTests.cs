@@ -30,7 +30,7 @@ namespace Tests
 			game.Do("tap " + Camera + "Tutorial/continueButton eTutorial.ContinueButtonClicked", "wait 1");
 			const string Dialog = Camera + "RegisterNameDialog";
 			game.Do("tap " + Dialog + "/okBtnLabel eRegisterNameDialog.OkTapped");
-			Assert.Equal("Playername not entered", game.Seen(Dialog + "/invalidUsernameLabel"));
+			Assert.Equal("Please enter a player name.", game.Seen(Dialog + "/invalidUsernameLabel"));
 
 			game.Do("type " + Dialog + "/usernameInputField Guinevere", "tap " + Dialog + " eRegisterNameDialog.FemaleSelectionButtonTapped",
 				"tap " + Dialog + "/okBtnLabel eRegisterNameDialog.OkTapped", "wait 1");
@@ -154,7 +154,7 @@ namespace Tests
 				Tap(second, "Button_AddEnergy", "AddEnergyClicked");
 				Tap(second, "SkillsDialog/allocateSkillsBtn", "DoneButtonClicked");
 				second.Do("wait 1");
-				Assert.Equal("Skill points succ alloc", second.Seen(Common + "/text"));
+				Assert.Equal("Skill points allocated.", second.Seen(Common + "/text"));
 			}
 
 			using var game = new GameSession(server: first.Server, dataDir: first.DataDir);

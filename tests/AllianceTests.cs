@@ -149,7 +149,7 @@ namespace Tests
 				Assert.Equal(new[] { "Warlord", "Warrior" }, Rows(MyAlliance + "/grid", "memberRank"));
 				l.Do("tap " + MyAlliance + " eMyAlliance.CloseClicked");
 				OnMember(l, "KickClicked");
-				Assert.Equal("Kick done", l.Seen(Dialog + "/text"));
+				Assert.Equal("The member has been kicked from the alliance.", l.Seen(Dialog + "/text"));
 				Ok(l);
 				Assert.Equal(new[] { leader }, Rows(MyAlliance + "/grid", "memberName"));
 
@@ -183,7 +183,7 @@ namespace Tests
 				Assert.Equal("Your message sent", l.Seen(Dialog + "/text"));
 				Ok(l);
 				l.Do("tap " + MyAlliance + "/MemberInfoDialog eMemberInfo.CloseClicked", "tap " + MyAlliance + "/grid/MyAllianceMembersCell#2 eMyAllianceMembersCell.SupplyClicked", "wait 1");
-				Assert.Equal("Sent supply successfully to name: " + member, l.Seen("UIRoot/Camera/CommonDialog/text"));
+				Assert.Equal("Supply sent to " + member + ".", l.Seen("UIRoot/Camera/CommonDialog/text"));
 
 				GameSession m = device(2);
 				m.Do("wait 2", "tap " + Hud + " eHUDClick.InboxClicked");

@@ -313,7 +313,7 @@ namespace Tests
 			world.Me.SetStat("i16", 0);
 			GameSession game = world.Device(world.Me);
 			game.Do("tap " + Hud + "attack eHUDClick.AttackClicked", "wait 1");
-			Assert.Equal("Not enough champ", game.Seen("UIRoot/Camera/CommonDialog/text"));
+			Assert.Equal("You have no champion to fight with.", game.Seen("UIRoot/Camera/CommonDialog/text"));
 			game.Do("tap UIRoot/Camera/CommonDialog eCommonDialog.CommonDialogButtonTapped", "wait 1");
 			Assert.Equal("Altar of heroes", game.Seen(Camera + "AltarMainPanel/titleLabel"));
 
