@@ -228,6 +228,17 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AfterAScoutFromTheRaidListATapOnAVisitedBuildingOpensItsInfo()
+		{
+			using var world = new World();
+			GameSession game = world.Device(world.Me);
+			string cottage = world.Rival.Inventory.First(i => i.Value["i57"].ToString() == "1301").Key;
+			game.Do("tap " + Hud + "attack eHUDClick.AttackClicked", "wait 2", "tap " + Raid + "scoutBtn eScoutBtnClick.OnClick", "wait 3",
+				"tap World/isoLayer/isoPropsLayer/" + cottage, "wait 1");
+			Assert.Equal("Cottage", game.Seen(Camera + "IsoInfoDlg/itemName"));
+		}
+
+		[Fact]
 		public void TheSpyInventoryListsTheScoutedPlayersItemsAndBackHomeThePlayersOwn()
 		{
 			using var world = new World();
@@ -313,7 +324,7 @@ namespace Tests
 			world.Me.SetStat("i16", 0);
 			GameSession game = world.Device(world.Me);
 			game.Do("tap " + Hud + "attack eHUDClick.AttackClicked", "wait 1");
-			Assert.Equal("Not enough champ", game.Seen("UIRoot/Camera/CommonDialog/text"));
+			Assert.Equal("You have no champion to fight with.", game.Seen("UIRoot/Camera/CommonDialog/text"));
 			game.Do("tap UIRoot/Camera/CommonDialog eCommonDialog.CommonDialogButtonTapped", "wait 1");
 			Assert.Equal("Altar of heroes", game.Seen(Camera + "AltarMainPanel/titleLabel"));
 
