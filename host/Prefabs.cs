@@ -83,7 +83,7 @@ namespace Host
 					Hide(enhance.heroImage, enhance.heroNameLabel, enhance.heroAttackDefenseValueHolder, enhance.heroProgressBarHolder,
 						enhance.enhanceDetailsBackground, enhance.goldIcon, enhance.enhanceCostLabel, enhance.enhanceCostValueLabel,
 						enhance.animationItemsContainer, enhance.heroGlow, enhance.heroBangGlow);
-					Hide(enhance.heroEvolutionStarList.ToArray()); Hide(enhance.heroOrderIconList.ToArray());
+					Hide(enhance.heroEvolutionStarList, enhance.heroOrderIconList);
 					break;
 				// the raid list's rows, as many as the list shows (cRaids.MAX_COUNT): cRaidsView fills or hides each by its
 				// index; the "no opponents" image, with its label, shows only for an empty list
@@ -153,7 +153,7 @@ namespace Host
 					rHeroSelectorScreenCard heroCard = prefab.GetComponent<rHeroSelectorScreenCard>();
 					Under(heroCard.championLowerBackground, heroCard.championTypeLabel);
 					Hide(heroCard.heroLowerBackground, heroCard.championLowerBackground);
-					Hide(heroCard.gradeIconList.ToArray()); Hide(heroCard.orderIconList.ToArray()); Hide(heroCard.evolutionStarList.ToArray());
+					Hide(heroCard.gradeIconList, heroCard.orderIconList, heroCard.evolutionStarList);
 					break;
 				case "FeederSelectorScreenCard":
 					rFeederSelectorScreenCard feederCard = prefab.GetComponent<rFeederSelectorScreenCard>();
@@ -161,7 +161,7 @@ namespace Host
 					Under(feederCard.championLowerBackground, feederCard.championTypeLabel);
 					Hide(feederCard.feederLowerBackground, feederCard.championLowerBackground, feederCard.stamp, feederCard.championSelectionGlow,
 						feederCard.heroSelectionGlow, feederCard.selectionTick);
-					Hide(feederCard.gradeIconList.ToArray()); Hide(feederCard.orderIconList.ToArray()); Hide(feederCard.evolutionStarList.ToArray());
+					Hide(feederCard.gradeIconList, feederCard.orderIconList, feederCard.evolutionStarList);
 					break;
 				// the "no heroes" strip, with its text, shows only for an empty list
 				case "ViewYourHeroesDialog":
@@ -172,7 +172,7 @@ namespace Host
 				// a hero cell's grade and order icons show as its hero is
 				case "ViewHeroesHeroCell":
 					rViewHeroesHeroCell heroCell = prefab.GetComponent<rViewHeroesHeroCell>();
-					Hide(heroCell.gradeIconList.ToArray()); Hide(heroCell.orderIconList.ToArray());
+					Hide(heroCell.gradeIconList, heroCell.orderIconList);
 					break;
 				// the hero book's and the quest's and hub's reward cards: the hero's grade, order and stars show as the hero is,
 				// its level, on the progress bar's holder, for a level above 0
@@ -180,19 +180,19 @@ namespace Host
 					rHeroBookPanel book = prefab.GetComponent<rHeroBookPanel>();
 					Under(book.progressBarPlaceholder, book.progressBar, book.levelLabel);
 					Hide(book.progressBarPlaceholder);
-					Hide(book.gradeIconList.ToArray()); Hide(book.orderIconList.ToArray()); Hide(book.evolutionStarList.ToArray());
+					Hide(book.gradeIconList, book.orderIconList, book.evolutionStarList);
 					break;
 				case "QuestRewardPanel":
 					rQuestRewardPanel questReward = prefab.GetComponent<rQuestRewardPanel>();
 					Under(questReward.progressBarPlaceholder, questReward.progressBar, questReward.levelLabel);
 					Hide(questReward.progressBarPlaceholder);
-					Hide(questReward.gradeIconList.ToArray()); Hide(questReward.orderIconList.ToArray()); Hide(questReward.evolutionStarList.ToArray());
+					Hide(questReward.gradeIconList, questReward.orderIconList, questReward.evolutionStarList);
 					break;
 				case "HubCompletionView":
 					rHubCompletionView hubReward = prefab.GetComponent<rHubCompletionView>();
 					Under(hubReward.progressBarPlaceholder, hubReward.progressBar, hubReward.levelLabel);
 					Hide(hubReward.progressBarPlaceholder);
-					Hide(hubReward.gradeIconList.ToArray()); Hide(hubReward.orderIconList.ToArray()); Hide(hubReward.evolutionStarList.ToArray());
+					Hide(hubReward.gradeIconList, hubReward.orderIconList, hubReward.evolutionStarList);
 					break;
 				// the "no heroes" text on its image, which shows only for an empty list; each tab's label on its tab (the
 				// evolution feeder's list hides the tabs); the five champion slots' thumbnails (ChampionType 0 to 4), with their
@@ -224,13 +224,12 @@ namespace Host
 					Hide(evolve.heroImage, evolve.heroNameLabel, evolve.heroAttackDefenseValueHolder, evolve.heroProgressBarHolder, evolve.feederImage,
 						evolve.feederNameLabel, evolve.feederAttackDefenseValueHolder, evolve.feederProgressBarHolder, evolve.animationItemsContainer,
 						evolve.heroGlow, evolve.heroBangGlow, evolve.feederGlow);
-					Hide(evolve.heroEvolutionStarList.ToArray()); Hide(evolve.heroOrderIconList.ToArray());
-					Hide(evolve.feederEvolutionStarList.ToArray()); Hide(evolve.feederOrderIconList.ToArray());
+					Hide(evolve.heroEvolutionStarList, evolve.heroOrderIconList, evolve.feederEvolutionStarList, evolve.feederOrderIconList);
 					break;
 				// the stars before and after show as the heroes' evolutions are
 				case "EvolutionResultPanel":
 					rEvolutionResultPanel evolution = prefab.GetComponent<rEvolutionResultPanel>();
-					Hide(evolution.previousEvolutionStarList.ToArray()); Hide(evolution.updatedEvolutionStarList.ToArray());
+					Hide(evolution.previousEvolutionStarList, evolution.updatedEvolutionStarList);
 					break;
 				// the bonus hero's name, stats and image on its container, which shows only when there is one
 				case "SummonResult":
@@ -370,6 +369,12 @@ namespace Host
 		static void Hide(params Object[] parts)
 		{
 			foreach (Object part in parts) Of(part).SetActive(false);
+		}
+
+		/// <summary>Hides each object of the lists, as <see cref="Hide(Object[])"/> does.</summary>
+		static void Hide(params IEnumerable<Object>[] lists)
+		{
+			foreach (IEnumerable<Object> list in lists) Hide(list.ToArray());
 		}
 
 		static GameObject Of(Object o) => o is Component c ? c.gameObject : (GameObject)o;
