@@ -216,7 +216,9 @@ public class cCatalog : Singleton<cCatalog>
 			uiTexture.mainTexture = GetTextureFromAssetBundle(GenericHelper.GetValue(isoObject.DisplayImage, "bundle_name").ToString());
 			uiTexture.MakePixelPerfect();
 		}
-		return uiTexture.mainTexture;
+		Texture result = uiTexture.mainTexture;
+		GameObject.Destroy(go);
+		return result;
 	}
 
 	/// <summary>
