@@ -26,8 +26,8 @@ public static class CSVReader
 	
 	static void LoadDictionary(string value)
 	{
-		// Always loads the "Localization" resource whatever name is passed.
-		UnityEngine.TextAsset asset = UnityEngine.Resources.Load("Localization", typeof(UnityEngine.TextAsset)) as UnityEngine.TextAsset;
+		// Loads the resource with the passed name.
+		UnityEngine.TextAsset asset = UnityEngine.Resources.Load(value, typeof(UnityEngine.TextAsset)) as UnityEngine.TextAsset;
 		LoadCSV(asset);
 	}
 
