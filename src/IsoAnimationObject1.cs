@@ -456,7 +456,9 @@ public class IsoAnimationObject1 : IsoObjectBase
     {
         if (hpBarBorder != null)
         {
-            UnityEngine.Object.Destroy(hpBarBorder);
+            UnityEngine.Object.Destroy(hpBarBorder.gameObject);
+            if (hpBar != null)
+                UnityEngine.Object.Destroy(hpBar.gameObject);
             hpBarBorder = null;
             hpBar = null;
         }
