@@ -902,8 +902,8 @@ public class IsoDialog : MonoBehaviour
 				|| mfObject.ItemType == (int)kIso.ISO_OBJECT_TYPES.ITEM_DEFENCE_TOWER) {
 				
 			CleanInfoMenu ();
-			SetInfoPositionWithBg (mfObject, objectMenuBgTopInfo);
 			ShowGeneralInfo (mfObject);
+			SetInfoPositionWithBg (mfObject, objectMenuBgTopInfo);
 		}
 	}
 	
