@@ -136,7 +136,7 @@ public class IsoViewBackgrounds
         int medium = (int)Math.Floor(double.Parse(((isoMap.columns - large * 8) / 2).ToString()));
         int small = isoMap.columns - large * 8 - medium * 2;
         
-        // The left, right and bottom edges are sized from rows, while only the top edge uses
+        // The left and bottom edges are sized from rows, while the top and right edges use
         // columns.
         int large2 = (int)Math.Floor(double.Parse((isoMap.rows / 8).ToString()));
         int medium2 = (int)Math.Floor(double.Parse(((isoMap.rows - large2 * 8) / 2).ToString()));
@@ -180,9 +180,9 @@ public class IsoViewBackgrounds
         //3: create the container for right border
         CCSprite rightContainer = CCSprite.asANode("rightContainer");
         fillCursor = Geometry.ccp (0, 0);
-        fillCursor = FillContainerElementStartingPointNum(rightContainer, "border8.png", fillCursor, large2);
-        fillCursor = FillContainerElementStartingPointNum(rightContainer, "border2.png", fillCursor, medium2);
-        fillCursor = FillContainerElementStartingPointNum(rightContainer, "border1.png", fillCursor, small2);
+        fillCursor = FillContainerElementStartingPointNum(rightContainer, "border8.png", fillCursor, large);
+        fillCursor = FillContainerElementStartingPointNum(rightContainer, "border2.png", fillCursor, medium);
+        fillCursor = FillContainerElementStartingPointNum(rightContainer, "border1.png", fillCursor, small);
 
         rightContainer.setPosition(endingPoint);
         rightContainer.setRotation(borderBotRotation);       
@@ -240,12 +240,12 @@ public class IsoViewBackgrounds
             rightCube = CCSprite.spriteWithTexture("guiImage_297");
             topCube = CCSprite.spriteWithTexture("guiImage_297");
             bottomCube = CCSprite.spriteWithTexture("guiImage_297");
-        }
         
-        isoView.leftBoundaryPoint = leftCube.transform;
-        isoView.rightBoundaryPoint = rightCube.transform;
-        isoView.topBoundaryPoint = topCube.transform;
-        isoView.bottomBoundaryPoint = bottomCube.transform;
+            isoView.leftBoundaryPoint = leftCube.transform;
+            isoView.rightBoundaryPoint = rightCube.transform;
+            isoView.topBoundaryPoint = topCube.transform;
+            isoView.bottomBoundaryPoint = bottomCube.transform;
+        }
 
         isoView.leftBoundaryPoint.parent = gState.world.isoLayer.transform;
         isoView.rightBoundaryPoint.parent = gState.world.isoLayer.transform;
