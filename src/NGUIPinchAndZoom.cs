@@ -280,7 +280,7 @@ public class NGUIPinchAndZoom : MonoBehaviour {
 				else if(momentumVector.y<0.0f)
 					move.y=-currentMomentum.y;
 
-				pivot.transform.localPosition+=move;
+				pivot.transform.localPosition+=new Vector3(0.0f,move.y,0.0f);
 			}
 			else
 				currentMomentum.y=0.0f;
