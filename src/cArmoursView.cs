@@ -53,12 +53,12 @@ public class cArmoursView : Singleton<cArmoursView>
             if (item.IsVip || item.IsVisible == 0)
 				continue;
 			
-			// The first cell comes from the prefab and each later one is cloned from the previous
-			// cell. baseCell is reset afterwards so the next open starts from the prefab again.
+			// Every cell is instantiated from the prefab so no cell inherits an already scaled
+			// image. baseCell is reset afterwards so the next open starts from the prefab again.
 			if(baseCell == null){
 				baseCell = Instantiate(Resources.Load("marketBaseItem")) as GameObject;
 			}else{
-				baseCell = Instantiate(baseCell) as GameObject;
+				baseCell = Instantiate(Resources.Load("marketBaseItem")) as GameObject;
 			}
 			baseCell.name = "item";
 			itemRefs = baseCell.GetComponent<rMarketItem>();
