@@ -180,10 +180,9 @@ public class cBaseView :  Singleton<cBaseView>
             baseCell.transform.localPosition = new Vector3 (posX, 0, 0);
             // assign the item texture
             itemRefs.image.mainTexture = Singleton<cCatalog>.Instance.GetUIImage (item, itemRefs.image);
-            // The scale is multiplied, not assigned. This depends on each cell starting with a
-            // fresh image scale, yet the cell is cloned from the previous one, whose scale may
-            // already have been changed.
-            itemRefs.image.transform.localScale *= GenericHelper.GetImageScale (boxX, boxY, itemRefs.image.width, itemRefs.image.height, true);
+            // The scale is assigned from the prefab's image scale, so the scale of the cloned
+            // previous cell does not carry over.
+            itemRefs.image.transform.localScale = (Resources.Load ("marketBaseItem") as GameObject).GetComponent<rMarketItem> ().image.transform.localScale * GenericHelper.GetImageScale (boxX, boxY, itemRefs.image.width, itemRefs.image.height, true);
             // A second yield from the fifth entry on, placed after the texture is assigned and
             // before the labels are filled. Each of those entries therefore takes at least two
             // frames.
@@ -235,7 +234,7 @@ public class cBaseView :  Singleton<cBaseView>
             baseCell.transform.localScale = Vector3.one;
             // assign the item texture
             itemRefs.image.mainTexture = Singleton<cCatalog>.Instance.GetUIImage (item, itemRefs.image);
-            itemRefs.image.transform.localScale *= GenericHelper.GetImageScale (boxX, boxY, itemRefs.image.width, itemRefs.image.height, true);
+            itemRefs.image.transform.localScale = (Resources.Load ("marketBaseItem") as GameObject).GetComponent<rMarketItem> ().image.transform.localScale * GenericHelper.GetImageScale (boxX, boxY, itemRefs.image.width, itemRefs.image.height, true);
             if (i >= 4) {
                     yield return null;
                 }
@@ -298,7 +297,7 @@ public class cBaseView :  Singleton<cBaseView>
             }
             // assign the item texture
             itemRefs.image.mainTexture = Singleton<cCatalog>.Instance.GetUIImage (item, itemRefs.image);
-            itemRefs.image.transform.localScale *= GenericHelper.GetImageScale (smallBoxX, smallBoxY, itemRefs.image.width, itemRefs.image.height, true);
+            itemRefs.image.transform.localScale = (Resources.Load ("marketDecoreFloorItem") as GameObject).GetComponent<rMarketItem> ().image.transform.localScale * GenericHelper.GetImageScale (smallBoxX, smallBoxY, itemRefs.image.width, itemRefs.image.height, true);
             if (i >= 8) {
                     yield return null;
                 }
@@ -354,9 +353,9 @@ public class cBaseView :  Singleton<cBaseView>
                     
             // assign the item texture
             itemRefs.image.mainTexture = Singleton<cCatalog>.Instance.GetUIImage (item, itemRefs.image);
-            // A fixed 1.6x enlargement instead of fitting into the small box. The multiplication
-            // stacks on whatever scale the cloned cell already had.
-            itemRefs.image.transform.localScale *= 1.6f;
+            // A fixed 1.6x enlargement instead of fitting into the small box. It is applied to
+            // the prefab's image scale, not to the scale the cloned cell already had.
+            itemRefs.image.transform.localScale = (Resources.Load ("marketDecoreFloorItem") as GameObject).GetComponent<rMarketItem> ().image.transform.localScale * 1.6f;
             // This threshold is 4, not the 8 used at the loop's start. From the fifth entry on,
             // floors therefore yield twice per item.
             if (i >= 4) {
@@ -393,9 +392,25 @@ public class cBaseView :  Singleton<cBaseView>
                 itemRefs.image.alpha = 0.6f;
             } else {
                 itemRefs.image.alpha = 1.0f;
+                itemRefs.isLocked = false;
+                if (item.Diamonds > 0) {
+                    itemRefs.itemBgUnlockedFrame.color = new Color (85.0f/255.0f, 41.0f/255.0f, 251.0f/255.0f);
+                } else if (item.IsThemed) {
+                    itemRefs.itemBgUnlockedFrame.color = new Color (1.0f/255.0f, 156.0f/255.0f, 169.0f/255.0f);
+                } else {
+                    itemRefs.itemBgUnlockedFrame.color = new Color (1.0f, 1.0f, 1.0f);
+                }
                 NGUITools.SetActive (itemRefs.unlockedState, true);
-                // This path never resets the stat or price blocks. Whatever the cloned cell showed
-                // for those stays visible on a farm-plot cell.
+                // The stat and price blocks are hidden, so nothing the cloned cell showed for
+                // those stays visible on a farm-plot cell.
+                NGUITools.SetActive (itemRefs.army, false);
+                NGUITools.SetActive (itemRefs.energy, false);
+                NGUITools.SetActive (itemRefs.income, false);
+                NGUITools.SetActive (itemRefs.reputation, false);
+                NGUITools.SetActive (itemRefs.stamina, false);
+                NGUITools.SetActive (itemRefs.defence, false);
+                NGUITools.SetActive (itemRefs.coins, false);
+                NGUITools.SetActive (itemRefs.diamonds, false);
                 NGUITools.SetActive (itemRefs.description.gameObject, true);
                 NGUITools.SetActive (itemRefs.lockedState, false);
                 if (Singleton<cData>.Instance.PlayerData.ItemCounterDic.GetValue (item.ItemID) > 0) {
