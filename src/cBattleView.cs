@@ -630,7 +630,7 @@ public class cBattleView : Singleton<cBattleView> {
 				// recorded in DeltaHealthAmount for the step's later damage total.
 				ApplyHPDamageToAttacker(-(CurrentStep.AttackerSkill.Modifier - extraHealth), animDuration, 0, true);
 				
-				ApplyHPDamageToDefender(-(CurrentStep.AttackerSkill.Modifier - extraHealth),
+				ApplyHPDamageToDefender((CurrentStep.AttackerSkill.Modifier - extraHealth),
 							animDuration, 0, true);
 				
 				
@@ -644,7 +644,7 @@ public class cBattleView : Singleton<cBattleView> {
 				ApplyHPDamageToDefender(-(CurrentStep.DefenderSkill.Modifier - extraHealth),
 							animDuration, 0, true);
 				
-				ApplyHPDamageToAttacker(-(CurrentStep.DefenderSkill.Modifier - extraHealth),
+				ApplyHPDamageToAttacker((CurrentStep.DefenderSkill.Modifier - extraHealth),
 							animDuration, 0, true);
 			}
 			break;
@@ -2331,7 +2331,6 @@ public class cBattleView : Singleton<cBattleView> {
 	}	
 	
 	private void CheckGoals () {
-		Singleton<cBattle>.Instance.battleData.AttackerWon = true;
 		if(Singleton<cBattle>.Instance.battleData.AttackerWon) {
 			Singleton<cGoalsUpdate>.Instance.Update_GOAL_RAID();
 		}
