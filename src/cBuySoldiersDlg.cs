@@ -44,6 +44,7 @@ public class cBuySoldiersDlg : Singleton<cBuySoldiersDlg> {
 
 		refs.coinsCost.text = Singleton<cData>.Instance.GameData.SoldierPrice.ToString();
 
+		selectedCount = 1;
 		refs.slider.value = 0;
 		// One step per free slot. For example, capacity 50 with 45 owned gives 5 steps.
 		refs.slider.numberOfSteps = Singleton<cData>.Instance.GameData.ArmyCapacity - Singleton<cData>.Instance.PlayerData.ArmyCount;
