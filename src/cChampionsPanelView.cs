@@ -126,6 +126,7 @@ public class cChampionsPanelView : Singleton<cChampionsPanelView> {
 			NGUITools.SetActive(championCard.guidanceLabel.gameObject, true);	
 			championCard.assignButton.enabled = true;
 			championCard.guidanceLabel.text = Singleton<cLocale>.Instance.GetString("KEY_ASSIGN");
+			NGUITools.SetActive(championCard.infoButton.gameObject, false);
 			
 		}
 		else {
