@@ -316,12 +316,13 @@ public class cChatView : Singleton<cChatView>
             this.ShowChatMessage(username, testMessage, messageToBeWrapped, messageType, tierNumber);
             List<Transform> children = this.chatRef.chatGrid.GetComponent<UITable>().GetChildList();
             int length = children.Count;
-            // At most one bubble is removed per message; as Destroy is deferred, the child count
-            // may not drop until the next frame.
+            // At most one bubble is removed per message; it is detached before the deferred
+            // Destroy, so the child count drops at once.
             if (length > Singleton<cData>.Instance.GameData.ChatBufferSize)
             {
                 int size = length - Singleton<cData>.Instance.GameData.ChatBufferSize;
                 Transform first = this.chatRef.chatGrid.transform.GetChild(0);
+                first.parent = null;
                 UnityEngine.Object.Destroy(first.gameObject);
                 children = this.chatRef.chatGrid.GetComponent<UITable>().GetChildList();
                 length = children.Count;
