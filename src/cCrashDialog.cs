@@ -31,12 +31,16 @@ public class cCrashDialog : Singleton<cCrashDialog>
 		else
 		{
 			// Last resort: look up the loading view by object name; if no object is named
-			// "Loading", Find returns null and GetComponent throws.
+			// "Loading", the dialog stays unparented.
 			if (Singleton<cLoadingView>.Instance.refLoading == null)
 			{
-				Singleton<cLoadingView>.Instance.refLoading = UnityEngine.GameObject.Find("Loading").GetComponent<rLoading>();
+				UnityEngine.GameObject loadingObject = UnityEngine.GameObject.Find("Loading");
+				if (loadingObject != null)
+				{
+					Singleton<cLoadingView>.Instance.refLoading = loadingObject.GetComponent<rLoading>();
+				}
 			}
-			if (Singleton<cLoadingView>.Instance.refLoading.camera != null)
+			if (Singleton<cLoadingView>.Instance.refLoading != null && Singleton<cLoadingView>.Instance.refLoading.camera != null)
 			{
 				crashDialog.transform.parent = Singleton<cLoadingView>.Instance.refLoading.camera.gameObject.transform;
 			}
