@@ -54,7 +54,7 @@ public class cCropMarketView : Singleton<cCropMarketView>
 		foreach(var item in viewData.cropItems)
 		{
 			// At most 12 crop cards are shown; any further items are ignored.
-			if(count > 12) 
+			if(count >= 12) 
 				break;
 			
 			rCropMarketItem marketItemRefs = null;
