@@ -140,8 +140,8 @@ public class cData : Singleton<cData>
                 theNews.NewsID = PreviewLabs.PlayerPrefs.GetString("NEWS.FEED.ID-" + i + 1);
                 theNews.IsRead = PreviewLabs.PlayerPrefs.GetBool("NEWS.FEED.ISREAD-" + i + 1);
                 theNews.IsShown = PreviewLabs.PlayerPrefs.GetBool("NEWS.FEED.ISSHOWN-" + i + 1);
-                // The category is read with GetInt, but SaveUserDefaults stores it with SetString.
-                theNews.NewsCategory = PreviewLabs.PlayerPrefs.GetInt("NEWS.FEED.NEWSTYPE-" + i + 1);
+                // The category is read as a string, as SaveUserDefaults stores it with SetString.
+                theNews.NewsCategory = GenericHelper.IntValue(PreviewLabs.PlayerPrefs.GetString("NEWS.FEED.NEWSTYPE-" + i + 1));
                 // Category 1 stores a Facebook id and name. Category 2 stores only an object name,
                 // and only when that key exists.
                 if (theNews.NewsCategory == 1)
