@@ -110,6 +110,8 @@ public class cDenizenMap : Singleton<cDenizenMap>
     {
         if (!_isDenizensSpawned) return;
 
+        StopCoroutine(_spawnStayingDenizensCoroutine);
+
         for (int i = 0; i < _stayingDenizens.Count; i++)
         {
             if (_stayingDenizens[i] == null) continue;
