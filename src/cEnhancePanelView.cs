@@ -112,6 +112,9 @@ public class cEnhancePanelView : Singleton<cEnhancePanelView> {
 		
 		// Order is 1-based, so Order 1 maps to index 0. An Order of 0 or one past the list length
 		// would throw.
+		foreach (var orderIcon in enhancePanelRef.heroOrderIconList) {
+			NGUITools.SetActive(orderIcon.gameObject, false);
+		}
 		NGUITools.SetActive(enhancePanelRef.heroOrderIconList[Singleton<cEnhancePanel>.Instance.PreEnhancementHero.Order-1].gameObject, true);
 		
 		// All four stars are hidden first, so a hero with fewer evolutions than the previous one
