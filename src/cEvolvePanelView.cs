@@ -88,6 +88,8 @@ public class cEvolvePanelView : Singleton<cEvolvePanelView> { // View for Evolve
 		evolvePanelRef.heroImage.mainTexture = Singleton<cEvolvePanel>.Instance.PreEvolutionHero.GetImageNameAccToEvolution();
 		
 		// Order Icon
+		foreach(var icon in evolvePanelRef.heroOrderIconList)
+			NGUITools.SetActive(icon.gameObject, false);
 		NGUITools.SetActive(evolvePanelRef.heroOrderIconList[Singleton<cEvolvePanel>.Instance.PreEvolutionHero.Order - 1].gameObject, true);
 		// Evolution Stars
 		for(int i=0; i<4; i++)
@@ -124,6 +126,8 @@ public class cEvolvePanelView : Singleton<cEvolvePanelView> { // View for Evolve
 		evolvePanelRef.feederImage.mainTexture = Singleton<cEvolvePanel>.Instance.EvolutionFeeder.GetImageNameAccToEvolution();
 
 		// Order Icon
+		foreach(var icon in evolvePanelRef.feederOrderIconList)
+			NGUITools.SetActive(icon.gameObject, false);
 		NGUITools.SetActive(evolvePanelRef.feederOrderIconList[Singleton<cEvolvePanel>.Instance.EvolutionFeeder.Order - 1].gameObject, true);
 		// Evolution Stars
 		for(int i=0; i<4; i++)
