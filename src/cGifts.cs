@@ -122,6 +122,7 @@ public class cGifts : Singleton<cGifts> {
 
 		foreach (string giftID in toBeRemoved) {
 			giftDictionary.Remove(giftID);
+			localGiftCount = giftDictionary.Count;
 			removeSupply = true;
 			if (cGiftsView.Instance.gameObject != null && cGiftsView.Instance.gameObject.activeSelf) {
 				cGiftsView.Instance.RemoveGiftFromDisplay(giftID);
