@@ -57,7 +57,6 @@ public class cHUD : Singleton<cHUD>
         Singleton<cLocale>.Instance.SetLabelString ("KEY_MORE", hudRefs.moreBtnLabel);
 
 		hudRefs.playerNameLbl.text = Singleton<cData>.Instance.PlayerData.PlayerName;
-        RefreshHudLabels ();
 
 		UpdateNewsCountNotification ();
 		UpdateGoalsCountNotification ();
@@ -70,8 +69,9 @@ public class cHUD : Singleton<cHUD>
         isOfferShown = false;
         CheckAndShowOffer();
 
-		// Set last, so SetName and RefreshHudLabels stay no-ops until setup has finished.
+		// Set after setup, so SetName and RefreshHudLabels stay no-ops until setup has finished.
 		isOpen = true;
+        RefreshHudLabels ();
     }
 
     public void SetName(string name)
@@ -148,6 +148,7 @@ public class cHUD : Singleton<cHUD>
 			offerTimer = null;
 		}
 		rOfferIcon.gameObject.SetActive(false);
+		isOfferShown = false;
         Singleton<cData>.Instance.GameData.OffersData.EnableOfferServerDict = null;
         Singleton<cData>.Instance.GameData.OffersData.AvailableOffer = null;
 	}
