@@ -65,10 +65,11 @@ public class cHallOfLegendsServer : Singleton<cHallOfLegendsServer>
     private void GetPlayerLBComplete(Dictionary<string, object> responseDict)
     {
         List<object> playersList = GenericHelper.GetList("i322", responseDict);
-        // With no player list, cHallOfLegends is never told, so the loader stays visible and the
-        // user data is not updated.
+        // A missing player list is treated the same as a request error, and the user data is not
+        // updated.
         if (playersList == null)
         {
+            GetPlayerLBError();
             return;
         }
         Singleton<cHallOfLegends>.Instance.GetPlayerLBComplete(playersList);
