@@ -141,6 +141,20 @@ public class cHeroSelectorScreenView : Singleton<cHeroSelectorScreenView>
 		string key = mHero.HeroID.ToString() + "_" + mHero.Evolution.ToString();
 		component.heroImage.mainTexture = GenericHelper.GetValue<string, Texture>(this.heroImageDictionary, key);
 		// Grade and Order are 1-based and index 0-based icon lists.
+		foreach (var gradeIcon in component.gradeIconList)
+		{
+			NGUITools.SetActive(gradeIcon.gameObject, false);
+		}
+		foreach (var orderIcon in component.orderIconList)
+		{
+			NGUITools.SetActive(orderIcon.gameObject, false);
+		}
+		foreach (var evolutionStar in component.evolutionStarList)
+		{
+			NGUITools.SetActive(evolutionStar.gameObject, false);
+		}
+		NGUITools.SetActive(component.championLowerBackground.gameObject, false);
+		NGUITools.SetActive(component.heroLowerBackground.gameObject, false);
 		NGUITools.SetActive(component.gradeIconList[mHero.Grade - 1].gameObject, true);
 		NGUITools.SetActive(component.orderIconList[mHero.Order - 1].gameObject, true);
 		this.LoadEvolutionStars(component, mHero);
