@@ -301,7 +301,7 @@ public class cHubMapPanel : Singleton<cHubMapPanel> {
 		if(Singleton<cTutorial>.Instance.IsTutorialMode())
 		{
 			// rewardedHero comes from UpdateHubMap and may be null when no hero was rewarded.
-			Singleton<cTutorial>.Instance.QuestComplete(rewardedHero.GetHeroName());
+			Singleton<cTutorial>.Instance.QuestComplete(rewardedHero != null ? rewardedHero.GetHeroName() : string.Empty);
 		}
 
 		Singleton<cQuestRewardPanel>.Instance.Open(rewardedHero, chestRewardedGold, isHubCompleted);
