@@ -213,7 +213,10 @@ public class cHubMapPanelView : Singleton<cHubMapPanelView>
             mQuest hubSpecificQuest = Singleton<cHubMapPanel>.Instance.HubSpecificQuests[tileRef.jobNumber - 1];
 
             // Locked takes priority over the other marks. Completed means at least one finish.
-            // These calls only switch marks on.
+            // All marks are switched off first, then the one that applies is switched on.
+            NGUITools.SetActive(tileRef.jobLockedWatermark.gameObject, false);
+            NGUITools.SetActive(tileRef.jobCompletedWatermark.gameObject, false);
+            NGUITools.SetActive(tileRef.jobUnlockedWatermark.gameObject, false);
             if (hubSpecificQuest.UnlockLevel > Singleton<cData>.Instance.PlayerData.Level){
     		    NGUITools.SetActive(tileRef.jobLockedWatermark.gameObject, true);
             }
