@@ -96,9 +96,8 @@ public class cHudInfo : Singleton<cHudInfo>
 			Singleton<cLocale>.Instance.SetLabelString ("KEY_ENERGY_INFO_LONG_DESC", hudInfoRefs.longDesc);
 
 			Dictionary<string, string> tempDic = new Dictionary<string, string>();
-			// The prefix decrement changes the shared energy countdown itself, not only the text
-			// that is shown.
-			tempDic.Add("FMT_TIMER", GenericHelper.getTimerStringValue(--Singleton<cData>.Instance.GameData.NextEnergySec));
+			// Reads the shared energy countdown for the text that is shown.
+			tempDic.Add("FMT_TIMER", GenericHelper.getTimerStringValue(Singleton<cData>.Instance.GameData.NextEnergySec));
 			hudInfoRefs.shorDesc.text = Singleton<cLocale>.Instance.GetStringWithFormat("KEY_ENERGY_INFO_SHORT_DESC", tempDic);
         }
         else if(type == DialogType.stamina)
@@ -107,8 +106,8 @@ public class cHudInfo : Singleton<cHudInfo>
 			Singleton<cLocale>.Instance.SetLabelString ("KEY_STAMINA_INFO_LONG_DESC", hudInfoRefs.longDesc);
 
 			Dictionary<string, string> tempDic = new Dictionary<string, string>();
-			// As with energy, this decrements the real stamina countdown.
-			tempDic.Add("FMT_TIMER", GenericHelper.getTimerStringValue (--Singleton<cData>.Instance.GameData.NextStaminaSec));
+			// As with energy, this reads the real stamina countdown.
+			tempDic.Add("FMT_TIMER", GenericHelper.getTimerStringValue (Singleton<cData>.Instance.GameData.NextStaminaSec));
 			hudInfoRefs.shorDesc.text = Singleton<cLocale>.Instance.GetStringWithFormat ("KEY_STAMINA_INFO_SHORT_DESC", tempDic);
         }
     }
