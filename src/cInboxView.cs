@@ -65,13 +65,13 @@ public class cInboxView : Singleton<cInboxView> {
 	}
 	
 	public void ShowMessageRead (string messageId) {
-		// Each child of the grid is expected to carry rSocialMessage; if no child matches, nothing
-		// changes.
+		// Children without rSocialMessage, such as battle report cells, are skipped; if no child
+		// matches, nothing changes.
 		List<Transform> messageCells = InboxRef.newsGrid.GetComponent<UIGrid>().GetChildList();
 		
 		foreach (Transform tMessage in messageCells) {
 			rSocialMessage message = tMessage.gameObject.GetComponent<rSocialMessage>();
-			if (message.messageId == messageId) {
+			if (message != null && message.messageId == messageId) {
 				message.messageRowBackground.spriteName = "NewsRead_Strip";
 				break;
 			}
@@ -83,6 +83,7 @@ public class cInboxView : Singleton<cInboxView> {
 		
 		foreach (Transform tMessage in messageCells) {
 			rSocialMessage message = tMessage.gameObject.GetComponent<rSocialMessage>();
+			if (message == null) continue;
 			string thisMsgId = message.messageId;
 			if (thisMsgId == messageId) {
 				bool success = InboxRef.newsGrid.RemoveChild(tMessage);
@@ -99,7 +100,7 @@ public class cInboxView : Singleton<cInboxView> {
 		
 		foreach (Transform tMessage in messageCells) {
 			rSocialMessage message = tMessage.gameObject.GetComponent<rSocialMessage>();
-			if (message.messageId == messageId) {
+			if (message != null && message.messageId == messageId) {
 				return true;
 			}
 		}
