@@ -371,7 +371,7 @@ public class cInventory : Singleton<cInventory>
 			Dictionary<string, object> itemsDict = GenericHelper.GetDictionary(item.ItemID.ToString(), inventoryObjectsDictionary);
 			if(itemsDict != null && itemsDict.Count > 0)
 			{
-				foreach(KeyValuePair<string, object> kvp in itemsDict)
+				foreach(KeyValuePair<string, object> kvp in new List<KeyValuePair<string, object>>(itemsDict))
 				{
 					mIsoObjectExt obj = kvp.Value as mIsoObjectExt;
 					if(obj.InstanceId.Equals(item.InstanceId))
@@ -381,10 +381,9 @@ public class cInventory : Singleton<cInventory>
 					
 					if(obj.OwnedCount <= 0)
 					{
-						itemsDict.Remove(item.InstanceId);
-						// Removing during a foreach invalidates the enumerator, so the loop must
-						// stop right after the removal.
-						break;
+						itemsDict.Remove(kvp.Key);
+						// The loop runs over a copy, so removing from itemsDict does not
+						// invalidate the enumerator.
 					}
 				}
 			}
