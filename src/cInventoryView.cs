@@ -12,6 +12,7 @@ public class cInventoryView : Singleton<cInventoryView>
 	protected cInventoryView() {}
 
 	GameObject inventoryCell;
+	Vector3 baseImageScale = Vector3.one;
 	float boxX = 110, boxY = 100;
 	float cellWidth = 160;
 
@@ -139,6 +140,7 @@ public class cInventoryView : Singleton<cInventoryView>
 					inventoryCell.transform.parent = Singleton<cInventory>.Instance.inventoryRefs.inventoryUpperGrid.transform;
 					inventoryCell.transform.localScale = Vector3.one;
 					inventoryCell.transform.localPosition = new Vector3(posXUpperGrid, 0, 0);
+					baseImageScale = itemRef.image.transform.localScale;
 				}
 				else
 				{
@@ -162,9 +164,9 @@ public class cInventoryView : Singleton<cInventoryView>
 				itemRef.isStored = false;
 				
 				itemRef.image.mainTexture = Singleton<cCatalog>.Instance.GetUIImage(item, itemRef.image);
-				// This multiplies the copied scale, so the image is sized from the scale the
+				// The scale is taken from the prefab cell's image, not from the scale the
 				// cloned cell already had.
-				itemRef.image.transform.localScale *= GenericHelper.GetImageScale(boxX,boxY, itemRef.image.width, itemRef.image.height, true);
+				itemRef.image.transform.localScale = baseImageScale * GenericHelper.GetImageScale(boxX,boxY, itemRef.image.width, itemRef.image.height, true);
 			}
 			else if(item.ItemType == (int) cCatalog.CatalogType.BARRICADE_ARMOR)
 			{
@@ -177,6 +179,7 @@ public class cInventoryView : Singleton<cInventoryView>
 					inventoryCell.transform.parent = Singleton<cInventory>.Instance.inventoryRefs.inventoryLowerGrid.transform;
 					inventoryCell.transform.localPosition = new Vector3(posXLowerGrid, 0, 0);
 					inventoryCell.transform.localScale = Vector3.one;
+					baseImageScale = itemRef.image.transform.localScale;
 				}
 				else
 				{
@@ -199,7 +202,7 @@ public class cInventoryView : Singleton<cInventoryView>
 				itemRef.isStored = false;
 				
 				itemRef.image.mainTexture = Singleton<cCatalog>.Instance.GetUIImage(item, itemRef.image);
-				itemRef.image.transform.localScale *= GenericHelper.GetImageScale(boxX,boxY, itemRef.image.width, itemRef.image.height, true);
+				itemRef.image.transform.localScale = baseImageScale * GenericHelper.GetImageScale(boxX,boxY, itemRef.image.width, itemRef.image.height, true);
 			}
 			
 			counter++;
@@ -269,6 +272,7 @@ public class cInventoryView : Singleton<cInventoryView>
 							inventoryCell.transform.parent = Singleton<cInventory>.Instance.inventoryRefs.storageUpperGrid.transform;
 							inventoryCell.transform.localPosition = new Vector3(posXUpperGrid, 0, 0);
 							inventoryCell.transform.localScale = Vector3.one;
+							baseImageScale = itemRef.image.transform.localScale;
 						}
 						else
 						{
@@ -297,7 +301,7 @@ public class cInventoryView : Singleton<cInventoryView>
 						itemRef.isStored = true;
 						
 						itemRef.image.mainTexture = Singleton<cCatalog>.Instance.GetUIImage(item, itemRef.image);
-						itemRef.image.transform.localScale *= GenericHelper.GetImageScale(boxX,boxY, itemRef.image.width, itemRef.image.height, true);
+						itemRef.image.transform.localScale = baseImageScale * GenericHelper.GetImageScale(boxX,boxY, itemRef.image.width, itemRef.image.height, true);
 						isFirstRow = false;
 					}
 					else
@@ -337,7 +341,7 @@ public class cInventoryView : Singleton<cInventoryView>
 						itemRef.isStored = true;
 						
 						itemRef.image.mainTexture = Singleton<cCatalog>.Instance.GetUIImage(item, itemRef.image);
-						itemRef.image.transform.localScale *= GenericHelper.GetImageScale(boxX,boxY, itemRef.image.width, itemRef.image.height, true);
+						itemRef.image.transform.localScale = baseImageScale * GenericHelper.GetImageScale(boxX,boxY, itemRef.image.width, itemRef.image.height, true);
 						isFirstRow = true;
 					}
 
