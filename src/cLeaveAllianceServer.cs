@@ -143,8 +143,9 @@ public class cLeaveAllianceServer : Singleton<cLeaveAllianceServer> {
             ShowDialog("KEY_SORRY", "KEY_ACTION_DISALLOWED_DURING_WAR");
             return;
         }
-        // When i526 is true the reply is ignored with no dialog, and the loader stays visible.
+        // When i526 is true the reply is ignored with no dialog, and the loader is hidden.
         if(IsTrue("i526", resDict)) {
+            Singleton<SNSLoader>.Instance.Hide();
             return;
         }
         if(IsFalse("i497", resDict)) {
