@@ -47,9 +47,9 @@ public class cLoadingCatalog : Singleton< cLoadingCatalog >
 
                 if (!string.IsNullOrEmpty(www.error))
                 {
-                    // On a fetch error the bytes are written relative to the working directory
-                    // rather than the cache folder.
-                    cachePath = "";
+                    // On a fetch error nothing is written, so no broken catalog is stored.
+                    Debug.Log(www.error);
+                    return;
                 }
 
                 // Save to cache folder
