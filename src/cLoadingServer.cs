@@ -174,9 +174,7 @@ public class cLoadingServer : Singleton<cLoadingServer>
     public void MustUpgrade()
     {
         // open store for mendatory upgrade
-        Application.OpenURL(upgradeUrl);
-        // upgradeUrl is only declared in this class; the store link used by the update dialog
-        // comes from GameData.UpgradeUrl instead.
+        Application.OpenURL(Singleton<cData>.Instance.GameData.UpgradeUrl);
         Application.Quit();
     }
 
