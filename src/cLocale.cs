@@ -138,7 +138,7 @@ public class cLocale : Singleton<cLocale> {
 	/// <param name="dynamicString">Dynamic string.</param>
 	public string GetLocalizedDynamicString(Dictionary<string, object> multiLingialDictionary, string dynamicString) {
 		//we will either pass in a string or a dictionary data structure having a multilingual KVP
-		if (multiLingialDictionary == null || dynamicString == null) {
+		if (dynamicString == null || (multiLingialDictionary == null && selectedLang != defaultLang)) {
 			return "no value"; 
 		}
 		
