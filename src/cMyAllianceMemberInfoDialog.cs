@@ -106,6 +106,9 @@ public class cMyAllianceMemberInfoDialog : Singleton<cMyAllianceMemberInfoDialog
     /// response and writes their values into the score labels.
     /// </summary>
     public void SetMemberAtkAndDef(Dictionary<string,object> playerAtkDefDic) {
+        if (referenceFile == null) {
+            return;
+        }
         Dictionary<string,object> attackDictionary = GenericHelper.GetDictionary("i138", playerAtkDefDic);
         Dictionary<string,object> defenseDictionary = GenericHelper.GetDictionary("i137", playerAtkDefDic);
 
