@@ -53,8 +53,7 @@ public class cOffersView : Singleton<cOffersView>
 
 		LoadItems ();
 		
-		// The coroutine writes the timer once, waits a second and ends, so the label is not
-		// refreshed after that.
+		// The coroutine rewrites the timer every second while the view is open.
 		StartCoroutine (UpdateTime ());
 	}
 
@@ -108,8 +107,11 @@ public class cOffersView : Singleton<cOffersView>
 
 	private IEnumerator UpdateTime()
 	{
-		rOffers.timerLbl.text = Singleton<cOffers>.Instance.GetRemainingTime ();
-		yield return new WaitForSeconds (1.0f);
+		while (isOpen && rOffers != null)
+		{
+			rOffers.timerLbl.text = Singleton<cOffers>.Instance.GetRemainingTime ();
+			yield return new WaitForSeconds (1.0f);
+		}
 	}
 
 	public void OfferExpired()
