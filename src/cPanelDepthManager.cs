@@ -85,12 +85,13 @@ public class cPanelDepthManager : Singleton<cPanelDepthManager> {
 		
 		foreach (Transform child in go.transform) 
 		{
-			// This reads the panel on the parent go, not the child, so every child of a panel is
-			// offset by that panel's depth difference.
-			UIPanel cp =  go.GetComponent<UIPanel>();
+			// This reads the panel on the child, so each child panel keeps its offset from the
+			// parent panel's original depth.
+			UIPanel cp =  child.GetComponent<UIPanel>();
 			if(cp == null)
 			{
-				Arrange(child.gameObject, parentPanelDepth, newDepth);
+				int childDepth = Arrange(child.gameObject, parentPanelDepth, newDepth);
+				depth = childDepth > depth ? childDepth : depth;
 			}
 			else
 			{
