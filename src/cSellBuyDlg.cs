@@ -69,7 +69,7 @@ public class cSellBuyDlg : Singleton<cSellBuyDlg>
 	    SetSliderStepsAndLimit (min);
 	    CustomeSliderValue = true;
 
-	    refs.coinsCost.text = item.Diamonds.ToString ();
+	    refs.diamondsCost.text = item.Diamonds.ToString ();
 		refs.itemImage.mainTexture = Singleton<cCatalog>.Instance.GetUIImage (item, refs.itemImage);
 		refs.itemCount.text = item.OwnedCount.ToString ();
 	}
@@ -120,7 +120,8 @@ public class cSellBuyDlg : Singleton<cSellBuyDlg>
 
 	    CustomeSliderValue = true;
 
-	    refs.coinsCost.text = item.Diamonds.ToString ();
+	    refs.coinsCost.text = item.Coins.ToString ();
+	    refs.diamondsCost.text = item.Diamonds.ToString ();
 		refs.itemImage.mainTexture = Singleton<cCatalog>.Instance.GetUIImage (item, refs.itemImage);
 		refs.itemImage.transform.localScale *= GenericHelper.GetImageScale (boxX, boxY, 
 		                                                                    refs.itemImage.width, 
