@@ -378,6 +378,8 @@ public class cTutorialView : Singleton<cTutorialView>
 			{
 				Singleton<cAudio>.Instance.StopSfxTutorial();
 				
+				messageList[messageCount].CallBack(null);
+				
 				Singleton<cLocale>.Instance.SetLabelString(messageList[messageCount].LocalizationKey, Singleton<cTutorialView>.Instance.refTutorial.assistantMessage);
 				
 				//If last assistant is displayed than open the isometry
