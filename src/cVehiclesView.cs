@@ -12,6 +12,7 @@ public class cVehiclesView : Singleton<cVehiclesView>
 	
 	float boxX = 200;
 	float boxY = 190;
+	Vector3 baseImageScale = Vector3.one;
 
 	protected cVehiclesView ()
 	{
@@ -72,7 +73,10 @@ public class cVehiclesView : Singleton<cVehiclesView>
 			// The first cell loads the prefab; later cells clone the previous cell, so they start
 			// from its state and SetVehicleData must reset every widget.
 			if(baseCell == null)
+			{
 				baseCell = Instantiate(Resources.Load("marketBaseItem")) as GameObject;
+				baseImageScale = baseCell.GetComponent<rMarketItem>().image.transform.localScale;
+			}
 			else
 				baseCell = Instantiate(baseCell) as GameObject;
 			
@@ -85,7 +89,7 @@ public class cVehiclesView : Singleton<cVehiclesView>
 			
 			baseCell.transform.localPosition = new Vector3(posX, 0, 0);
 			
-			itemRefs.image.transform.localScale = itemRefs.image.transform.localScale * GenericHelper.GetImageScale(boxX, boxY,
+			itemRefs.image.transform.localScale = baseImageScale * GenericHelper.GetImageScale(boxX, boxY,
 				itemRefs.image.width, itemRefs.image.height, true);
 			
 			// Keys are the item ID as text; a duplicate ID in the list throws here and ends the
