@@ -70,6 +70,8 @@ public class cViewYourHeroesDialog : Singleton<cViewYourHeroesDialog>{
 		
 		// Grade and order are 1-based, so icon lists are indexed with value minus one; a value of
 		// 0 or above the list size throws.
+		foreach(var icon in heroCellRef.gradeIconList) NGUITools.SetActive( icon.gameObject, false);
+		foreach(var icon in heroCellRef.orderIconList) NGUITools.SetActive( icon.gameObject, false);
 		NGUITools.SetActive( heroCellRef.gradeIconList[hero.Grade-1].gameObject, true);
 		NGUITools.SetActive( heroCellRef.orderIconList[hero.Order-1].gameObject, true);
 
