@@ -12,6 +12,7 @@ public class cWeaponsView : Singleton<cWeaponsView>
 	
 	float boxX = 200;
 	float boxY = 190;
+	Vector3 baseImageScale = Vector3.one;
 
 	protected cWeaponsView ()
 	{
@@ -67,7 +68,10 @@ public class cWeaponsView : Singleton<cWeaponsView>
 			// Later cells are cloned from the previous cell, so SetWeaponData must reset every
 			// widget it uses.
 			if(baseCell == null)
+			{
 				baseCell = Instantiate(Resources.Load("marketBaseItem")) as GameObject;
+				baseImageScale = baseCell.GetComponent<rMarketItem>().image.transform.localScale;
+			}
 			else
 				baseCell = Instantiate(baseCell) as GameObject;
 			
@@ -80,7 +84,7 @@ public class cWeaponsView : Singleton<cWeaponsView>
 			
 			baseCell.transform.localPosition = new Vector3(posX, 0, 0);
 			
-			itemRefs.image.transform.localScale = itemRefs.image.transform.localScale * GenericHelper.GetImageScale(boxX, boxY,
+			itemRefs.image.transform.localScale = baseImageScale * GenericHelper.GetImageScale(boxX, boxY,
 				itemRefs.image.width, itemRefs.image.height, true);
 			
 			itemsRefDict.Add(item.ItemID.ToString(), itemRefs);
