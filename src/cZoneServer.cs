@@ -41,8 +41,9 @@ public class cZoneServer : Singleton <cZoneServer>
 			if(data != null)
 			{
 				Dictionary<string,object> quests = GenericHelper.GetDictionary("i3152", data);	// i3152 represents list of quests
-				// A missing quest list makes this loop throw, since it is not null-checked like
+				// A missing quest list is skipped, as with
 				// completedHubs.
+				if(quests != null)
 				foreach ( KeyValuePair<string,object> obj in quests )
 				{
 					mQuest currentQuest = GenericHelper.GetValue<string, mQuest>( Singleton<cData>.Instance.GameData.QuestItems, obj.Key );
