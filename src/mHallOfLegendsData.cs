@@ -185,9 +185,9 @@ public class mHallOfLegendsData
             tempSData.GuildStatus = GetStringForKey("i3295", player);
 
             string guildNameValue = GetStringForKey("i452", player);
-            // Throws when key i452 is missing, because GetStringForKey returns null. The value
+            // GetStringForKey returns null when key i452 is missing. A missing key or the value
             // "5010" leaves GuildName unset.
-            if (guildNameValue.Equals("5010"))
+            if (guildNameValue == null || guildNameValue.Equals("5010"))
             {
 
             }
