@@ -1117,10 +1117,10 @@ public class mIsoObjectExt
 	        if (ItemType == 39)
 	        {
 				ArrayList attArray = null;
-	            Attack = GenericHelper.IntValue(attArray[Level - 1]);
+	            if (attArray != null) Attack = GenericHelper.IntValue(attArray[Level - 1]);
 				
 				ArrayList defArray = null;
-	            Defense = GenericHelper.IntValue(defArray[Level - 1]);
+	            if (defArray != null) Defense = GenericHelper.IntValue(defArray[Level - 1]);
 	        }
 
 	        // A missing regionId reads as -1 and is clamped to 0.
