@@ -219,7 +219,7 @@ namespace Tests
 				game.Do("tap " + Hud + "menu eHUDClick.MenuBtnClicked", "tap " + Market + "marketMenu eMarketClick.ArmyClicked", "wait 1",
 					"tap " + Market + "armyMenu eArmyMarketClick.VehiclesTabClicked", "wait 1",
 					"tap " + Market + "armyMenu/grid/item#1 eMarketBaseItemClick.OnClick", "wait 1");
-				Assert.Equal("20", game.Seen("UIRoot/Camera/Dialogs/sellBuyDlg/coinsCost"));
+				Assert.Equal("20", game.Seen("UIRoot/Camera/Dialogs/sellBuyDlg/diamondsCost"));
 
 				game.Do("tap UIRoot/Camera/Dialogs/sellBuyDlg eSellBuyDlg.Buy", "wait 1", "tap World/tiles/tile_2_2",
 					"tap " + Hud + "isoDlgPrePurchase eIsoDlgTaps.PlaceTap", "wait 2");
