@@ -26,6 +26,17 @@ namespace Tests
 		}
 
 		[Fact]
+		public void EachMarketCellFitsItsOwnImageWhateverTheCellBeforeIt()
+		{
+			using var game = new GameSession();
+			game.WaitForMainScreen();
+			game.Do("tap " + Hud + "menu eHUDClick.MenuBtnClicked", "tap " + Market + "marketMenu eMarketClick.BaseClicked", "wait 1");
+			// the farm plot's large picture is shrunk into its cell; the cottage's small one, in the next cell, keeps its size
+			Assert.True(Host.Player.FindPath(Market + "baseMenu/grid/item#1/image").transform.localScale.x < 1);
+			Assert.Equal(Vector3.one, Host.Player.FindPath(Market + "baseMenu/grid/item#2/image").transform.localScale);
+		}
+
+		[Fact]
 		public void TheCountSliderBuysTheCountTheDialogShows()
 		{
 			using var game = new GameSession();
