@@ -104,6 +104,12 @@ public class cFeederSelectorScreenView : Singleton<cFeederSelectorScreenView> {
         string key = feeder.HeroID.ToString() + "_" + feeder.Evolution.ToString();
         feederCellRef.feederImage.mainTexture = GenericHelper.GetValue<string, Texture>(feederImageDictionary, key);
 
+        foreach (UISprite icon in feederCellRef.gradeIconList) NGUITools.SetActive(icon.gameObject, false);
+        foreach (UISprite icon in feederCellRef.orderIconList) NGUITools.SetActive(icon.gameObject, false);
+        foreach (UISprite star in feederCellRef.evolutionStarList) NGUITools.SetActive(star.gameObject, false);
+        NGUITools.SetActive(feederCellRef.championLowerBackground.gameObject, false);
+        NGUITools.SetActive(feederCellRef.feederLowerBackground.gameObject, false);
+        NGUITools.SetActive(feederCellRef.stamp.gameObject, false);
         NGUITools.SetActive(feederCellRef.gradeIconList[feeder.Grade - 1].gameObject, true);
         NGUITools.SetActive(feederCellRef.orderIconList[feeder.Order - 1].gameObject, true);
 
