@@ -111,6 +111,21 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheLeaderMovedToAnotherSlotLeavesItsCardWithoutTheInfoButton()
+		{
+			using var world = new World();
+			GameSession game = world.Device(world.Me);
+			OpenAltar(game);
+			Assert.NotNull(game.Seen(Camera + "ChampionsPanel/championCardList2/infoButton"));
+			// the left hand's list starts with the champions: the leader
+			game.Do("tap " + Camera + "ChampionsPanel/championCardList1 eChampionCard.ChampionTapped", "wait 1",
+				"tap " + Camera + "HeroSelectorScreen/scrollView/wrapContent/HeroSelectorScreenCard#1 eHeroSelectorScreenCard.HeroTapped", "wait 1");
+			Assert.Equal("Assign", game.Seen(Camera + "ChampionsPanel/championCardList2/guidanceLabel"));
+			Assert.Null(game.Seen(Camera + "ChampionsPanel/championCardList2/infoButton"));
+			Assert.NotNull(game.Seen(Camera + "ChampionsPanel/championCardList1/infoButton"));
+		}
+
+		[Fact]
 		public void TheHeroSelectorFillsACardForEachOfEightHeroesAndTheEighthIsAssigned()
 		{
 			using var world = new World();
