@@ -88,6 +88,19 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AMasteredQuestsTileShowsTheCompletedMarkInsteadOfTheUnlockedOne()
+		{
+			using var game = new GameSession();
+			game.WaitForMainScreen();
+			OpenQuest(game, 1, "OldMillHub", 1);
+			string tile = Camera + "OldMillHub/completePathList1/";
+			Assert.NotNull(game.Seen(tile + "jobUnlockedWatermark"));
+			game.Do(Do, "wait 6", Do, "wait 10");
+			Assert.NotNull(game.Seen(tile + "jobCompletedWatermark"));
+			Assert.Null(game.Seen(tile + "jobUnlockedWatermark"));
+		}
+
+		[Fact]
 		public void TooLittleEnergyOpensTheRefillWhichGemsPayFor()
 		{
 			using var game = new GameSession();
