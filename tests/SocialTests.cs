@@ -104,6 +104,25 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AnOpenChatKeepsItsLastLinesWhenSeveralArriveAtOnce()
+		{
+			using var game = new GameSession();
+			game.WaitForMainScreen();
+			void Line(int n) => game.Server.WorldChat.Add(new Dictionary<string, object>
+				{ { "i31", "Rival" }, { "i371", "line " + n }, { "i59", game.Server.Now.ToString() }, { "i28", 1L }, { "i3290", 0L } });
+			for (int n = 1; n <= StartRequests.ChatKept; n++) Line(n);
+			game.Do("tap " + Hud + " eHUDClick.ChatClicked", "wait 10");
+			Assert.Equal(StartRequests.ChatKept, Rows(Chat + "/chatGrid", "chatMessageLbl").Count);
+
+			for (int n = StartRequests.ChatKept + 1; n <= StartRequests.ChatKept + 3; n++) Line(n);
+			game.Do("wait 10");
+			List<string> rows = Rows(Chat + "/chatGrid", "chatMessageLbl");
+			Assert.Equal(StartRequests.ChatKept, rows.Count);
+			Assert.Equal("Rival:line 4", rows.First());
+			Assert.Equal("Rival:line " + (StartRequests.ChatKept + 3), rows.Last());
+		}
+
+		[Fact]
 		public void AGiftSaysWhoItIsFrom()
 		{
 			Devices((server, device) =>
