@@ -224,6 +224,23 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ShowingTheEnergyDetailsAgainAndAgainLeavesTheEnergyCountdownAtItsPace()
+		{
+			using var game = new GameSession();
+			game.WaitForMainScreen();
+			game.Server.Players.Values.Single().SetStat("i99", 5);
+			game.Do("wait 45");
+			int before = Singleton<cData>.Instance.GameData.NextEnergySec;
+			Assert.True(before > 10);
+			var clock = System.Diagnostics.Stopwatch.StartNew();
+			for (int i = 0; i < 10; i++)
+				game.Do("tap UIRoot/Camera/HUD/energy eHUDClick.EnergyClicked");
+			// the countdown falls one a second of the device's clock, however often it is shown
+			Assert.True(before - Singleton<cData>.Instance.GameData.NextEnergySec <= clock.Elapsed.TotalSeconds + 1);
+			Assert.StartsWith("More energy in", game.Seen("UIRoot/Camera/HUD/hudInfoDialog/shorDesc"));
+		}
+
+		[Fact]
 		public void ATapElsewhereClosesTheDetailsAndTheNextStatOpensItsOwn()
 		{
 			using var game = new GameSession();
