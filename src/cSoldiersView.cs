@@ -15,7 +15,7 @@ public class cSoldiersView : Singleton<cSoldiersView>
 	{
 		// Opens the soldier tab: fills price, owned count and size labels, then shows the army
 		// figures for the current count.
-		NGUITools.SetActive(Singleton<cArmyMarket>.Instance.armyMarketRef.SoldiersView, ((bool)true));
+		NGUITools.SetActive(Singleton<cArmyMarket>.Instance.armyMarketRef.SoldiersView, true);
 		Singleton<cArmyMarket>.Instance.armyMarketRef.SoldiersPriceLbl.text = Singleton<cData>.Instance.GameData.SoldierPrice.ToString();
 		Singleton<cArmyMarket>.Instance.armyMarketRef.ownedSoldiersCountLbl.text = Singleton<cData>.Instance.PlayerData.ArmyCount.ToString();
 		// Army size is shown as owned over capacity, e.g. 35 owned with capacity 100 reads
@@ -45,7 +45,7 @@ public class cSoldiersView : Singleton<cSoldiersView>
 	/// </summary>
 	public void Close()
 	{
-		NGUITools.SetActive(Singleton<cArmyMarket>.Instance.armyMarketRef.SoldiersView, ((bool)false));
+		NGUITools.SetActive(Singleton<cArmyMarket>.Instance.armyMarketRef.SoldiersView, false);
 	}
 	
 	/// <summary>
@@ -71,7 +71,7 @@ public class cSoldiersView : Singleton<cSoldiersView>
 	{
 		// Both tweens are reset before playing so repeated purchases restart the floating "+count"
 		// from the start.
-		NGUITools.SetActive(Singleton<cArmyMarket>.Instance.armyMarketRef.floatingArmyCount.gameObject, ((bool)true));
+		NGUITools.SetActive(Singleton<cArmyMarket>.Instance.armyMarketRef.floatingArmyCount.gameObject, true);
 		Singleton<cArmyMarket>.Instance.armyMarketRef.floatingArmyCount.text = "+" + count;
 		TweenAlpha alpha = Singleton<cArmyMarket>.Instance.armyMarketRef.floatingArmyCount.GetComponent<TweenAlpha>() as TweenAlpha;
 		TweenPosition pos = Singleton<cArmyMarket>.Instance.armyMarketRef.floatingArmyCount.GetComponent<TweenPosition>() as TweenPosition;
@@ -110,9 +110,9 @@ public class cSoldiersView : Singleton<cSoldiersView>
 		for(int i=0; i<6; i++)
 		{
 			if(i > levelIndex)
-				NGUITools.SetActive(Singleton<cArmyMarket>.Instance.armyMarketRef.armies[i], ((bool)false));
+				NGUITools.SetActive(Singleton<cArmyMarket>.Instance.armyMarketRef.armies[i], false);
 			else
-				NGUITools.SetActive(Singleton<cArmyMarket>.Instance.armyMarketRef.armies[i], ((bool)true));
+				NGUITools.SetActive(Singleton<cArmyMarket>.Instance.armyMarketRef.armies[i], true);
 		}			
 	}
 	

@@ -115,7 +115,7 @@ public class cVehiclesView : Singleton<cVehiclesView>
 		itemRefs.ItemId = item.ItemID;
 		itemRefs.ItemType = item.ItemType;
 
-		NGUITools.SetActive(itemRefs.sold, ((bool)false));
+		NGUITools.SetActive(itemRefs.sold, false);
 		
 		// Below the unlock level the cell shows the locked state with a dimmed image; diamond
 		// items take priority over themed items for the frame colour.
@@ -134,8 +134,8 @@ public class cVehiclesView : Singleton<cVehiclesView>
 				itemRefs.itemBgLockedFrame.color = Color.white;
 			}
 			
-			NGUITools.SetActive(itemRefs.unlockedState, ((bool)false));
-			NGUITools.SetActive(itemRefs.lockedState, ((bool)true));
+			NGUITools.SetActive(itemRefs.unlockedState, false);
+			NGUITools.SetActive(itemRefs.lockedState, true);
 			Singleton<cLocale>.Instance.SetLabelString("KEY_REQUIRES", itemRefs.unlockLevelRequiresLabel);
 			Singleton<cLocale>.Instance.SetLabelString("KEY_LEVEL", itemRefs.unlockLevel);
 			itemRefs.unlockLevelCount.text = item.UnlockLevel.ToString();
@@ -161,16 +161,16 @@ public class cVehiclesView : Singleton<cVehiclesView>
 			
 			itemRefs.image.alpha = 1.0f;
 			
-			NGUITools.SetActive(itemRefs.unlockedState, ((bool)true));
-			NGUITools.SetActive(itemRefs.lockedState, ((bool)false));
-			NGUITools.SetActive(itemRefs.army, ((bool)false));
-			NGUITools.SetActive(itemRefs.energy, ((bool)false));
-			NGUITools.SetActive(itemRefs.income, ((bool)false));
-			NGUITools.SetActive(itemRefs.reputation, ((bool)false));
-			NGUITools.SetActive(itemRefs.stamina, ((bool)false));
-			NGUITools.SetActive(itemRefs.reputation, ((bool)false));
-			NGUITools.SetActive(itemRefs.coins, ((bool)false));
-			NGUITools.SetActive(itemRefs.diamonds, ((bool)false));
+			NGUITools.SetActive(itemRefs.unlockedState, true);
+			NGUITools.SetActive(itemRefs.lockedState, false);
+			NGUITools.SetActive(itemRefs.army, false);
+			NGUITools.SetActive(itemRefs.energy, false);
+			NGUITools.SetActive(itemRefs.income, false);
+			NGUITools.SetActive(itemRefs.reputation, false);
+			NGUITools.SetActive(itemRefs.stamina, false);
+			NGUITools.SetActive(itemRefs.reputation, false);
+			NGUITools.SetActive(itemRefs.coins, false);
+			NGUITools.SetActive(itemRefs.diamonds, false);
 			NGUITools.SetActive(itemRefs.description.gameObject, false);
 			NGUITools.SetActive(itemRefs.attack.gameObject, true);
 			itemRefs.isLocked = false;
@@ -178,10 +178,10 @@ public class cVehiclesView : Singleton<cVehiclesView>
 			itemRefs.diamonds.transform.localPosition = new Vector3(-45, 0, 0);
 			Singleton<cLocale>.Instance.SetLabelString("KEY_OWNED", itemRefs.ownedText);
 			
-			NGUITools.SetActive(itemRefs.defence, ((bool)true));
+			NGUITools.SetActive(itemRefs.defence, true);
 			itemRefs.defenceCount.text = item.Defense.ToString();
-			NGUITools.SetActive(itemRefs.armyDefence, ((bool)true));
-			NGUITools.SetActive(itemRefs.buildingDefence, ((bool)false));
+			NGUITools.SetActive(itemRefs.armyDefence, true);
+			NGUITools.SetActive(itemRefs.buildingDefence, false);
 			Singleton<cLocale>.Instance.SetLabelString("KEY_DEF", itemRefs.defenceText);
 			
 			itemRefs.attackCount.text = item.Attack.ToString();
@@ -191,7 +191,7 @@ public class cVehiclesView : Singleton<cVehiclesView>
 			// Only one price is shown: coins when above zero, otherwise diamonds.
 			if(item.Coins > 0)
 			{
-				NGUITools.SetActive(itemRefs.coins, ((bool)true));
+				NGUITools.SetActive(itemRefs.coins, true);
 				itemRefs.coinsCount.text = item.Coins.ToString();
 				
 				// Coins count as affordable if either Gold or BankCoins covers them.
@@ -206,7 +206,7 @@ public class cVehiclesView : Singleton<cVehiclesView>
 			}
 			else if(item.Diamonds > 0)
 			{
-				NGUITools.SetActive(itemRefs.diamonds, ((bool)true));
+				NGUITools.SetActive(itemRefs.diamonds, true);
 				itemRefs.diamondsCount.text = item.Diamonds.ToString();
 				
 				if(item.Diamonds > Singleton<cData>.Instance.PlayerData.Gems)
@@ -220,17 +220,17 @@ public class cVehiclesView : Singleton<cVehiclesView>
 			
 			if(Singleton<cData>.Instance.PlayerData.ItemCounterDic.GetValue(item.ItemID) > 0)
 			{
-				NGUITools.SetActive(itemRefs.ownedItems, ((bool)true));
+				NGUITools.SetActive(itemRefs.ownedItems, true);
 				itemRefs.ownedCount.text = Singleton<cData>.Instance.PlayerData.ItemCounterDic.GetValue(item.ItemID).ToString();
 			}
 			else
-				NGUITools.SetActive(itemRefs.ownedItems, ((bool)false));
+				NGUITools.SetActive(itemRefs.ownedItems, false);
 				
 			// Sold out when MaxCount is positive and owned count has reached it; a MaxCount of
 			// zero never sells out. The cell is marked locked as well.
 			if(item.MaxCount > 0 && item.MaxCount <= Singleton<cData>.Instance.PlayerData.ItemCounterDic.GetValue(item.ItemID))
 			{
-				NGUITools.SetActive(itemRefs.sold, ((bool)true));
+				NGUITools.SetActive(itemRefs.sold, true);
 				Singleton<cLocale>.Instance.SetLabelString("KEY_SOLD_OUT", itemRefs.soldLbl);
 				itemRefs.isLocked = true;
 			}

@@ -119,7 +119,7 @@ public class cWeaponsView : Singleton<cWeaponsView>
 		itemRefs.ItemId = item.ItemID;
 		itemRefs.ItemType = item.ItemType;
 
-		NGUITools.SetActive(itemRefs.sold, ((bool)false));
+		NGUITools.SetActive(itemRefs.sold, false);
 		
 		if(Singleton<cData>.Instance.PlayerData.Level < item.UnlockLevel)
 		{
@@ -136,8 +136,8 @@ public class cWeaponsView : Singleton<cWeaponsView>
 				itemRefs.itemBgLockedFrame.color = Color.white;
 			}
 			
-			NGUITools.SetActive(itemRefs.unlockedState, ((bool)false));
-			NGUITools.SetActive(itemRefs.lockedState, ((bool)true));
+			NGUITools.SetActive(itemRefs.unlockedState, false);
+			NGUITools.SetActive(itemRefs.lockedState, true);
 			Singleton<cLocale>.Instance.SetLabelString("KEY_REQUIRES", itemRefs.unlockLevelRequiresLabel);
 			Singleton<cLocale>.Instance.SetLabelString("KEY_LEVEL", itemRefs.unlockLevel);
 			itemRefs.unlockLevelCount.text = item.UnlockLevel.ToString();
@@ -163,16 +163,16 @@ public class cWeaponsView : Singleton<cWeaponsView>
 			
 			itemRefs.image.alpha = 1.0f;
 			
-			NGUITools.SetActive(itemRefs.unlockedState, ((bool)true));
-			NGUITools.SetActive(itemRefs.lockedState, ((bool)false));
-			NGUITools.SetActive(itemRefs.army, ((bool)false));
-			NGUITools.SetActive(itemRefs.energy, ((bool)false));
-			NGUITools.SetActive(itemRefs.income, ((bool)false));
-			NGUITools.SetActive(itemRefs.reputation, ((bool)false));
-			NGUITools.SetActive(itemRefs.stamina, ((bool)false));
-			NGUITools.SetActive(itemRefs.reputation, ((bool)false));
-			NGUITools.SetActive(itemRefs.coins, ((bool)false));
-			NGUITools.SetActive(itemRefs.diamonds, ((bool)false));
+			NGUITools.SetActive(itemRefs.unlockedState, true);
+			NGUITools.SetActive(itemRefs.lockedState, false);
+			NGUITools.SetActive(itemRefs.army, false);
+			NGUITools.SetActive(itemRefs.energy, false);
+			NGUITools.SetActive(itemRefs.income, false);
+			NGUITools.SetActive(itemRefs.reputation, false);
+			NGUITools.SetActive(itemRefs.stamina, false);
+			NGUITools.SetActive(itemRefs.reputation, false);
+			NGUITools.SetActive(itemRefs.coins, false);
+			NGUITools.SetActive(itemRefs.diamonds, false);
 			NGUITools.SetActive(itemRefs.description.gameObject, false);
 			NGUITools.SetActive(itemRefs.attack.gameObject, true);
 			itemRefs.isLocked = false;
@@ -183,10 +183,10 @@ public class cWeaponsView : Singleton<cWeaponsView>
 			// zero.
 			itemRefs.ownedCount.text = Singleton<cData>.Instance.PlayerData.ItemCounterDic.GetValue(item.ItemID).ToString();
 			
-			NGUITools.SetActive(itemRefs.defence, ((bool)true));
+			NGUITools.SetActive(itemRefs.defence, true);
 			itemRefs.defenceCount.text = item.Defense.ToString();
-			NGUITools.SetActive(itemRefs.armyDefence, ((bool)true));
-			NGUITools.SetActive(itemRefs.buildingDefence, ((bool)false));
+			NGUITools.SetActive(itemRefs.armyDefence, true);
+			NGUITools.SetActive(itemRefs.buildingDefence, false);
 			Singleton<cLocale>.Instance.SetLabelString("KEY_DEF", itemRefs.defenceText);
 			
 			itemRefs.attackCount.text = item.Attack.ToString();
@@ -195,7 +195,7 @@ public class cWeaponsView : Singleton<cWeaponsView>
 			
 			if(item.Coins > 0)
 			{
-				NGUITools.SetActive(itemRefs.coins, ((bool)true));
+				NGUITools.SetActive(itemRefs.coins, true);
 				itemRefs.coinsCount.text = item.Coins.ToString();
 				
 				if(item.Coins > Singleton<cData>.Instance.PlayerData.Gold
@@ -209,7 +209,7 @@ public class cWeaponsView : Singleton<cWeaponsView>
 			}
 			else if(item.Diamonds > 0)
 			{
-				NGUITools.SetActive(itemRefs.diamonds, ((bool)true));
+				NGUITools.SetActive(itemRefs.diamonds, true);
 				itemRefs.diamondsCount.text = item.Diamonds.ToString();
 				
 				if(item.Diamonds > Singleton<cData>.Instance.PlayerData.Gems)
@@ -223,17 +223,17 @@ public class cWeaponsView : Singleton<cWeaponsView>
 			
 			if(Singleton<cData>.Instance.PlayerData.ItemCounterDic.GetValue(item.ItemID) > 0)
 			{
-				NGUITools.SetActive(itemRefs.ownedItems, ((bool)true));
+				NGUITools.SetActive(itemRefs.ownedItems, true);
 				itemRefs.ownedCount.text = Singleton<cData>.Instance.PlayerData.ItemCounterDic.GetValue(item.ItemID).ToString();
 			}
 			else
-				NGUITools.SetActive(itemRefs.ownedItems, ((bool)false));
+				NGUITools.SetActive(itemRefs.ownedItems, false);
 				
 			// MaxCount of zero means no limit; otherwise reaching it marks the cell sold out and
 			// locked.
 			if(item.MaxCount > 0 && item.MaxCount <= Singleton<cData>.Instance.PlayerData.ItemCounterDic.GetValue(item.ItemID))
 			{
-				NGUITools.SetActive(itemRefs.sold, ((bool)true));
+				NGUITools.SetActive(itemRefs.sold, true);
 				Singleton<cLocale>.Instance.SetLabelString("KEY_SOLD_OUT", itemRefs.soldLbl);
 				itemRefs.isLocked = true;
 			}
@@ -250,7 +250,7 @@ public class cWeaponsView : Singleton<cWeaponsView>
 		// Reads the stored counter rather than count, so the counter must already be updated.
 		if(MaxCount > 0 && MaxCount <= Singleton<cData>.Instance.PlayerData.ItemCounterDic.GetValue(itemId))
 		{
-			NGUITools.SetActive(_itemRefs.sold, ((bool)true));
+			NGUITools.SetActive(_itemRefs.sold, true);
 			Singleton<cLocale>.Instance.SetLabelString("KEY_SOLD_OUT", _itemRefs.soldLbl);
 			_itemRefs.isLocked = true;
 		}
