@@ -401,7 +401,7 @@ public class cCatalog : Singleton<cCatalog>
 	/// placeholder.
 	/// </summary>
 	public Texture2D GetTextureFromAssetBundle(string assetName) {
-		mAssetBundleObj assetObj = GenericHelper.GetValue(Singleton<cUpdates>.Instance.downloadedBundlesDict, assetName) as mAssetBundleObj;
+		mAssetBundleObj assetObj = GenericHelper.GetValue(Singleton<cUpdates>.Instance.downloadedBundlesDict, assetName);
 		if(assetObj == null) {
 			return null;
 		}

@@ -237,7 +237,7 @@ public class IsoDialog : MonoBehaviour
 			objText.transform.parent = objectMenuBgTopInfo.transform;
 			objText.transform.localPosition = new Vector3(0, rect.size.height / 5, z_order--);
 			objText.text = localization.GetLocalizedDynamicString(mfObject.MultiLingualItemName, mfObject.ItemName);
-			objText.gameObject.layer = (int)kIso.ISO_LAYER_ID;
+			objText.gameObject.layer = kIso.ISO_LAYER_ID;
 			objText.Commit();
 			barEmpty.setPosition(ccp(rect.origin.x + rect.size.width / 2, rect.origin.y + 10 * rect.size.height / 24));
 			// Remaining seconds split into h:m:s, e.g. 3725 gives 01 : 02 : 05; once the object is
@@ -252,7 +252,7 @@ public class IsoDialog : MonoBehaviour
 			progress.color = Color.white;
 			progress.transform.parent = objectMenuBgTopInfo.transform;
 			progress.transform.localPosition = new Vector3(-rect.size.width / 2.6f, -rect.size.height / 5f, z_order--);
-			progress.gameObject.layer = (int)kIso.ISO_LAYER_ID;
+			progress.gameObject.layer = kIso.ISO_LAYER_ID;
 			progress.anchor = TextAnchor.MiddleLeft;
 			progress.Commit();
 
@@ -260,7 +260,7 @@ public class IsoDialog : MonoBehaviour
 			el_2.color = Color.white;
 			el_2.transform.parent = objectMenuBgTopInfo.transform;
 			el_2.transform.localPosition = new Vector3(0, rect.size.height / 30, z_order--);
-			el_2.gameObject.layer = (int)kIso.ISO_LAYER_ID;
+			el_2.gameObject.layer = kIso.ISO_LAYER_ID;
 			el_2.Commit();
 
 		}
@@ -299,7 +299,7 @@ public class IsoDialog : MonoBehaviour
 		textField.name = "Title";
 		textField.color = Color.white;
 		textField.transform.localScale = new Vector3(0.9f, 0.9f, 1);
-		textField.gameObject.layer = (int)kIso.ISO_LAYER_ID;
+		textField.gameObject.layer = kIso.ISO_LAYER_ID;
 		textField.transform.localPosition = new Vector3(0, rect.size.height / 3.3f, z_order--);
 		textField.text = itemName;
 		textField.transform.parent = objectMenuBgTopInfo.transform;
@@ -320,7 +320,7 @@ public class IsoDialog : MonoBehaviour
 		ownedCountLbl.color = Color.white;
 		ownedCountLbl.transform.parent = objectMenuBgTopInfo.transform;
 		ownedCountLbl.transform.localScale = new Vector3(0.9f, 0.9f, 1f);
-		ownedCountLbl.gameObject.layer = (int)kIso.ISO_LAYER_ID;
+		ownedCountLbl.gameObject.layer = kIso.ISO_LAYER_ID;
 		ownedCountLbl.anchor = TextAnchor.MiddleLeft;
 		// The count label sits one image width beside the image, on the left side when the image
 		// is flipped.
@@ -412,7 +412,7 @@ public class IsoDialog : MonoBehaviour
 			tf1.transform.parent = objectMenuBgTopInfo.transform;
 			tf1.transform.localScale = new Vector3(0.9f, 0.9f, 1f);
 			tf1.text = ownedPower + string.Empty;
-			tf1.gameObject.layer = (int)kIso.ISO_LAYER_ID;
+			tf1.gameObject.layer = kIso.ISO_LAYER_ID;
 			tf1.Commit();
 			if (Singleton<cData>.Instance.GameData.IsSpyMode && mfObject.ItemType == 39 && mfObject.Level > 0) {
 				tk2dTextMesh tfLevel = GenericHelper.createLabel("Level " + mfObject.Level, gState.world.hud18, 1.0f);
@@ -420,7 +420,7 @@ public class IsoDialog : MonoBehaviour
 
 				tfLevel.transform.localPosition = new Vector3 (tf1.transform.localPosition.x + 50f, tf1.transform.localPosition.y, z_order--);
 				tfLevel.transform.localScale = new Vector3 (0.9f, 0.9f, 1f);
-				tfLevel.gameObject.layer = (int)kIso.ISO_LAYER_ID;
+				tfLevel.gameObject.layer = kIso.ISO_LAYER_ID;
 				tfLevel.text = "Level " + mfObject.Level;
 				tfLevel.transform.parent = objectMenuBgTopInfo.transform;
 				tfLevel.Commit ();
@@ -434,7 +434,7 @@ public class IsoDialog : MonoBehaviour
 				sprite2.setPosition(ccp(rect.size.width / 4, -rect.size.height / 10));
 				tf2.transform.localPosition = new Vector3(sprite2.position.x + sprite2.boundingBoxRect().size.width + sprite2.boundingBoxRect().size.width / 5, sprite2.position.y, z_order--);
 				tf2.transform.localScale = new Vector3 (0.9f, 0.9f, 1f);
-				tf2.gameObject.layer = (int)kIso.ISO_LAYER_ID;
+				tf2.gameObject.layer = kIso.ISO_LAYER_ID;
 				tf2.text = ownedMoney + string.Empty;
 				tf2.transform.parent = objectMenuBgTopInfo.transform;
 				tf2.Commit();
@@ -572,7 +572,7 @@ public class IsoDialog : MonoBehaviour
 		growingCropTitle.text = "Growing " + itemName;
 		growingCropTitle.transform.parent = cropProcessingInfo.transform;
 		growingCropTitle.transform.localPosition = new Vector3(0, rect.size.height / 3.7f, z_order--);
-		growingCropTitle.gameObject.layer = (int)kIso.ISO_LAYER_ID;
+		growingCropTitle.gameObject.layer = kIso.ISO_LAYER_ID;
 		growingCropTitle.Commit();
 		
 		// Crop growth time comes from the live catalog entry of the crop item, not from the placed
@@ -601,7 +601,7 @@ public class IsoDialog : MonoBehaviour
 		progress.color = Color.white;
 		progress.transform.parent = cropProcessingInfo.transform;
 		progress.transform.localPosition = new Vector3(-rect.size.width/3.8f, -rect.size.height / 3.7f, z_order--);
-		progress.gameObject.layer = (int)kIso.ISO_LAYER_ID;
+		progress.gameObject.layer = kIso.ISO_LAYER_ID;
 		progress.anchor = TextAnchor.MiddleLeft;
 		progress.Commit();
 		progressBarAdded = true;
@@ -629,7 +629,7 @@ public class IsoDialog : MonoBehaviour
 		// extents.y minus extents.y / 0.94 is a small negative number.
 		progressBar.gameObject.transform.localPosition = new Vector3(3 , barEmpty.GetBounds().extents.y - barEmpty.GetBounds().extents.y / 0.94f, -3);
 		progressBar.gameObject.transform.localScale = new Vector3(1, 0.7f, 1);
-		progressBar.gameObject.layer = (int)kIso.ISO_LAYER_ID;
+		progressBar.gameObject.layer = kIso.ISO_LAYER_ID;
 	}
 
 	void ShowHarvestTypeDialogWithObject (mIsoObjectExt mfObject)

@@ -20,7 +20,7 @@ public class cIncomeServer : Singleton<cIncomeServer>
 	public void CollectIncomeComplete(Dictionary<string,object> responseDict) 
 	{
 		mTransaction transaction 		= new mTransaction();
-		int transactionID 				= (int)GenericHelper.GetInt("i55", responseDict);
+		int transactionID 				= GenericHelper.GetInt("i55", responseDict);
 		
 		// Relies on the transaction registered by Init being in TransactionDict. If it is not
 		// there, transaction is null and the next line throws.
@@ -37,7 +37,7 @@ public class cIncomeServer : Singleton<cIncomeServer>
 		// Player data is updated before cIncome's completion handler runs.
 		Singleton<cData>.Instance.UpdateUserData(playerDict, true);
 
-		int coins 						= (int)GenericHelper.GetInt("i22", responseDict);
+		int coins 						= GenericHelper.GetInt("i22", responseDict);
 		Singleton<cIncome>.Instance.CollectIncomeComplete(isoObj,coins);
 	}
 	

@@ -178,7 +178,7 @@ public class cInventory : Singleton<cInventory>
 	
 	public void SellComplete (mIsoObjectExt obj, Dictionary<string,object> responseDict, bool reloadInventory = false) 
 	{
-		obj.OwnedCount = 			(int)GenericHelper.GetInt ("i67", responseDict);			
+		obj.OwnedCount = 			GenericHelper.GetInt ("i67", responseDict);			
 		// The counter is set to the count the server returns, not adjusted locally.
 		Singleton<cData>.Instance.PlayerData.ItemCounterDic.Create(obj.ItemID, obj.OwnedCount);
 		

@@ -33,7 +33,7 @@ public class cInventoryServer : Singleton<cInventoryServer>
 	{
 		Singleton<cAudio>.Instance.PlaySfxCoins();
 		mTransaction transaction 		= new mTransaction();
-		int transactionID 				= (int)GenericHelper.GetInt("i55", responseDict);		
+		int transactionID 				= GenericHelper.GetInt("i55", responseDict);		
 		
 		// If the transaction is missing from TransactionDict, isoObj access throws.
 		transaction						= GenericHelper.GetValue 
@@ -58,7 +58,7 @@ public class cInventoryServer : Singleton<cInventoryServer>
 				// Keeps the old count so the sold amount can be worked out. For example, 10 owned
 				// and 7 left means 3 sold.
 				int itemCount = isoObj.OwnedCount;
-				isoObj.OwnedCount = (int)GenericHelper.GetInt ("i67", responseDict);		
+				isoObj.OwnedCount = GenericHelper.GetInt ("i67", responseDict);		
 				Singleton<cIso>.Instance.SellingCompleteOnServer(isoObj, itemCount - isoObj.OwnedCount);
 				
 			}

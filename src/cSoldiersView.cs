@@ -73,8 +73,8 @@ public class cSoldiersView : Singleton<cSoldiersView>
 		// from the start.
 		NGUITools.SetActive(Singleton<cArmyMarket>.Instance.armyMarketRef.floatingArmyCount.gameObject, true);
 		Singleton<cArmyMarket>.Instance.armyMarketRef.floatingArmyCount.text = "+" + count;
-		TweenAlpha alpha = Singleton<cArmyMarket>.Instance.armyMarketRef.floatingArmyCount.GetComponent<TweenAlpha>() as TweenAlpha;
-		TweenPosition pos = Singleton<cArmyMarket>.Instance.armyMarketRef.floatingArmyCount.GetComponent<TweenPosition>() as TweenPosition;
+		TweenAlpha alpha = Singleton<cArmyMarket>.Instance.armyMarketRef.floatingArmyCount.GetComponent<TweenAlpha>();
+		TweenPosition pos = Singleton<cArmyMarket>.Instance.armyMarketRef.floatingArmyCount.GetComponent<TweenPosition>();
 		alpha.ResetToBeginning();
 		alpha.Play();
 		pos.ResetToBeginning();

@@ -61,7 +61,7 @@ public class cVehiclesView : Singleton<cVehiclesView>
 			if(i >= 4)
 				yield return null;
 			
-			item = (mIsoObjectExt)entry;
+			item = entry;
 			
 			// VIP and hidden items get no cell; their slot is not reserved, so posX only advances
 			// for shown items.
@@ -81,7 +81,7 @@ public class cVehiclesView : Singleton<cVehiclesView>
 				baseCell = Instantiate(baseCell) as GameObject;
 			
 			baseCell.name = "item";
-			itemRefs = baseCell.GetComponent<rMarketItem>() as rMarketItem;
+			itemRefs = baseCell.GetComponent<rMarketItem>();
 			baseCell.transform.parent = Singleton<cArmyMarket>.Instance.armyMarketRef.grid.transform;
 			baseCell.transform.localScale = Vector3.one;
 			

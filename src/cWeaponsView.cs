@@ -57,7 +57,7 @@ public class cWeaponsView : Singleton<cWeaponsView>
 			if(i >= 4)
 				yield return null;
 			
-			item = (mIsoObjectExt)entry;
+			item = entry;
 			
 			// VIP and hidden weapons are skipped without taking a grid position.
 			if(item.IsVip || (item.IsVisible==0))
@@ -76,7 +76,7 @@ public class cWeaponsView : Singleton<cWeaponsView>
 				baseCell = Instantiate(baseCell) as GameObject;
 			
 			baseCell.name = "item";
-			itemRefs = baseCell.GetComponent<rMarketItem>() as rMarketItem;
+			itemRefs = baseCell.GetComponent<rMarketItem>();
 			baseCell.transform.parent = Singleton<cArmyMarket>.Instance.armyMarketRef.grid.transform;
 			baseCell.transform.localScale = Vector3.one;
 			

@@ -135,7 +135,7 @@ public class mAllianceInfoData
 		get
 		{
 			if(warPoints >= 100000)
-				return ((int)warPoints / 1000).ToString() + "k";
+				return (warPoints / 1000).ToString() + "k";
 			else{
 				return warPoints.ToString();
 			}
@@ -208,7 +208,7 @@ public class mAllianceInfoData
 		get
 		{
 			if(allianceHonorPoints >= 100000)
-				return ((int)allianceHonorPoints / 1000).ToString() + "k";
+				return (allianceHonorPoints / 1000).ToString() + "k";
 			else{	
 				return allianceHonorPoints.ToString();
 			}

@@ -43,33 +43,33 @@ public class mNews {
 
 	public mNews(Dictionary<string,object> dict,bool msgRead,bool msgShown)
 	{
-		newsId 			= (string)GenericHelper.GetString("i163" ,dict);
-		username 		= (string)GenericHelper.GetString("i31" ,dict);
-		timestamp 		= (string)GenericHelper.GetString("i68" ,dict);
-		type 			= (int)GenericHelper.GetInt("i151" ,dict);
+		newsId 			= GenericHelper.GetString("i163" ,dict);
+		username 		= GenericHelper.GetString("i31" ,dict);
+		timestamp 		= GenericHelper.GetString("i68" ,dict);
+		type 			= GenericHelper.GetInt("i151" ,dict);
 		read 			= msgRead;
 		shown			= msgShown;
-		coins			= (int)GenericHelper.GetInt("i22" ,dict);
-		honorPoints		= (int)GenericHelper.GetInt("i3245" ,dict);
+		coins			= GenericHelper.GetInt("i22" ,dict);
+		honorPoints		= GenericHelper.GetInt("i3245" ,dict);
 		attackerHealthDamage            = GenericHelper.GetFloat("i3212" ,dict);
 		defenderHealthDamage            = GenericHelper.GetFloat("i3213" ,dict);
-		attackerWon            = (string)GenericHelper.GetString("i146" ,dict);
+		attackerWon            = GenericHelper.GetString("i146" ,dict);
 	}
 	
 	// useful when we reconstruct from user memory data
 	public mNews(Dictionary<string,object> dict) 
 	{
-		newsId 			= (string)GenericHelper.GetString("i163" ,dict);
-		username		= (string)GenericHelper.GetString("i31" ,dict);
-		timestamp 		= (string)GenericHelper.GetString("i68" ,dict);
-		type 			= (int)GenericHelper.GetInt("i151" ,dict);
-		read		 	= (bool)GenericHelper.GetBool("MSG_READ" ,dict);
-		shown			= (bool)GenericHelper.GetBool("MSG_SHOWN" ,dict);
-		coins			= (int)GenericHelper.GetInt("i22" ,dict);
-		honorPoints		= (int)GenericHelper.GetInt("i3245" ,dict);
+		newsId 			= GenericHelper.GetString("i163" ,dict);
+		username		= GenericHelper.GetString("i31" ,dict);
+		timestamp 		= GenericHelper.GetString("i68" ,dict);
+		type 			= GenericHelper.GetInt("i151" ,dict);
+		read		 	= GenericHelper.GetBool("MSG_READ" ,dict);
+		shown			= GenericHelper.GetBool("MSG_SHOWN" ,dict);
+		coins			= GenericHelper.GetInt("i22" ,dict);
+		honorPoints		= GenericHelper.GetInt("i3245" ,dict);
 		attackerHealthDamage            = GenericHelper.GetFloat("i3212" ,dict);
 		defenderHealthDamage            = GenericHelper.GetFloat("i3213" ,dict);
-		attackerWon            = (string)GenericHelper.GetString("i146" ,dict);
+		attackerWon            = GenericHelper.GetString("i146" ,dict);
 	}
 	// Getters and setters
 
@@ -201,7 +201,7 @@ public class mNews {
 		dict.Add ("i3245",honorPoints);
 		dict.Add ("i3212",attackerHealthDamage);
 		dict.Add ("i3213",defenderHealthDamage);		
-		dict.Add ("i146",(object)attackerWon);		
+		dict.Add ("i146",attackerWon);		
 		return dict;
 	}
 	

@@ -165,7 +165,7 @@ namespace BazaarBattle.UnityClient
 			UITexture hero = null;
 			// AttackingSlot runs 0 to 4 as left guard, left hand, leader, right hand, right guard;
 			// any other value returns null.
-			switch((int)cBattleView.Instance.CurrentStep.AttackingSlot)
+			switch(cBattleView.Instance.CurrentStep.AttackingSlot)
 			{
 			case 2:
 				hero = isAttacker ? rFrames.attackerLeaderSprite : rFrames.defenderLeaderSprite;
@@ -194,7 +194,7 @@ namespace BazaarBattle.UnityClient
 		private UITexture getFrameBySlotType(bool isAttacker)
 		{
 			UITexture frame = null;
-			switch((int)cBattleView.Instance.CurrentStep.AttackingSlot)
+			switch(cBattleView.Instance.CurrentStep.AttackingSlot)
 			{
 			case 2:
 				frame = isAttacker ? rFrames.attackerLeader : rFrames.defenderLeader;
