@@ -61,9 +61,7 @@ public class cHUD : Singleton<cHUD>
 		UpdateNewsCountNotification ();
 		UpdateGoalsCountNotification ();
 
-		// Passes 1.7 and 1.5, the same values as HUD_POSITION_ANIM_DURATION and
-		// HUD_POSITION_ANIM_DELAY.
-		AnimateHudPosition (1.7f, 1.5f);
+		AnimateHudPosition (kHud.HUD_POSITION_ANIM_DURATION, kHud.HUD_POSITION_ANIM_DELAY);
 
         // Resetting the flag lets CheckAndShowOffer run again on every Initialize.
         isOfferShown = false;

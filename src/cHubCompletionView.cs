@@ -272,7 +272,7 @@ public class cHubCompletionView : Singleton <cHubCompletionView>
 		
 		spriteAnimation.namePrefix = "ChestFrame_";
 		
-		spriteAnimation.framesPerSecond = 6;
+		spriteAnimation.framesPerSecond = kQuests.HUB_COMPLETION_CHEST_FRAME_RATE;
 		
 		spriteAnimation.Play ();
 	}

@@ -247,7 +247,7 @@ public class cHubMapPanelView : Singleton<cHubMapPanelView>
             hubMapRef.character.atlas = characterAtlas;
         }
 
-		SelectCharacterAnimationType("_Still_Breathing_", 5);
+		SelectCharacterAnimationType("_Still_Breathing_", kQuests.CHARACTER_STILL_BREATHING_FRAME_RATE);
         
         GameObject tile = hubMapRef.completePathList[currentTile];
         rTile tileRef = tile.GetComponent<rTile>();
@@ -392,7 +392,7 @@ public class cHubMapPanelView : Singleton<cHubMapPanelView>
                     hubMapRef.character.transform.localScale = characterScale;
                     characterFlipped = true;
                 }
-                SelectCharacterAnimationType("_Front_Run_", 12);
+                SelectCharacterAnimationType("_Front_Run_", kQuests.CHARACTER_FRONT_RUN_FRAME_RATE);
             }
             else if (currentCharacterPosition.y > tileRef.tileCoordinates.y || currentCharacterPosition.x > tileRef.tileCoordinates.x) {
                 if (currentCharacterPosition.y > tileRef.tileCoordinates.y) {
@@ -402,13 +402,13 @@ public class cHubMapPanelView : Singleton<cHubMapPanelView>
                     hubMapRef.character.transform.localScale = characterScale;
                     characterFlipped = true;
                 }
-                SelectCharacterAnimationType("_Back_Run_", 12);
+                SelectCharacterAnimationType("_Back_Run_", kQuests.CHARACTER_BACK_RUN_FRAME_RATE);
             }
 
             float distance = Mathf.Abs (Vector3.Distance (tile.transform.localPosition, hubMapRef.character.transform.localPosition));
             // Walk speed is a fixed 120 local units per second. Example: a 240 unit leg takes 2
             // seconds. The linear ease keeps the speed even.
-            float duration = distance / 120.0f;
+            float duration = distance / kQuests.CHARACTER_SPEED;
 
             int newDepth = tile.GetComponent<UIWidget>().depth + 3;
 
@@ -431,7 +431,7 @@ public class cHubMapPanelView : Singleton<cHubMapPanelView>
         else {
             Singleton<cAudio>.Instance.StopSfxFootsteps();
             Singleton<cHubMapPanel>.Instance.IsCharacterMoving = false;
-            SelectCharacterAnimationType("_Still_Breathing_", 5);
+            SelectCharacterAnimationType("_Still_Breathing_", kQuests.CHARACTER_STILL_BREATHING_FRAME_RATE);
             LoadLowerHUD(endingTile);
         }
     }
@@ -451,7 +451,7 @@ public class cHubMapPanelView : Singleton<cHubMapPanelView>
         SNSUISpriteAnimation characterSpriteRef = hubMapRef.character.GetComponent<SNSUISpriteAnimation>();
         characterSpriteRef.ResetToBeginning();
         characterSpriteRef.namePrefix = characterTypePrefix + "_Job_1_";
-        characterSpriteRef.framesPerSecond = 7;
+        characterSpriteRef.framesPerSecond = kQuests.CHARACTER_POST_QUEST_ATTEMPT_FRAME_RATE;
         characterSpriteRef.loop = false;
         characterSpriteRef.onComplete(RunStillBreathingAnimation, null);
         characterSpriteRef.Play();
@@ -462,7 +462,7 @@ public class cHubMapPanelView : Singleton<cHubMapPanelView>
         SNSUISpriteAnimation characterSpriteRef = hubMapRef.character.GetComponent<SNSUISpriteAnimation>();
         characterSpriteRef.ResetToBeginning();
         characterSpriteRef.namePrefix = characterTypePrefix + "_Celebration_";
-        characterSpriteRef.framesPerSecond = 7;
+        characterSpriteRef.framesPerSecond = kQuests.CHARACTER_QUEST_CELEBRATION_FRAME_RATE;
         characterSpriteRef.loop = false;
         characterSpriteRef.onComplete(RunStillBreathingAnimation, null);
         characterSpriteRef.Play();
@@ -489,7 +489,7 @@ public class cHubMapPanelView : Singleton<cHubMapPanelView>
     {
         SNSUISpriteAnimation chestSpriteRef = hubMapRef.rewardChest.GetComponent<SNSUISpriteAnimation>();
         chestSpriteRef.namePrefix = rewardChestTypePrefix;
-        chestSpriteRef.framesPerSecond = 10;
+        chestSpriteRef.framesPerSecond = kQuests.REWARD_CHEST_DROP_FRAME_RATE;
         chestSpriteRef.Play();
     }
 
@@ -513,7 +513,7 @@ public class cHubMapPanelView : Singleton<cHubMapPanelView>
 
     void RunStillBreathingAnimation(System.Object gameObject = null)
     {
-        SelectCharacterAnimationType("_Still_Breathing_", 5);
+        SelectCharacterAnimationType("_Still_Breathing_", kQuests.CHARACTER_STILL_BREATHING_FRAME_RATE);
         
     }
 
@@ -610,7 +610,7 @@ public class cHubMapPanelView : Singleton<cHubMapPanelView>
 
         Sequence rewardChestDrop = DOTween.Sequence();
         // InExpo makes the chest speed up as it falls. With snapping on, it lands on whole units.
-        rewardChestDrop.Append(hubMapRef.rewardChest.transform.DOLocalMoveY(-400.0f, 1.0f, true).SetRelative(true).SetEase(Ease.InExpo))
+        rewardChestDrop.Append(hubMapRef.rewardChest.transform.DOLocalMoveY(-kQuests.CHEST_OUT_OF_SCREEN_OFFSET, 1.0f, true).SetRelative(true).SetEase(Ease.InExpo))
                        .InsertCallback(0.0f, Singleton<cAudio>.Instance.PlaySfxQuestChestDrop)
                        .AppendCallback(() =>
                        {
@@ -675,17 +675,17 @@ public class cHubMapPanelView : Singleton<cHubMapPanelView>
 			rewardChestScaleValue = hubMapRef.rewardChest.transform.localScale;
 			rewardChestScaleValue.x *= -1;
 			hubMapRef.rewardChest.transform.localScale = rewardChestScaleValue;
-			return new Vector3 (currentTileRef.transform.localPosition.x + 18.5f, currentTileRef.transform.localPosition.y + 3 + 400.0f, currentTileRef.transform.localPosition.z);
+			return new Vector3 (currentTileRef.transform.localPosition.x + 18.5f, currentTileRef.transform.localPosition.y + 3 + kQuests.CHEST_OUT_OF_SCREEN_OFFSET, currentTileRef.transform.localPosition.z);
 		}
 		//Chech if East==Before / East==After
 		else if (beforeTile.Equals(eastTile) || afterTile.Equals(eastTile)) {
 			rewardChestTypePrefix = "chestFrontFrame_";
-			return new Vector3 (currentTileRef.transform.localPosition.x + 27.5f, currentTileRef.transform.localPosition.y + 31 + 400.0f, currentTileRef.transform.localPosition.z);
+			return new Vector3 (currentTileRef.transform.localPosition.x + 27.5f, currentTileRef.transform.localPosition.y + 31 + kQuests.CHEST_OUT_OF_SCREEN_OFFSET, currentTileRef.transform.localPosition.z);
 		}
 		//Chech if West==Before / West==After
 		else if (beforeTile.Equals(westTile) || afterTile.Equals(westTile)) {
 			rewardChestTypePrefix = "chestBackFrame_";
-			return new Vector3 (currentTileRef.transform.localPosition.x - 19.8f, currentTileRef.transform.localPosition.y + 3.7f + 400.0f, currentTileRef.transform.localPosition.z);
+			return new Vector3 (currentTileRef.transform.localPosition.x - 19.8f, currentTileRef.transform.localPosition.y + 3.7f + kQuests.CHEST_OUT_OF_SCREEN_OFFSET, currentTileRef.transform.localPosition.z);
 		}
 		//Chech if South==Before / South==After
 		else if (beforeTile.Equals(southTile) || afterTile.Equals(southTile)) {
@@ -693,7 +693,7 @@ public class cHubMapPanelView : Singleton<cHubMapPanelView>
 			rewardChestScaleValue = hubMapRef.rewardChest.transform.localScale;
 			rewardChestScaleValue.x *= -1;
 			hubMapRef.rewardChest.transform.localScale = rewardChestScaleValue;
-			return new Vector3 (currentTileRef.transform.localPosition.x - 19.5f, currentTileRef.transform.localPosition.y + 32 + 400.0f, currentTileRef.transform.localPosition.z);
+			return new Vector3 (currentTileRef.transform.localPosition.x - 19.5f, currentTileRef.transform.localPosition.y + 32 + kQuests.CHEST_OUT_OF_SCREEN_OFFSET, currentTileRef.transform.localPosition.z);
 		}
 
 		// Reached only when no neighbour lies on any of the four sides. The prefix then keeps its

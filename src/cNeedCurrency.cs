@@ -29,7 +29,7 @@ public class cNeedCurrency : Singleton<cNeedCurrency> {
 		Singleton<cLocale>.Instance.SetLabelString("KEY_GET_MORE_GEMS_NOW", Singleton<rNeedCurrency>.Instance.description);
 		NGUITools.SetActive(Singleton<rNeedCurrency>.Instance.characterCoins, false);
 
-		Singleton<rNeedCurrency>.Instance.dlgType = 2;
+		Singleton<rNeedCurrency>.Instance.dlgType = DLG_DIAMONDS;
 
 		Singleton<rNeedCurrency>.Instance.title.text = Singleton<cLocale>.Instance.GetString("KEY_NEED_MORE_GEMS");
 	}
@@ -49,7 +49,7 @@ public class cNeedCurrency : Singleton<cNeedCurrency> {
 		Singleton<cLocale>.Instance.SetLabelString("KEY_OK", Singleton<rNeedCurrency>.Instance.buttonOKText);
 		NGUITools.SetActive(Singleton<rNeedCurrency>.Instance.characterCoins, true);
 
-		Singleton<rNeedCurrency>.Instance.dlgType = 1;
+		Singleton<rNeedCurrency>.Instance.dlgType = DLG_GOLD;
 
 		Singleton<rNeedCurrency>.Instance.title.text = Singleton<cLocale>.Instance.GetString("KEY_NEED_MORE_GOLD");
 	}
@@ -65,7 +65,7 @@ public class cNeedCurrency : Singleton<cNeedCurrency> {
 	public void OK()
 	{
 		CloseDlg();
-		if(Singleton<rNeedCurrency>.Instance.dlgType == 1)
+		if(Singleton<rNeedCurrency>.Instance.dlgType == DLG_GOLD)
 		{
 			Singleton<cPremiumMarketView>.Instance.Open(cPremiumMarketView.Tab.Gold);
 		}

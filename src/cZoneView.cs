@@ -89,7 +89,7 @@ public class cZoneView : Singleton <cZoneView>
 		
 		// Progress assumes 10 quests per hub; for example 3 completed gives 0.3 and 30%. More than
 		// 10 gives a fill above 1.
-		float hubProgress = (float)Singleton<cZone>.Instance.NumberOfQuestsCompleted(currentHub.ItemID) / (float)10;
+		float hubProgress = (float)Singleton<cZone>.Instance.NumberOfQuestsCompleted(currentHub.ItemID) / (float)kQuests.TOTAL_QUEST_COUNT_PER_HUB;
 		zoneRef.hubProgressBarList[ hubNumber ].fillAmount = hubProgress;
 		int hubProgressPercentage = (int)(hubProgress * 100);
 		zoneRef.hubProgressPercentageLabelList[ hubNumber ].text = hubProgressPercentage.ToString() + "%";
