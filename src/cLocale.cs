@@ -46,13 +46,13 @@ public class cLocale : Singleton<cLocale> {
     public void SetServerLanguage() {
         //Set user language
         switch (selectedLang) {
-            case 10:
+            case gLocale.LANG_ENGLISH:
                 userLanguage = "lang_english";
                 break;
-            case 6:
+            case gLocale.LANG_CHINESE:
                 userLanguage = "lang_chinese";
                 break;
-            case 14:
+            case gLocale.LANG_FRENCH:
                 userLanguage = "lang_french";
                 break;
             default:
@@ -148,7 +148,7 @@ public class cLocale : Singleton<cLocale> {
 		}
 		
 		//For all other languages, we get the multiple language strings as KVPs in as dictionary
-        if (selectedLang == 6) {
+        if (selectedLang == gLocale.LANG_CHINESE) {
             // Throws if the dictionary holds no "lang_chinese" entry.
             return  multiLingialDictionary["lang_chinese"].ToString(); 
         }
@@ -178,14 +178,14 @@ public class cLocale : Singleton<cLocale> {
         }
 
 		switch (lang) {
-			case 10:
+			case gLocale.LANG_ENGLISH:
 				refFont.replacement = Resources.Load<UIFont>("Fonts/English Font");
                 refFont.material = Resources.Load<Material>("Fonts/English Font");
                 break;
-			case 6:
+			case gLocale.LANG_CHINESE:
 				refFont.replacement = Resources.Load<UIFont>("Fonts/Chinese Font");
                 break;
-			case 14:
+			case gLocale.LANG_FRENCH:
 				break;
 		} 
 	}

@@ -314,7 +314,7 @@ public class cPlayerPrefs : Singleton<cPlayerPrefs>
     {
         get {
             // With no stored value, language 10 is returned.
-            language = GetInt(kPlayerPrefs.LANGUAGE, 10);
+            language = GetInt(kPlayerPrefs.LANGUAGE, cLocale.defaultLang);
             return language;
         }
 
