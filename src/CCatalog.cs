@@ -406,8 +406,7 @@ public class cCatalog : Singleton<cCatalog>
 			return null;
 		}
 		
-		Texture2D textureToSet = assetObj.Bundle.Load(assetObj.AssetId) as Texture2D;
-		return textureToSet;
+		return assetObj.Bundle.Load(assetObj.AssetId) as Texture2D;
 	}
 	
 	public bool IsInappImageAvailable(string imageName)

@@ -1404,8 +1404,7 @@ public class IsoAnimationObject1 : IsoObjectBase
     public float getTimeForObjectAction(Geometry.CGPoint destination)
     {
         float distance = Geometry.ccpDistance(destination, sprite.position);
-        float time = distance / walkSpeed;
-        return time;
+        return distance / walkSpeed;
     }
 
     public static float STEP_SIZE = 0.05f;

@@ -1137,8 +1137,7 @@ public class cInbox : Singleton<cInbox>
 		int newValue = Singleton<cData>.Instance.GameData.SystemsNewsCounter;
         // The difference goes negative if the counter falls below the read count, and the tag then
         // shows that negative number.
-        int diff = newValue - oldValue;
-        return diff;
+        return newValue - oldValue;
 	}
 
 	public void DisplayUnreadSystemNewsTab()

@@ -36,8 +36,7 @@ namespace BazaarBattle.UnityClient
 		{
 			get
 			{
-				mBattleStep currentStep = GenericHelper.GetValue<string,mBattleStep>(BattleSteps, "" + BattleStepsCounter);
-				return currentStep;
+				return GenericHelper.GetValue<string,mBattleStep>(BattleSteps, "" + BattleStepsCounter);
 			}
 		}
 
