@@ -733,18 +733,18 @@ public class cHubMapPanelView : Singleton<cHubMapPanelView>
 
     #region Save Data Information
     private void SaveCharacterPositionToPlayerPrefs() {
-		// The slot is continent*3 + zone*4 + hub*3. Example: continent 1, zone 2, hub 1 gives 3 +
-		// 8 + 3 = 14. The result must stay below the 36 stored slots.
-		int currentContinentIndex = Singleton<cPlayerPrefs>.Instance.CurrentContinent * 3;
-		int currentZoneIndex = Singleton<cPlayerPrefs>.Instance.CurrentZone * 4;
-		int currentHubIndex = Singleton<cPlayerPrefs>.Instance.CurrentHub * 3;
+		// The slot is continent*12 + zone*3 + hub, for four zones of three hubs a continent: continent
+		// 1, zone 2, hub 1 gives 12 + 6 + 1 = 19. The result must stay below the 36 stored slots.
+		int currentContinentIndex = Singleton<cPlayerPrefs>.Instance.CurrentContinent * 12;
+		int currentZoneIndex = Singleton<cPlayerPrefs>.Instance.CurrentZone * 3;
+		int currentHubIndex = Singleton<cPlayerPrefs>.Instance.CurrentHub;
 		Singleton<cPlayerPrefs>.Instance.ModifyCharacterPositioningArray ((currentContinentIndex + currentZoneIndex + currentHubIndex), currentTile.ToString ());
     }
 
 	private int GetCharacterPositionFromPlayerPrefs () {
-		int currentContinentIndex = Singleton<cPlayerPrefs>.Instance.CurrentContinent * 3;
-		int currentZoneIndex = Singleton<cPlayerPrefs>.Instance.CurrentZone * 4;
-		int currentHubIndex = Singleton<cPlayerPrefs>.Instance.CurrentHub * 3;
+		int currentContinentIndex = Singleton<cPlayerPrefs>.Instance.CurrentContinent * 12;
+		int currentZoneIndex = Singleton<cPlayerPrefs>.Instance.CurrentZone * 3;
+		int currentHubIndex = Singleton<cPlayerPrefs>.Instance.CurrentHub;
 		// The stored strings are whole tile numbers, written as currentTile.ToString().
 		return Convert.ToInt32(Singleton<cPlayerPrefs>.Instance.CharacterPositioningInHubsList [(currentContinentIndex + currentZoneIndex + currentHubIndex)]);
 	}

@@ -101,6 +101,22 @@ namespace Tests
 		}
 
 		[Fact]
+		public void EachHubKeepsItsOwnHeroPosition()
+		{
+			using var game = new GameSession();
+			game.WaitForMainScreen();
+			// level 10 opens Grey Cliffs, the next continent's first zone
+			Saved(game).SetStat("i28", 10);
+			game.Do("wait 45");
+			OpenQuest(game, 2, "WatchtowerHub", 2);
+			game.Do("tap " + HubHud + " eHubHUD.BackButtonTapped", "wait 2", "tap " + Camera + "GreenvaleZone eZone.BackButtonTapped", "wait 1",
+				"tap " + Camera + "Continents/nextButton eContinent.NextArrowTapped", "tap " + Camera + "Continents/continents1/Zone1Button eContinent.ZoneTapped", "wait 3",
+				"tap " + Camera + "GreyCliffsZone/Button1 eZone.HubTapped", "wait 3");
+			Assert.Equal(Player.FindPath(Camera + "GullHarborHub/completePathList0").transform.localPosition,
+				Player.FindPath(Camera + "GullHarborHub/character").transform.localPosition);
+		}
+
+		[Fact]
 		public void TooLittleEnergyOpensTheRefillWhichGemsPayFor()
 		{
 			using var game = new GameSession();
