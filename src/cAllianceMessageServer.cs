@@ -37,8 +37,8 @@ public class cAllianceMessageServer : Singleton<cAllianceMessageServer>
 	
 	/// <summary>
 	/// When the error code is "5004", the method returns with the loader still shown and the dialog
-	/// still open. A code of "5002" under the spam key or the player-name key shows its own dialog,
-	/// and that path also skips hiding the loader.
+	/// still open. A code of "5002" under the spam key or the player-name key hides the loader and
+	/// shows its own dialog, with the message dialog left open.
 	/// </summary>
 	private void PMComplete(Dictionary<string, object> resDict)
 	{
@@ -53,12 +53,14 @@ public class cAllianceMessageServer : Singleton<cAllianceMessageServer>
 		
 		if(errorCodeSpam != null && errorCodeSpam.Equals("5002"))
 		{
+			Singleton<SNSLoader>.Instance.Hide();
 			Singleton<cCommonDialog>.Instance.Show("KEY_SORRY", "KEY_PLEASE_DONT_SPAM", cCommonDialog.dialogButtonType.Ok, null);
 			return;
 		}
 		
 		if(errorCodePlayerName != null && errorCodePlayerName.Equals("5002"))
 		{
+			Singleton<SNSLoader>.Instance.Hide();
 			Singleton<cCommonDialog>.Instance.Show("KEY_ERROR", "KEY_INVALID_PLAYER_NAME", cCommonDialog.dialogButtonType.Ok, null);
 			return;
 		}

@@ -182,6 +182,14 @@ namespace Tests
 					"tap " + Message + " eAllianceMessageDialog.SubmitClicked", "wait 1");
 				Assert.Equal("Your message sent", l.Seen(Dialog + "/text"));
 				Ok(l);
+				// the member renamed since the list came: no player has the name, and the loader goes
+				Named(server, member).Stats["i31"] = "Renamed";
+				l.Do("tap " + MyAlliance + "/MemberInfoDialog eMemberInfo.MessageClicked", "type " + Message + "/messageInput Still there?",
+					"tap " + Message + " eAllianceMessageDialog.SubmitClicked", "wait 1");
+				Assert.Equal("Invalid player name", l.Seen(Dialog + "/text"));
+				Assert.Null(l.Seen("SNSLoader/SNSLoader"));
+				Ok(l);
+				Named(server, "Renamed").Stats["i31"] = member;
 				l.Do("tap " + MyAlliance + "/MemberInfoDialog eMemberInfo.CloseClicked", "tap " + MyAlliance + "/grid/MyAllianceMembersCell#2 eMyAllianceMembersCell.SupplyClicked", "wait 1");
 				Assert.Equal("Supply sent to " + member + ".", l.Seen("UIRoot/Camera/CommonDialog/text"));
 
