@@ -496,14 +496,17 @@ public class IsoDialog : MonoBehaviour
 			progressBarText = localization.GetLocalizedDynamicString(mfObject.MultiLingualItemName, mfObject.ItemName);
 		}
 		CCSprite pirateInfoFrame = CCSprite.spriteWithTexture(spriteName);
+		objectPiratedInfo.addChild(pirateInfoFrame);
 		tk2dTextMesh textField;
 		// The label and button offsets differ by a few points for crops and for other objects.
 		if(mfObject.CropItemID != GenericHelper.IntValue(GameConstants.NOTGROWABLECROP)){
 			textField = GenericHelper.createLabel(progressBarText,gState.world.hud18, 2);
+			textField.transform.parent = objectPiratedInfo.transform;
 			textField.transform.localPosition = this.ConvertCCPToVector3(ccp (objectCropInfoRect.origin.x + objectCropInfoRect.size.width / 2 + 10, objectCropInfoRect.origin.y + objectCropInfoRect.size.height - 48), textField.transform.localPosition);
 		}
 		else{
 			textField = GenericHelper.createLabel(progressBarText,gState.world.hud18, 2);
+			textField.transform.parent = objectPiratedInfo.transform;
 			textField.transform.localPosition = this.ConvertCCPToVector3(ccp (objectCropInfoRect.origin.x + objectCropInfoRect.size.width / 2 + 5, objectCropInfoRect.origin.y + objectCropInfoRect.size.height - 50), textField.transform.localPosition);
 		}
 		textField.Commit();
